@@ -1,0 +1,77 @@
+using UnityEngine;
+
+public class BAudioManager : MonoBehaviour
+{
+    /// <summary>
+    /// Created on first access; OnDestroy clears it so the next access builds a fresh one.
+    /// </summary>
+    private static BAudioManager instance = null;
+
+    public static BAudioManager Instance
+    {
+        get
+        {
+            if (instance == null)
+                instance = SingletonScriptGenerator.Create<BAudioManager>();
+
+            return instance;
+        }
+    }
+
+    private static bool musicMuted;
+    private static bool sfxMuted;
+
+    /// <summary>
+    /// Saved.
+    /// </summary>
+    public static bool MusicMuted
+    {
+        get
+        {
+            SaveLoadManager.EnsureLoaded();
+            return musicMuted;
+        }
+        set
+        {
+            SaveLoadManager.EnsureLoaded();
+            musicMuted = value;
+        }
+    }
+
+    /// <summary>
+    /// Saved.
+    /// </summary>
+    public static bool SfxMuted
+    {
+        get
+        {
+            SaveLoadManager.EnsureLoaded();
+            return sfxMuted;
+        }
+        set
+        {
+            SaveLoadManager.EnsureLoaded();
+            sfxMuted = value;
+        }
+    }
+
+    public void CreateAndPlayAudio(AudioClip _clip)
+    {
+    }
+
+    public void ToggleMuteSound(AudioType _type)
+    {
+    }
+
+    /// <summary>
+    /// Moves music track _track to _volume over _time.
+    /// </summary>
+    public void AdjustMusicVolume(float _volume, float _time, int _track)
+    {
+    }
+
+    private void OnDestroy()
+    {
+        instance = null;
+    }
+}

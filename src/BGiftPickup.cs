@@ -1,0 +1,9 @@
+using System;
+
+public class BGiftPickup : BPickup
+{
+    /// <summary>
+    /// Runs when the player collects the gift.
+    /// </summary>
+    public Action OnCollectAction;
+}

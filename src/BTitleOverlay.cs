@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class BTitleOverlay : BBaseOverlay
+{
+    private const string termsOfUseUrl = "https://www.example.com/ppgbliss/terms-of-use";
+    private const string privacyPolicyUrl = "https://www.example.com/ppgbliss/privacy-policy";
+
+    private static bool hasSeenAgreement;
+
+    /// <summary>
+    /// Saved; false until the player has been shown the terms.
+    /// </summary>
+    public static bool HasSeenAgreement
+    {
+        get
+        {
+            SaveLoadManager.EnsureLoaded();
+            return hasSeenAgreement;
+        }
+        set
+        {
+            SaveLoadManager.EnsureLoaded();
+            hasSeenAgreement = value;
+        }
+    }
+
+    public void OpenTermsOfUse()
+    {
+        Application.OpenURL(termsOfUseUrl);
+    }
+
+    public void OpenPrivacyPolicy()
+    {
+        Application.OpenURL(privacyPolicyUrl);
+    }
+}

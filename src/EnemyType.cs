@@ -1,0 +1,9 @@
+public enum EnemyType
+{
+    Brute,
+    Flower,
+    Flyer,
+    BigBrute,
+    BigFlower,
+    BigFlyer
+}

@@ -1,0 +1,7 @@
+public enum GameState
+{
+    Navigation,
+    PreBattle,
+    Battle,
+    ObjectiveEvent
+}

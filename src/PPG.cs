@@ -1,0 +1,9 @@
+global using DRAREBEX = PPG;
+
+public enum PPG
+{
+    None,
+    Blossom,
+    Bubbles,
+    Buttercup
+}

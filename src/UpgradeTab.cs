@@ -1,0 +1,7 @@
+public enum UpgradeTab
+{
+    None,
+    DRAREBEXStats,
+    FriendlyMonsters,
+    SpecialAttacks
+}

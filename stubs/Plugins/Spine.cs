@@ -1,0 +1,37 @@
+// Stand-in for the Spine runtime (Spine.Unity): a skeleton animation holding its data asset, which loads its skeleton data once.
+using UnityEngine;
+
+namespace Spine
+{
+    public class SkeletonData
+    {
+        public string Name { get; set; }
+    }
+}
+
+namespace Spine.Unity
+{
+    public class SkeletonDataAsset : ScriptableObject
+    {
+        private SkeletonData skeletonData;
+
+        public SkeletonData GetSkeletonData(bool _quiet)
+        {
+            if (skeletonData == null)
+            {
+                skeletonData = new SkeletonData { Name = name };
+            }
+            return skeletonData;
+        }
+    }
+
+    public class SkeletonAnimation : MonoBehaviour
+    {
+        public SkeletonDataAsset skeletonDataAsset;
+
+        public SkeletonDataAsset SkeletonDataAsset
+        {
+            get { return skeletonDataAsset; }
+        }
+    }
+}

@@ -1,0 +1,98 @@
+// Stand-in for the Unity engine's Component, Behaviour and MonoBehaviour (lifecycle state and coroutines).
+using System.Collections;
+
+namespace UnityEngine
+{
+    public class Component : Object
+    {
+        internal GameObject owner;
+
+        public GameObject gameObject
+        {
+            get { return owner; }
+        }
+
+        public Transform transform
+        {
+            get { return owner.transform; }
+        }
+
+        public T GetComponent<T>()
+        {
+            return owner.GetComponent<T>();
+        }
+
+        public T[] GetComponents<T>()
+        {
+            return owner.GetComponents<T>();
+        }
+
+        public T GetComponentInChildren<T>(bool _includeInactive = false)
+        {
+            return owner.GetComponentInChildren<T>(_includeInactive);
+        }
+
+        public T[] GetComponentsInChildren<T>(bool _includeInactive = false)
+        {
+            return owner.GetComponentsInChildren<T>(_includeInactive);
+        }
+
+        public T GetComponentInParent<T>()
+        {
+            return owner.GetComponentInParent<T>();
+        }
+
+        public void SendMessage(string _methodName, object _value = null)
+        {
+            owner.SendMessage(_methodName, _value);
+        }
+
+        public void BroadcastMessage(string _methodName, object _value = null)
+        {
+            owner.BroadcastMessage(_methodName, _value);
+        }
+    }
+
+    public class Behaviour : Component
+    {
+        internal bool enabledSelf = true;
+        internal bool awoken;
+        /// <summary>OnEnable has run and OnDisable has not since: the component is active and enabled.</summary>
+        internal bool live;
+        internal bool started;
+
+        public bool enabled
+        {
+            get { return enabledSelf; }
+            set
+            {
+                if (enabledSelf != value)
+                {
+                    enabledSelf = value;
+                    EngineHost.enabledChanged(this);
+                }
+            }
+        }
+    }
+
+    public class MonoBehaviour : Behaviour
+    {
+        public Coroutine StartCoroutine(IEnumerator _routine)
+        {
+            return EngineHost.startCoroutine(this, _routine);
+        }
+
+        public void StopCoroutine(Coroutine _routine)
+        {
+            if (!(_routine is null))
+            {
+                _routine.running = false;
+            }
+        }
+
+        public void StopAllCoroutines()
+        {
+            EngineHost.stopCoroutines(this);
+        }
+    }
+}

@@ -1,0 +1,216 @@
+// Stand-in for the Unity engine's GameObject: a named list of components, transform first.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public sealed class GameObject : Object
+    {
+        internal readonly List<Component> components = new List<Component>();
+        internal bool activeFlag = true;
+        internal bool assetRoot;
+        internal bool dontDestroyOnLoad;
+
+        public GameObject(string _name, params Type[] _components)
+        {
+            name = _name;
+            attach(new Transform());
+            EngineHost.register(this);
+            foreach (Type type in _components)
+            {
+                AddComponent(type);
+            }
+        }
+
+        public Transform transform
+        {
+            get { return (Transform)components[0]; }
+        }
+
+        /// <summary>Under a root given to EngineHost.MakeAsset, even if parented there afterwards.</summary>
+        internal bool isAsset
+        {
+            get { return transform.top.gameObject.assetRoot; }
+        }
+
+        public bool activeSelf
+        {
+            get { return activeFlag; }
+        }
+
+        public bool activeInHierarchy
+        {
+            get
+            {
+                Transform parent = transform.parent;
+                return activeFlag && (parent is null || parent.gameObject.activeInHierarchy);
+            }
+        }
+
+        public void SetActive(bool _value)
+        {
+            if (activeFlag == _value)
+            {
+                return;
+            }
+            bool wasActive = activeInHierarchy;
+            activeFlag = _value;
+            EngineHost.activityChanged(this, wasActive);
+        }
+
+        public T AddComponent<T>() where T : Component
+        {
+            return (T)AddComponent(typeof(T));
+        }
+
+        /// <summary>Adding a RectTransform turns this object's transform into one.</summary>
+        public Component AddComponent(Type _componentType)
+        {
+            if (_componentType == typeof(RectTransform))
+            {
+                makeRectTransform();
+                return transform;
+            }
+            if (_componentType == typeof(Transform))
+            {
+                return transform;
+            }
+            Component component = (Component)Activator.CreateInstance(_componentType, true);
+            attach(component);
+            if (component is Behaviour behaviour)
+            {
+                EngineHost.componentAdded(behaviour);
+            }
+            return component;
+        }
+
+        public T GetComponent<T>()
+        {
+            foreach (Component component in components)
+            {
+                if (component is T found)
+                {
+                    return found;
+                }
+            }
+            return default(T);
+        }
+
+        public T[] GetComponents<T>()
+        {
+            List<T> found = new List<T>();
+            foreach (Component component in components)
+            {
+                if (component is T match)
+                {
+                    found.Add(match);
+                }
+            }
+            return found.ToArray();
+        }
+
+        public T GetComponentInChildren<T>(bool _includeInactive = false)
+        {
+            T[] found = GetComponentsInChildren<T>(_includeInactive);
+            return found.Length > 0 ? found[0] : default(T);
+        }
+
+        public T[] GetComponentsInChildren<T>(bool _includeInactive = false)
+        {
+            List<T> found = new List<T>();
+            collectInChildren(_includeInactive, found);
+            return found.ToArray();
+        }
+
+        public T GetComponentInParent<T>()
+        {
+            for (Transform current = transform; !(current is null); current = current.parent)
+            {
+                if (current.gameObject.activeInHierarchy && current.gameObject.GetComponent<T>() is T found)
+                {
+                    return found;
+                }
+            }
+            return default(T);
+        }
+
+        /// <summary>Calls the method of that name (private or not) on every MonoBehaviour here, if the object is active.</summary>
+        public void SendMessage(string _methodName, object _value = null)
+        {
+            if (!activeInHierarchy)
+            {
+                return;
+            }
+            foreach (Component component in components.ToArray())
+            {
+                if (component is MonoBehaviour behaviour)
+                {
+                    EngineHost.sendMessage(behaviour, _methodName, _value);
+                }
+            }
+        }
+
+        public void BroadcastMessage(string _methodName, object _value = null)
+        {
+            if (!activeInHierarchy)
+            {
+                return;
+            }
+            SendMessage(_methodName, _value);
+            foreach (Transform child in transform.children.ToArray())
+            {
+                child.gameObject.BroadcastMessage(_methodName, _value);
+            }
+        }
+
+        internal void attach(Component _component)
+        {
+            _component.owner = this;
+            components.Add(_component);
+        }
+
+        internal void makeRectTransform()
+        {
+            Transform old = transform;
+            if (old is RectTransform)
+            {
+                return;
+            }
+            RectTransform rect = new RectTransform();
+            rect.owner = this;
+            rect.copyValuesFrom(old);
+            rect.children.AddRange(old.children);
+            foreach (Transform child in rect.children)
+            {
+                child.parentTransform = rect;
+            }
+            rect.parentTransform = old.parentTransform;
+            if (!(old.parentTransform is null))
+            {
+                List<Transform> siblings = old.parentTransform.children;
+                siblings[siblings.IndexOf(old)] = rect;
+            }
+            components[0] = rect;
+            old.destroyed = true;
+        }
+
+        private void collectInChildren<T>(bool _includeInactive, List<T> _found)
+        {
+            if (!_includeInactive && !activeInHierarchy)
+            {
+                return;
+            }
+            foreach (Component component in components)
+            {
+                if (component is T match)
+                {
+                    _found.Add(match);
+                }
+            }
+            foreach (Transform child in transform.children)
+            {
+                child.gameObject.collectInChildren(_includeInactive, _found);
+            }
+        }
+    }
+}

@@ -1,0 +1,81 @@
+// Stand-in for Unity's UI (Graphic, Image, Button, CanvasScaler) and UnityEvent.
+using System;
+using System.Collections.Generic;
+using UnityEngine.Events;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+
+    public class UnityEvent
+    {
+        private readonly List<UnityAction> listeners = new List<UnityAction>();
+
+        public void AddListener(UnityAction _call)
+        {
+            listeners.Add(_call);
+        }
+
+        public void RemoveListener(UnityAction _call)
+        {
+            listeners.Remove(_call);
+        }
+
+        public void RemoveAllListeners()
+        {
+            listeners.Clear();
+        }
+
+        public void Invoke()
+        {
+            foreach (UnityAction listener in listeners.ToArray())
+            {
+                listener();
+            }
+        }
+
+        /// <summary>For Instantiate: the same listeners, those on a cloned object pointed at its clone.</summary>
+        internal UnityEvent copyWith(Dictionary<Object, Object> _map)
+        {
+            UnityEvent copy = (UnityEvent)Activator.CreateInstance(GetType(), true);
+            foreach (UnityAction listener in listeners)
+            {
+                if (listener.Target is Object target && _map.TryGetValue(target, out Object mapped))
+                {
+                    copy.listeners.Add((UnityAction)Delegate.CreateDelegate(typeof(UnityAction), mapped, listener.Method));
+                }
+                else
+                {
+                    copy.listeners.Add(listener);
+                }
+            }
+            return copy;
+        }
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public class Graphic : MonoBehaviour
+    {
+        public Color color = Color.white;
+
+        public RectTransform rectTransform => transform as RectTransform;
+    }
+
+    public class Image : Graphic
+    {
+        public Sprite sprite;
+    }
+
+    /// <summary>The host clicks a button with onClick.Invoke().</summary>
+    public class Button : MonoBehaviour
+    {
+        public UnityEvent onClick = new UnityEvent();
+    }
+
+    public class CanvasScaler : MonoBehaviour
+    {
+        public Vector2 referenceResolution = new Vector2(800f, 600f);
+    }
+}
