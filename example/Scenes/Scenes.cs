@@ -6,7 +6,10 @@ public static class Scenes
 {
     public static void RegisterAll()
     {
-        EngineHost.RegisterScene("Bootup", null);
+        EngineHost.RegisterScene("Bootup", BootupScene.Build);
+        EngineHost.RegisterScene("Title", TitleScene.Build);
+        EngineHost.RegisterScene("Upgrades", UpgradesScene.Build);
+        EngineHost.RegisterScene("Gameplay", GameplayScene.Build);
         EngineHost.RegisterScene("Story", null);
         EngineHost.RegisterScene("banner", null);
         EngineHost.RegisterScene("Credits", null);
