@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -5,22 +6,53 @@ using UnityEngine;
 /// </summary>
 public class BEnemyAgent : MonoBehaviour
 {
+    private const float hitDelay = 1f;
+
+    [SerializeField] private float maxHealth;
+    [SerializeField] private float damage;
+    [SerializeField] private int goldYield;
+
+    private float health;
+    private Coroutine attack;
+
+    public bool IsAIPaused { get; private set; }
+
+    private void Awake()
+    {
+        health = maxHealth;
+    }
+
     /// <summary>
-    /// Starts an attack; its hit lands about 1 s later.
+    /// Starts an attack; its hit lands about 1 s later. Ignored while one is on its way.
     /// </summary>
     public void OnAttackPressed()
     {
+        if (attack == null)
+            attack = StartCoroutine(doAttack());
+    }
+
+    private IEnumerator doAttack()
+    {
+        yield return new WaitForSeconds(hitDelay);
+        attack = null;
+        if (BattleManager.InBattle)
+            BattleManager.PlayerPartyLead.TakeHit(damage);
     }
 
     public void SetAIPause(bool _paused)
     {
+        IsAIPaused = _paused;
     }
 
     /// <summary>
-    /// Adds _change to the health and shows it.
+    /// Adds _change to the health and shows it; at no health the battle is won.
     /// </summary>
-    public void UpdateHealthAndUpdateUI(float _change)
+    public void UpdateHealthAndUpdateUI(float _change, bool _critical = false)
     {
+        health = Mathf.Clamp(health + _change, 0f, maxHealth);
+        BPlayerInput.Instance.ShowHealthChange(_change, transform.position, _critical);
+        if (health <= 0f)
+            BattleManager.OnEnemyDefeated(this);
     }
 
     /// <summary>
@@ -28,6 +60,6 @@ public class BEnemyAgent : MonoBehaviour
     /// </summary>
     public int GetGoldYield()
     {
-        return 0;
+        return goldYield;
     }
 }

@@ -1,10 +1,16 @@
 using UnityEngine;
 
 /// <summary>
-/// The girl in battle.
+/// The girl in battle. Her stats follow PlayerManager's active girl, so a swap mid-battle takes the
+/// new girl's, keeping the share of health and stamina left.
 /// </summary>
 public class BPlayerAgent : MonoBehaviour
 {
+    private const float chargeDelay = 0.15f;
+    private const float fullChargeTime = 1f;
+    private const float perfectBlockTime = 0.2f;
+    private const float counterTime = 1f;
+
     public delegate void OnSuccessfulAttack();
 
     /// <summary>
@@ -27,11 +33,186 @@ public class BPlayerAgent : MonoBehaviour
     public bool IsAttacking { get; private set; }
     public bool IsCurrentlyCharging { get; private set; }
 
+    private PPG girl;
+    private BaseStats stats;
+    private StaminaData staminaData;
+    private ComboData[] comboData;
+    private float stamina;
+    private float lastStaminaUse;
+    private int comboStep;
+    private float attackTime;
+    private float chargeTime;
+    private float lastAttackEnd;
+    private float blockStart;
+    private float counterUntil;
+    private bool attackHeld;
+    private bool attackLanded;
+    private bool attackQueued;
+    private bool blockDown;
+
+    private ComboData combo
+    {
+        get { return comboData[comboStep]; }
+    }
+
+    /// <summary>
+    /// A block holds from ReallowBlockingPercent of an attack on.
+    /// </summary>
+    private bool isBlocking
+    {
+        get { return blockDown && !IsStunned && (!IsAttacking || attackTime >= combo.ReallowBlockingPercent * combo.HoldAttackDuration); }
+    }
+
+    private void Awake()
+    {
+        setGirl(PlayerManager.GetActiveGirl());
+    }
+
+    private void setGirl(PPG _girl)
+    {
+        bool first = stats == null;
+        float healthPart = first ? 1f : Health / MaxHealth;
+        float staminaPart = first ? 1f : stamina / stats.MaxStamina;
+        girl = _girl;
+        stats = _girl == PPG.Bubbles ? DesignValues.Bubbles.BaseStats : _girl == PPG.Buttercup ? DesignValues.Buttercup.BaseStats : DesignValues.Blossom.BaseStats;
+        staminaData = _girl == PPG.Bubbles ? DesignValues.Bubbles.StaminaData : _girl == PPG.Buttercup ? DesignValues.Buttercup.StaminaData : DesignValues.Blossom.StaminaData;
+        comboData = _girl == PPG.Bubbles ? DesignValues.Bubbles.ComboData : _girl == PPG.Buttercup ? DesignValues.Buttercup.ComboData : DesignValues.Blossom.ComboData;
+        MaxHealth = stats.MaxHealth;
+        Health = healthPart * MaxHealth;
+        stamina = staminaPart * stats.MaxStamina;
+    }
+
+    private bool owns(AbiltyType _ability)
+    {
+        return PlayerManager.Instance.GetAcquiredStatForGirl(girl)[_ability];
+    }
+
+    private void Update()
+    {
+        if (girl != PlayerManager.GetActiveGirl())
+            setGirl(PlayerManager.GetActiveGirl());
+        if (IsAttacking)
+            updateAttack();
+        if (stamina < stats.MaxStamina && Time.time - lastStaminaUse >= staminaData.FillCooldownTime && !BTutorialManager.Instance.PauseStaminaFill)
+        {
+            setStamina(Mathf.Min(stamina + Time.deltaTime * (isBlocking ? staminaData.FillRateWhileBlocking : staminaData.FillRatePerSecond), stats.MaxStamina));
+            IsStunned &= stamina < stats.MaxStamina;
+        }
+    }
+
+    /// <summary>
+    /// With Charge Attack owned, a held press winds up until released; a full charge hits
+    /// three times as hard.
+    /// </summary>
+    private void updateAttack()
+    {
+        if (attackHeld && attackTime == 0f && owns(AbiltyType.ChargeAttack))
+        {
+            chargeTime += Time.deltaTime;
+            IsCurrentlyCharging = chargeTime >= chargeDelay;
+            return;
+        }
+        IsCurrentlyCharging = false;
+        attackTime += Time.deltaTime;
+        if (!attackLanded && attackTime >= combo.AttackLandFrame / 30f)
+        {
+            attackLanded = true;
+            hit();
+        }
+        if (attackTime >= combo.HoldAttackDuration)
+        {
+            IsAttacking = false;
+            lastAttackEnd = Time.time;
+            if (attackQueued)
+                startAttack(true);
+        }
+    }
+
+    private void hit()
+    {
+        if (!BattleManager.InBattle)
+            return;
+        float charge = Mathf.Clamp01((chargeTime - chargeDelay) / fullChargeTime);
+        bool counter = Time.time < counterUntil;
+        BattleManager.EnemyPartyLead.UpdateHealthAndUpdateUI(-stats.AttackDamage * combo.DamageModifier * (1f + 2f * charge) * (counter ? 2f : 1f), counter || charge >= 1f);
+        HandleSuccessfulAttack?.Invoke();
+    }
+
+    /// <summary>
+    /// A press late in an attack queues the next combo step; one soon after an attack ends
+    /// continues the combo.
+    /// </summary>
+    public void OnAttackDown()
+    {
+        attackHeld = true;
+        if (IsAttacking)
+            attackQueued |= attackTime >= combo.EarlyTimingPercent * combo.HoldAttackDuration;
+        else
+            startAttack(Time.time - lastAttackEnd <= combo.LateTimingDuration);
+    }
+
+    public void OnAttackUp()
+    {
+        attackHeld = false;
+    }
+
+    private void startAttack(bool _nextStep)
+    {
+        attackQueued = false;
+        if (IsStunned)
+            return;
+        comboStep = _nextStep ? (comboStep + 1) % (comboData.Length - (owns(AbiltyType.BiggerCombo) ? 0 : 2)) : 0;
+        IsAttacking = true;
+        attackLanded = false;
+        attackTime = chargeTime = 0f;
+        spendStamina(staminaData.Attack);
+    }
+
+    public void SetBlock(bool _down)
+    {
+        if (_down && !blockDown)
+            blockStart = Time.time;
+        blockDown = _down;
+    }
+
+    /// <summary>
+    /// An enemy's hit: a block turns the damage into stamina cost, a perfect block (pressed just
+    /// before) cancels it, and with Counter owned makes the next hit critical.
+    /// </summary>
+    public void TakeHit(float _damage)
+    {
+        if (!isBlocking)
+            UpdateHealthAndUpdateUI(-_damage);
+        else if (Time.time - blockStart > perfectBlockTime || BTutorialManager.InTutorial && !BTutorialManager.Instance.AllowPerfectBlockInTutorial)
+            spendStamina(_damage);
+        else if (owns(AbiltyType.Counter))
+        {
+            counterUntil = Time.time + counterTime;
+            if (!BTutorialManager.ShownCounterAttackTutorial)
+                BTutorialManager.PaueForCounterAttack();
+        }
+    }
+
+    private void spendStamina(float _cost)
+    {
+        lastStaminaUse = Time.time;
+        setStamina(Mathf.Max(stamina - _cost, 0f));
+        IsStunned |= stamina <= 0f;
+    }
+
+    private void setStamina(float _stamina)
+    {
+        stamina = _stamina;
+        BPlayerInput.Instance.SetStaminaFill(stamina / stats.MaxStamina);
+    }
+
     /// <summary>
     /// Adds _change to the health and shows it.
     /// </summary>
     public void UpdateHealthAndUpdateUI(float _change)
     {
+        Health = Mathf.Clamp(Health + _change, 0f, MaxHealth);
+        BPlayerInput.Instance.ShowHealthChange(_change, transform.position, false);
     }
 
     /// <summary>
@@ -39,5 +220,6 @@ public class BPlayerAgent : MonoBehaviour
     /// </summary>
     public void FakeZeroOutStamina()
     {
+        BPlayerInput.Instance.SetStaminaFill(0f);
     }
 }

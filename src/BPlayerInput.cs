@@ -2,15 +2,29 @@ using UnityEngine;
 
 /// <summary>
 /// The battle controls: a touch on the right half attacks (hold to charge), on the left half
-/// blocks while held.
+/// blocks while held. Also the battle's UI: stamina bar, portrait, pause button and the health
+/// change popups.
 /// </summary>
 public class BPlayerInput : MonoBehaviour
 {
+    [SerializeField] private GameObject battleUI;
+    [SerializeField] private GameObject hud;
+    [SerializeField] private GameObject attackButton;
+    [SerializeField] private GameObject blockButton;
+    [SerializeField] private Transform staminaBar;
+    [SerializeField] private Transform portrait;
+    [SerializeField] private GameObject girlSelectOverlay;
+    [SerializeField] private BHealthChangePopup popupPrefab;
+
+    private ObjectPool popups;
+    private bool attackTouch;
+
     public static BPlayerInput Instance { get; private set; }
 
     private void Awake()
     {
         Instance = this;
+        popups = new ObjectPool(popupPrefab.gameObject, transform);
     }
 
     private void OnDestroy()
@@ -19,11 +33,44 @@ public class BPlayerInput : MonoBehaviour
     }
 
     /// <summary>
+    /// A touch that begins on the left half blocks until it ends, unless the tutorial keeps the
+    /// block held.
+    /// </summary>
+    private void Update()
+    {
+        if (battleUI.activeSelf != BattleManager.InBattle)
+            SwitchToBattleUI(BattleManager.InBattle);
+        if (!BattleManager.InBattle || BPauseOverlay.IsPaused)
+            return;
+        BTutorialManager tutorial = BTutorialManager.Instance;
+        BPlayerAgent player = BattleManager.PlayerPartyLead;
+        foreach (Touch touch in Input.touches)
+        {
+            if (touch.phase == TouchPhase.Began)
+            {
+                tutorial.InputPressed = true;
+                attackTouch = touch.position.x >= Screen.width / 2f;
+                if (attackTouch && !tutorial.ForceDisableAttack)
+                    player.OnAttackDown();
+                tutorial.BlockInputIsDown |= !attackTouch && !tutorial.ForceDisableBlock;
+            }
+            else if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
+            {
+                if (attackTouch)
+                    player.OnAttackUp();
+                else if (!tutorial.ForceKeepBlockButtonHeldDown)
+                    OnBlockReleased();
+            }
+        }
+        player.SetBlock(tutorial.BlockInputIsDown);
+    }
+
+    /// <summary>
     /// Where the stamina bar is, for the tutorial's pointing hand.
     /// </summary>
     public Vector3 StaminaBarPosition()
     {
-        return Vector3.zero;
+        return staminaBar.position;
     }
 
     /// <summary>
@@ -31,30 +78,62 @@ public class BPlayerInput : MonoBehaviour
     /// </summary>
     public Vector3 CharacterSwapPosition()
     {
-        return Vector3.zero;
+        return portrait.position;
     }
 
     public void EnableAttackButton()
     {
+        attackButton.SetActive(true);
     }
 
     public void EnableBlockButton()
     {
+        blockButton.SetActive(true);
     }
 
     public void SwitchToBattleUI(bool _battle)
     {
+        battleUI.SetActive(_battle);
     }
 
+    /// <summary>
+    /// Hides the portrait and pause button, as in the tutorial's opening.
+    /// </summary>
     public void SwitchToSuperUI()
     {
+        hud.SetActive(false);
     }
 
     public void SwitchFromSuperUI()
     {
+        hud.SetActive(true);
     }
 
     public void OnBlockReleased()
     {
+        BTutorialManager.Instance.BlockInputIsDown = false;
+    }
+
+    public void SetStaminaFill(float _fill)
+    {
+        staminaBar.localScale = new Vector3(_fill, 1f, 1f);
+    }
+
+    public void ShowHealthChange(float _change, Vector3 _location, bool _critical)
+    {
+        BHealthChangePopup popup = popups.Get().GetComponent<BHealthChangePopup>();
+        popup.PoolHandle = popups;
+        popup.Show(_change, _location, _critical);
+    }
+
+    public void Pause()
+    {
+        if (BTutorialManager.AllowedToPause)
+            BPauseOverlay.Instance.Pause();
+    }
+
+    public void OpenGirlSelect()
+    {
+        girlSelectOverlay.SetActive(true);
     }
 }

@@ -21,4 +21,6 @@ public class BattleManager : MonoBehaviour
     /// </summary>
     public static BPlayerAgent PlayerPartyLead { get; private set; }
     public static BEnemyAgent EnemyPartyLead { get; private set; }
+
+    public static void OnEnemyDefeated(BEnemyAgent _enemy) { CurrentGameState = GameState.Navigation; }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -5,10 +6,32 @@ using UnityEngine;
 /// </summary>
 public class ObjectPool
 {
+    private readonly GameObject prefab;
+    private readonly Transform parent;
+    private readonly Stack<GameObject> free = new Stack<GameObject>();
+
+    public ObjectPool(GameObject _prefab, Transform _parent)
+    {
+        prefab = _prefab;
+        parent = _parent;
+    }
+
+    /// <summary>
+    /// A released object, or a new copy of the prefab under the parent.
+    /// </summary>
+    public GameObject Get()
+    {
+        GameObject obj = free.Count > 0 ? free.Pop() : Object.Instantiate(prefab, parent);
+        obj.SetActive(true);
+        return obj;
+    }
+
     /// <summary>
     /// Gives _object back to the pool.
     /// </summary>
     public void Release(GameObject _object)
     {
+        _object.SetActive(false);
+        free.Push(_object);
     }
 }
