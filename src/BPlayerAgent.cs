@@ -37,27 +37,15 @@ public class BPlayerAgent : MonoBehaviour
     private BaseStats stats;
     private StaminaData staminaData;
     private ComboData[] comboData;
-    private float stamina;
-    private float lastStaminaUse;
     private int comboStep;
-    private float attackTime;
-    private float chargeTime;
-    private float lastAttackEnd;
-    private float blockStart;
-    private float counterUntil;
-    private bool attackHeld;
-    private bool attackLanded;
-    private bool attackQueued;
-    private bool blockDown;
+    private float stamina, lastStaminaUse, attackTime, chargeTime, lastAttackEnd, blockStart, counterUntil;
+    private bool attackHeld, attackLanded, attackQueued, blockDown;
 
     private ComboData combo
     {
         get { return comboData[comboStep]; }
     }
 
-    /// <summary>
-    /// A block holds from ReallowBlockingPercent of an attack on.
-    /// </summary>
     private bool isBlocking
     {
         get { return blockDown && !IsStunned && (!IsAttacking || attackTime >= combo.ReallowBlockingPercent * combo.HoldAttackDuration); }
@@ -101,8 +89,8 @@ public class BPlayerAgent : MonoBehaviour
     }
 
     /// <summary>
-    /// With Charge Attack owned, a held press winds up until released; a full charge hits
-    /// three times as hard.
+    /// With Charge Attack owned, a held press charges until released: a full charge hits three
+    /// times as hard.
     /// </summary>
     private void updateAttack()
     {
@@ -138,10 +126,6 @@ public class BPlayerAgent : MonoBehaviour
         HandleSuccessfulAttack?.Invoke();
     }
 
-    /// <summary>
-    /// A press late in an attack queues the next combo step; one soon after an attack ends
-    /// continues the combo.
-    /// </summary>
     public void OnAttackDown()
     {
         attackHeld = true;
@@ -176,8 +160,8 @@ public class BPlayerAgent : MonoBehaviour
     }
 
     /// <summary>
-    /// An enemy's hit: a block turns the damage into stamina cost, a perfect block (pressed just
-    /// before) cancels it, and with Counter owned makes the next hit critical.
+    /// A block pays the damage in stamina; a perfect one (pressed just before) cancels it and,
+    /// with Counter owned, makes the next hit critical.
     /// </summary>
     public void TakeHit(float _damage)
     {
