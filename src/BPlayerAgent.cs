@@ -58,13 +58,13 @@ public class BPlayerAgent : MonoBehaviour
 
     private void setGirl(PPG _girl)
     {
-        bool first = stats == null;
-        float healthPart = first ? 1f : Health / MaxHealth;
-        float staminaPart = first ? 1f : stamina / stats.MaxStamina;
+        float healthPart = stats == null ? 1f : Health / MaxHealth;
+        float staminaPart = stats == null ? 1f : stamina / stats.MaxStamina;
+        bool bubbles = _girl == PPG.Bubbles, buttercup = _girl == PPG.Buttercup;
         girl = _girl;
-        stats = _girl == PPG.Bubbles ? DesignValues.Bubbles.BaseStats : _girl == PPG.Buttercup ? DesignValues.Buttercup.BaseStats : DesignValues.Blossom.BaseStats;
-        staminaData = _girl == PPG.Bubbles ? DesignValues.Bubbles.StaminaData : _girl == PPG.Buttercup ? DesignValues.Buttercup.StaminaData : DesignValues.Blossom.StaminaData;
-        comboData = _girl == PPG.Bubbles ? DesignValues.Bubbles.ComboData : _girl == PPG.Buttercup ? DesignValues.Buttercup.ComboData : DesignValues.Blossom.ComboData;
+        stats = bubbles ? DesignValues.Bubbles.BaseStats : buttercup ? DesignValues.Buttercup.BaseStats : DesignValues.Blossom.BaseStats;
+        staminaData = bubbles ? DesignValues.Bubbles.StaminaData : buttercup ? DesignValues.Buttercup.StaminaData : DesignValues.Blossom.StaminaData;
+        comboData = bubbles ? DesignValues.Bubbles.ComboData : buttercup ? DesignValues.Buttercup.ComboData : DesignValues.Blossom.ComboData;
         MaxHealth = stats.MaxHealth;
         Health = healthPart * MaxHealth;
         stamina = staminaPart * stats.MaxStamina;
