@@ -57,6 +57,13 @@ public class BAudioManager : MonoBehaviour
 
     public void CreateAndPlayAudio(AudioClip _clip)
     {
+        if (!SfxMuted)
+        {
+            AudioSource source = gameObject.AddComponent<AudioSource>();
+            source.clip = _clip;
+            source.Play();
+            BCoroutine.WaitAndPerformRealtime(() => Destroy(source), _clip.length);
+        }
     }
 
     public void ToggleMuteSound(AudioType _type)

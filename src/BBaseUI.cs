@@ -5,6 +5,9 @@ using UnityEngine;
 /// </summary>
 public class BBaseUI : MonoBehaviour
 {
+    [SerializeField]
+    private AudioClip buttonForwardSound;
+
     protected virtual void Awake()
     {
     }
@@ -15,5 +18,6 @@ public class BBaseUI : MonoBehaviour
 
     protected void PlayButtonForwardSound()
     {
+        BAudioManager.Instance.CreateAndPlayAudio(buttonForwardSound);
     }
 }

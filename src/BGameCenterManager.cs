@@ -1,3 +1,7 @@
+using System.Collections;
+using System.Linq;
+using VoxelBusters.NativePlugins;
+
 public static class BGameCenterManager
 {
     private static bool survivedTropical;
@@ -54,6 +58,8 @@ public static class BGameCenterManager
     /// </summary>
     public static void CheckAllAuras()
     {
+        PlayerManager player = PlayerManager.Instance;
+        reportIfAllOwned(GameCenterConstants.ACH_ALL_AURAS, player.BlossomAcquiredStats.UnlockedAuras, player.BubblesAcquiredStats.UnlockedAuras, player.ButtercupAcquiredStats.UnlockedAuras);
     }
 
     /// <summary>
@@ -61,6 +67,16 @@ public static class BGameCenterManager
     /// </summary>
     public static void CheckAllFMs()
     {
+        PlayerManager player = PlayerManager.Instance;
+        reportIfAllOwned(GameCenterConstants.ACH_ALL_FMS, player.UnlockedFighters, player.UnlockedMedics, player.UnlockedCoaches, player.UnlockedGuards, player.UnlockedPatrons);
+    }
+
+    private static void reportIfAllOwned(string _id, params BitArray[] _owned)
+    {
+        if (_owned.All(_bits => _bits.Cast<bool>().All(_bit => _bit)))
+        {
+            NPBinding.GameServices.ReportProgressWithGlobalID(_id, 100, null);
+        }
     }
 
     public static void ReportProgress(string _id, double _progress)
