@@ -1,3 +1,4 @@
+using DG.Tweening;
 using UnityEngine;
 
 public class BAudioManager : MonoBehaviour
@@ -55,19 +56,40 @@ public class BAudioManager : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The music tracks, muted while MusicMuted is set.
+    /// </summary>
+    private AudioSource[] music;
+
+    private void Awake()
+    {
+        music = new[] { gameObject.AddComponent<AudioSource>(), gameObject.AddComponent<AudioSource>() };
+    }
+
+    private void Update()
+    {
+        foreach (AudioSource track in music)
+            track.mute = MusicMuted;
+    }
+
     public void CreateAndPlayAudio(AudioClip _clip)
     {
     }
 
     public void ToggleMuteSound(AudioType _type)
     {
+        if (_type == AudioType.Music)
+            MusicMuted = !MusicMuted;
+        else
+            SfxMuted = !SfxMuted;
     }
 
     /// <summary>
-    /// Moves music track _track to _volume over _time.
+    /// Moves music track _track to _volume over _time, in real time so it works while paused.
     /// </summary>
     public void AdjustMusicVolume(float _volume, float _time, int _track)
     {
+        music[_track].DOFade(_volume, _time).SetUpdate(true);
     }
 
     private void OnDestroy()

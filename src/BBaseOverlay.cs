@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using DG.Tweening;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -20,6 +22,8 @@ public class BBaseOverlay : MonoBehaviour
     protected bool allowedToClick;
 
     private bool canCallEscape;
+
+    private readonly List<Transform> ticks = new List<Transform>();
 
     protected virtual void Awake()
     {
@@ -59,7 +63,7 @@ public class BBaseOverlay : MonoBehaviour
 
     protected void goToScene(string _scene)
     {
-        BScreenFade.FadeToScene(_scene, false);
+        BScreenFade.FadeToScene(_scene, true);
     }
 
     public void GoToGameplay()
@@ -73,21 +77,66 @@ public class BBaseOverlay : MonoBehaviour
     }
 
     /// <summary>
-    /// Places copies of _tick on the globe of the pause map.
+    /// Places _tick and copies of it around its parent, the globe, one for each narrative
+    /// objective; they stay hidden until the map shows.
     /// </summary>
     protected void createAllTicks(Transform _tick)
     {
+        for (uint room = EnvironmentManager.RoomsPerEnvironment - 1; room < EnvironmentManager.RoomsPerLoop; room += EnvironmentManager.RoomsPerEnvironment)
+        {
+            Transform tick = ticks.Count == 0 ? _tick : Instantiate(_tick, _tick.parent);
+            placeOnGlobe(tick, room);
+            tick.localScale = Vector3.zero;
+            ticks.Add(tick);
+        }
     }
 
     /// <summary>
-    /// Shows the player's progress on the globe after _delay: the flag at the progress, the
-    /// unlocked girls, and the loop count.
+    /// Shows the player's progress on the globe: the flag at the progress and the unlocked girls
+    /// at once; after _delay the ticks pop in, the girls bob, and past the first loop the burst
+    /// plays beside the loop count.
     /// </summary>
     protected void setGlobalProgressMap(Transform _globe, Transform _flag, GameObject _blossom, GameObject _bubbles, GameObject _buttercup, TextMeshProUGUI _loopMultiplier, GameObject _loopBurstPfx, float _delay)
     {
+        placeOnGlobe(_flag, PlayerManager.GlobalProgress);
+
+        GameObject[] girls = { _blossom, _bubbles, _buttercup };
+        for (int i = 0; i < girls.Length; i++)
+        {
+            girls[i].SetActive(PlayerManager.IsGirlUnlocked((PPG)(i + 1)));
+            girls[i].transform.DOLocalMoveY(10f, 0.5f).SetRelative().SetLoops(-1, LoopType.Yoyo).SetDelay(_delay + 0.1f * i).SetUpdate(true);
+        }
+
+        for (int i = 0; i < ticks.Count; i++)
+        {
+            ticks[i].DOScale(1f, 0.25f).SetEase(Ease.OutBack).SetDelay(_delay + 0.1f * i).SetUpdate(true);
+        }
+
+        ulong loops = PlayerManager.GlobalProgressUnclamped / EnvironmentManager.RoomsPerLoop;
+        _loopMultiplier.text = "x" + (loops + 1);
+        if (loops > 0)
+        {
+            BCoroutine.WaitAndPerformRealtime(() => _loopBurstPfx.SetActive(true), _delay);
+        }
     }
 
     protected void cleanUpTicks()
     {
+        foreach (Transform tick in ticks)
+        {
+            tick.DOKill();
+            tick.localScale = Vector3.zero;
+        }
+    }
+
+    /// <summary>
+    /// Rooms go clockwise from the top of the globe, a whole loop around it.
+    /// </summary>
+    private static void placeOnGlobe(Transform _item, float _room)
+    {
+        float angle = 2f * Mathf.PI * _room / EnvironmentManager.RoomsPerLoop;
+        float radius = _item.localPosition.magnitude;
+        _item.localPosition = new Vector3(Mathf.Sin(angle) * radius, Mathf.Cos(angle) * radius, 0f);
+        _item.localRotation = Quaternion.Euler(0f, 0f, -angle * 180f / Mathf.PI);
     }
 }

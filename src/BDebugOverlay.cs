@@ -1,8 +1,17 @@
+using System;
+using TMPro;
+using UnityEngine;
+
 /// <summary>
-/// The debug panel; its switches change how the world is generated.
+/// The debug panel; its switches change how the world is generated. It hides itself on waking
+/// until LaunchDebug.
 /// </summary>
 public class BDebugOverlay : BBaseOverlay
 {
+    private static BDebugOverlay instance;
+
+    [SerializeField] private TextMeshProUGUI status;
+
     public static bool HideSDKLogs { get; private set; }
 
     /// <summary>
@@ -15,7 +24,60 @@ public class BDebugOverlay : BBaseOverlay
     public static EnemyType DebugForceEnemy { get; private set; }
     public static bool ShouldForceStation { get; private set; }
 
+    protected override void Awake()
+    {
+        base.Awake();
+        instance = this;
+        gameObject.SetActive(false);
+    }
+
     public static void LaunchDebug(bool _fromPause)
     {
+        instance.gameObject.SetActive(true);
+        instance.showStatus();
+    }
+
+    public void OnToggleSDKLogs()
+    {
+        HideSDKLogs = !HideSDKLogs;
+        showStatus();
+    }
+
+    public void OnAddScore()
+    {
+        ScoreModifier += EnvironmentManager.RoomsPerEnvironment;
+        showStatus();
+    }
+
+    /// <summary>
+    /// Off, then each enemy type in turn, then off again.
+    /// </summary>
+    public void OnForceEnemy()
+    {
+        if (ShouldForceEnemy)
+            DebugForceEnemy = (EnemyType)(((int)DebugForceEnemy + 1) % Enum.GetValues(typeof(EnemyType)).Length);
+        ShouldForceEnemy = !ShouldForceEnemy || DebugForceEnemy != EnemyType.Brute;
+        showStatus();
+    }
+
+    public void OnToggleForceStation()
+    {
+        ShouldForceStation = !ShouldForceStation;
+        showStatus();
+    }
+
+    public void OnClose()
+    {
+        gameObject.SetActive(false);
+    }
+
+    protected override void onEscape()
+    {
+        OnClose();
+    }
+
+    private void showStatus()
+    {
+        status.text = string.Format("SDK logs hidden: {0}\nScore modifier: {1}\nForce enemy: {2}\nForce stations: {3}", HideSDKLogs, ScoreModifier, ShouldForceEnemy ? DebugForceEnemy.ToString() : "Off", ShouldForceStation);
     }
 }
