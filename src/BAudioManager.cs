@@ -57,7 +57,7 @@ public class BAudioManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The music tracks, muted while MusicMuted is set.
+    /// Two tracks, muted while MusicMuted is set.
     /// </summary>
     private AudioSource[] music;
 

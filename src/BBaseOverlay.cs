@@ -77,8 +77,7 @@ public class BBaseOverlay : MonoBehaviour
     }
 
     /// <summary>
-    /// Places _tick and copies of it around its parent, the globe, one for each narrative
-    /// objective; they stay hidden until the map shows.
+    /// Places _tick and copies of it on the globe, one for each narrative objective, hidden.
     /// </summary>
     protected void createAllTicks(Transform _tick)
     {
@@ -92,9 +91,8 @@ public class BBaseOverlay : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the player's progress on the globe: the flag at the progress and the unlocked girls
-    /// at once; after _delay the ticks pop in, the girls bob, and past the first loop the burst
-    /// plays beside the loop count.
+    /// Shows the flag at the player's progress, the unlocked girls and the loop count; after
+    /// _delay the ticks pop in, the girls bob and, past the first loop, the burst plays.
     /// </summary>
     protected void setGlobalProgressMap(Transform _globe, Transform _flag, GameObject _blossom, GameObject _bubbles, GameObject _buttercup, TextMeshProUGUI _loopMultiplier, GameObject _loopBurstPfx, float _delay)
     {

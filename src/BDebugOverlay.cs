@@ -3,8 +3,7 @@ using TMPro;
 using UnityEngine;
 
 /// <summary>
-/// The debug panel; its switches change how the world is generated. It hides itself on waking
-/// until LaunchDebug.
+/// The debug panel; its switches change how the world is generated.
 /// </summary>
 public class BDebugOverlay : BBaseOverlay
 {
@@ -50,7 +49,7 @@ public class BDebugOverlay : BBaseOverlay
     }
 
     /// <summary>
-    /// Off, then each enemy type in turn, then off again.
+    /// Off, then each enemy type, then off.
     /// </summary>
     public void OnForceEnemy()
     {
@@ -78,6 +77,6 @@ public class BDebugOverlay : BBaseOverlay
 
     private void showStatus()
     {
-        status.text = string.Format("SDK logs hidden: {0}\nScore modifier: {1}\nForce enemy: {2}\nForce stations: {3}", HideSDKLogs, ScoreModifier, ShouldForceEnemy ? DebugForceEnemy.ToString() : "Off", ShouldForceStation);
+        status.text = string.Format("Logs hidden {0}, score +{1}, enemy {2}, stations {3}", HideSDKLogs, ScoreModifier, ShouldForceEnemy ? DebugForceEnemy.ToString() : "Off", ShouldForceStation);
     }
 }

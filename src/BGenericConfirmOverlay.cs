@@ -4,7 +4,7 @@ using TMPro;
 using UnityEngine;
 
 /// <summary>
-/// The yes/no overlay of the scene; it hides itself on waking until SpawnConfirm. Escape cancels.
+/// Escape cancels.
 /// </summary>
 public class BGenericConfirmOverlay : BBaseOverlay
 {

@@ -9,25 +9,19 @@ public static class PauseOverlayScene
         GameObject go = TitleScene.MakeOverlay("PauseOverlay", _canvas, out Image bg);
         BPauseOverlay o = null;
         RectTransform left = (RectTransform)SceneKit.MakeUI("LeftPanel", go.transform, -480f, 0f, 800f, 900f).transform;
+        RectTransform right = (RectTransform)SceneKit.MakeUI("RightPanel", go.transform, 480f, 0f, 800f, 900f).transform;
         Transform globe = SceneKit.MakeImage("Globe", left, 0f, 100f, "globe").transform;
         GameObject flag = SceneKit.MakeUI("Flag", globe, 0f, 220f);
         flag.AddComponent<tk2dSpriteAnimator>();
         TMPro.TextMeshProUGUI loop = SceneKit.MakeText("LoopMultiplier", left, "", 250f, 350f);
-
-        RectTransform right = (RectTransform)SceneKit.MakeUI("RightPanel", go.transform, 480f, 0f, 800f, 900f).transform;
-        Button music = SceneKit.MakeButton("Music", right, () => o.ToggleMusicMute(), -150f, 300f);
-        SceneKit.MakeImage("MusicIcon", music.transform, 0f, 0f, "MusicOn");
-        Button sfx = SceneKit.MakeButton("Sfx", right, () => o.ToggleSfxMute(), 150f, 300f);
-        SceneKit.MakeImage("SfxIcon", sfx.transform, 0f, 0f, "SfxOn");
-        SceneKit.MakeButton("Resume", right, () => o.Resume(), 0f, 100f);
-        SceneKit.MakeButton("Restart", right, () => o.Restart(), 0f, -50f);
-        SceneKit.MakeButton("Quit", right, () => o.Quit(), 0f, -200f);
-        SceneKit.MakeButton("Debug", right, () => o.LaunchDebug(), 0f, -350f);
-
+        TitleScene.Button(right, "Resume", () => o.Resume());
+        TitleScene.Button(right, "Restart", () => o.Restart());
+        TitleScene.Button(right, "Quit", () => o.Quit());
+        TitleScene.Button(right, "Debug", () => o.LaunchDebug());
         o = SceneKit.Add<BPauseOverlay>(go, "bg", bg, "bgColor", new Color(0f, 0f, 0f, 0.75f), "tweenTime", 0.3f, "rightPanel", right, "leftPanel", left,
-            "musicButton", music, "sfxButton", sfx, "enabledMusic", new Sprite("MusicOn"), "disabledMusic", new Sprite("MusicOff"),
-            "enabledSfx", new Sprite("SfxOn"), "disabledSfx", new Sprite("SfxOff"), "globe", globe,
-            "tick", SceneKit.MakeImage("Tick", globe, 0f, 200f, "tick").transform, "flag", flag.transform,
+            "musicButton", TitleScene.Button(right, "Music", () => o.ToggleMusicMute(), true), "sfxButton", TitleScene.Button(right, "Sfx", () => o.ToggleSfxMute(), true),
+            "enabledMusic", new Sprite("MusicOn"), "disabledMusic", new Sprite("MusicOff"), "enabledSfx", new Sprite("SfxOn"), "disabledSfx", new Sprite("SfxOff"),
+            "globe", globe, "tick", SceneKit.MakeImage("Tick", globe, 0f, 200f, "tick").transform, "flag", flag.transform,
             "blossom", SceneKit.MakeImage("Blossom", left, -250f, -300f, "blossom").gameObject,
             "bubbles", SceneKit.MakeImage("Bubbles", left, 0f, -300f, "bubbles").gameObject,
             "buttercup", SceneKit.MakeImage("Buttercup", left, 250f, -300f, "buttercup").gameObject,
