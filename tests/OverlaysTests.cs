@@ -11,9 +11,10 @@ public class OverlaysTests
         return EngineHost.SceneObjects.First(_go => _go.name == _name);
     }
 
-    private static float x(string _name)
+    private static void panelsAt(float _options, float _settings)
     {
-        return find(_name).transform.localPosition.x;
+        Assert.Equal(_options, find("OptionsPanel").transform.localPosition.x, 1);
+        Assert.Equal(_settings, find("SettingsPanel").transform.localPosition.x, 1);
     }
 
     private static string save()
@@ -37,21 +38,18 @@ public class OverlaysTests
         Program.click("Options");
         Program.click("Settings");
         EngineHost.Run(1f);
-        Assert.Equal(0f, x("OptionsPanel"), 1);
-        Assert.Equal(1920f, x("SettingsPanel"), 1);
+        panelsAt(0f, 1920f);
         Program.click("Settings");
         Program.click("Back");
         EngineHost.Run(1f);
-        Assert.Equal(-1920f, x("OptionsPanel"), 1);
-        Assert.Equal(0f, x("SettingsPanel"), 1);
+        panelsAt(-1920f, 0f);
         Program.click("Back");
         EngineHost.Run(1f);
-        Assert.Equal(0f, x("OptionsPanel"), 1);
-        Assert.Equal(1920f, x("SettingsPanel"), 1);
+        panelsAt(0f, 1920f);
         File.Delete(Path.Combine(Application.persistentDataPath, "save.txt"));
         Program.click("Close");
         EngineHost.Run(1f);
-        Assert.Equal(1920f, x("OptionsPanel"), 1);
+        panelsAt(1920f, 1920f);
         Assert.False(find("OptionsOverlay").activeSelf);
         Assert.Contains("MusicMuted=False", save());
     }
@@ -92,5 +90,38 @@ public class OverlaysTests
         Program.click("ConfirmYes");
         Assert.Equal(defaults, save());
         Assert.False(BAudioManager.MusicMuted || PlayerManager.IsGirlUnlocked(PPG.Bubbles));
+    }
+
+    [Fact]
+    public void PauseStopsTimeAndShowsTheGirlsResumesAfterThePanelsLeaveAndRestartsOnAConfirm()
+    {
+        World.Start("Gameplay", () => PlayerManager.UnlockGirl(PPG.Blossom));
+        Program.click("Pause");
+        EngineHost.Run(1f);
+        Assert.Equal(0f, Time.timeScale);
+        Assert.True(find("Blossom").activeInHierarchy && !find("Bubbles").activeSelf);
+        Program.click("Resume");
+        EngineHost.Run(0.5f);
+        Assert.Equal(0f, Time.timeScale);
+        EngineHost.Run(0.5f);
+        Assert.Equal(1f, Time.timeScale);
+
+        Program.click("Pause");
+        Program.click("Quit");
+        EngineHost.PressKey(KeyCode.Escape);
+        EngineHost.Run(1f);
+        Assert.True(BPauseOverlay.IsPaused);
+        EngineHost.PressKey(KeyCode.Escape);
+        EngineHost.Run(1f);
+        Assert.False(BPauseOverlay.IsPaused);
+
+        StringWriter output = new StringWriter();
+        EngineHost.Output = output;
+        Program.click("Pause");
+        Program.click("Restart");
+        Program.click("ConfirmYes");
+        EngineHost.Run(1f);
+        Assert.Contains("scene loaded: Gameplay", output.ToString());
+        Assert.Equal(1f, Time.timeScale);
     }
 }
