@@ -13,13 +13,29 @@ public class BEnemyAgent : MonoBehaviour
     [SerializeField] private int goldYield;
 
     private float health;
+    private float untilAttack;
+    private bool aiPaused;
+    private BTutorialAI tutorialAI;
     private Coroutine attack;
-
-    public bool IsAIPaused { get; private set; }
 
     private void Awake()
     {
         health = maxHealth;
+        tutorialAI = GetComponent<BTutorialAI>();
+    }
+
+    /// <summary>
+    /// Leading a battle, it attacks every few seconds unless paused.
+    /// </summary>
+    private void Update()
+    {
+        if (!BattleManager.InBattle || BattleManager.EnemyPartyLead != this)
+            untilAttack = Random.Range(2f, 4f);
+        else if (!aiPaused && !(tutorialAI != null && tutorialAI.PauseAI) && (untilAttack -= Time.deltaTime) <= 0f)
+        {
+            OnAttackPressed();
+            untilAttack = Random.Range(2f, 4f);
+        }
     }
 
     /// <summary>
@@ -41,7 +57,7 @@ public class BEnemyAgent : MonoBehaviour
 
     public void SetAIPause(bool _paused)
     {
-        IsAIPaused = _paused;
+        aiPaused = _paused;
     }
 
     /// <summary>

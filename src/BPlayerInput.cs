@@ -13,7 +13,6 @@ public class BPlayerInput : MonoBehaviour
     [SerializeField] private GameObject blockButton;
     [SerializeField] private Transform staminaBar;
     [SerializeField] private Transform portrait;
-    [SerializeField] private GameObject girlSelectOverlay;
     [SerializeField] private BHealthChangePopup popupPrefab;
 
     private ObjectPool popups;
@@ -134,6 +133,6 @@ public class BPlayerInput : MonoBehaviour
 
     public void OpenGirlSelect()
     {
-        girlSelectOverlay.SetActive(true);
+        BGirlSelectOverlay.Open();
     }
 }

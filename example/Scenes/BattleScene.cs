@@ -6,7 +6,6 @@ public static class BattleScene
 {
     public static void AddPlayerParts(GameObject _player)
     {
-        _player.AddComponent<BPlayerAgent>();
     }
 
     /// <summary>
@@ -17,8 +16,10 @@ public static class BattleScene
     {
         int big = (int)_type / 3;
         int kind = (int)_type % 3;
-        SceneKit.Add<BEnemyAgent>(_enemy, "maxHealth", (100f - 15f * kind) * (1 + big), "damage", (12f - 2f * kind) * (1f + 0.5f * big), "goldYield", 3 + 6 * big);
-        _enemy.AddComponent<BTutorialAI>();
+        BEnemyAgent agent = _enemy.GetComponent<BEnemyAgent>();
+        SceneKit.Set(agent, "maxHealth", (100f - 15f * kind) * (1 + big));
+        SceneKit.Set(agent, "damage", (12f - 2f * kind) * (1f + 0.5f * big));
+        SceneKit.Set(agent, "goldYield", 3 + 6 * big);
     }
 
     /// <summary>
