@@ -16,7 +16,7 @@ public class BPlayerInput : MonoBehaviour
     [SerializeField] private BHealthChangePopup popupPrefab;
 
     private ObjectPool popups;
-    private bool attackTouch;
+    private bool blockTouch;
 
     public static BPlayerInput Instance { get; private set; }
 
@@ -32,36 +32,40 @@ public class BPlayerInput : MonoBehaviour
     }
 
     /// <summary>
-    /// A touch that begins on the left half blocks until it ends, unless the tutorial keeps the
-    /// block held.
+    /// Any touch answers the tutorial's prompts. In battle a touch that begins on the left half
+    /// blocks until it ends, or while the tutorial keeps the block held.
     /// </summary>
     private void Update()
     {
-        if (battleUI.activeSelf != BattleManager.InBattle)
-            SwitchToBattleUI(BattleManager.InBattle);
-        if (!BattleManager.InBattle || BPauseOverlay.IsPaused)
+        bool battle = BattleManager.InBattle;
+        if (battleUI.activeSelf != battle)
+            SwitchToBattleUI(battle);
+        if (BPauseOverlay.IsPaused)
             return;
         BTutorialManager tutorial = BTutorialManager.Instance;
         BPlayerAgent player = BattleManager.PlayerPartyLead;
         foreach (Touch touch in Input.touches)
         {
+            bool right = touch.position.x >= Screen.width / 2f;
             if (touch.phase == TouchPhase.Began)
             {
                 tutorial.InputPressed = true;
-                attackTouch = touch.position.x >= Screen.width / 2f;
-                if (attackTouch && !tutorial.ForceDisableAttack)
+                blockTouch = battle && !right;
+                if (battle && right && !tutorial.ForceDisableAttack)
                     player.OnAttackDown();
-                tutorial.BlockInputIsDown |= !attackTouch && !tutorial.ForceDisableBlock;
+                tutorial.BlockInputIsDown |= blockTouch && !tutorial.ForceDisableBlock;
             }
             else if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
             {
-                if (attackTouch)
+                blockTouch = false;
+                if (battle && right)
                     player.OnAttackUp();
-                else if (!tutorial.ForceKeepBlockButtonHeldDown)
-                    OnBlockReleased();
             }
         }
-        player.SetBlock(tutorial.BlockInputIsDown);
+        if (!blockTouch && !tutorial.ForceKeepBlockButtonHeldDown)
+            OnBlockReleased();
+        if (battle)
+            player.SetBlock(tutorial.BlockInputIsDown);
     }
 
     /// <summary>

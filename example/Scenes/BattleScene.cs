@@ -17,7 +17,7 @@ public static class BattleScene
         int big = (int)_type / 3;
         int kind = (int)_type % 3;
         BEnemyAgent agent = _enemy.GetComponent<BEnemyAgent>();
-        SceneKit.Set(agent, "maxHealth", (100f - 15f * kind) * (1 + big));
+        SceneKit.Set(agent, "maxHealth", (130f - 15f * kind) * (1 + big));
         SceneKit.Set(agent, "damage", (12f - 2f * kind) * (1f + 0.5f * big));
         SceneKit.Set(agent, "goldYield", 3 + 6 * big);
     }
