@@ -6,8 +6,6 @@ using UnityEngine;
 /// </summary>
 public class BEnemyAgent : MonoBehaviour
 {
-    private const float hitDelay = 1f;
-
     [SerializeField] private float maxHealth;
     [SerializeField] private float damage;
     [SerializeField] private int goldYield;
@@ -49,7 +47,7 @@ public class BEnemyAgent : MonoBehaviour
 
     private IEnumerator doAttack()
     {
-        yield return new WaitForSeconds(hitDelay);
+        yield return new WaitForSeconds(1f);
         attack = null;
         if (BattleManager.InBattle)
             BattleManager.PlayerPartyLead.TakeHit(damage);

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The girl in battle. Her stats follow PlayerManager's active girl, so a swap mid-battle takes the
-/// new girl's, keeping the share of health and stamina left.
+/// The girl in battle; a swap mid-battle takes the new girl's stats, keeping the share of health
+/// and stamina left.
 /// </summary>
 public class BPlayerAgent : MonoBehaviour
 {
@@ -39,7 +39,7 @@ public class BPlayerAgent : MonoBehaviour
     private ComboData[] comboData;
     private int comboStep;
     private float stamina, lastStaminaUse, attackTime, chargeTime, lastAttackEnd, blockStart, counterUntil;
-    private bool attackHeld, attackLanded, attackQueued, blockDown;
+    private bool attackHeld, attackLanded, blockDown;
 
     private ComboData combo
     {
@@ -48,7 +48,7 @@ public class BPlayerAgent : MonoBehaviour
 
     private bool isBlocking
     {
-        get { return blockDown && !IsStunned && (!IsAttacking || attackTime >= combo.ReallowBlockingPercent * combo.HoldAttackDuration); }
+        get { return blockDown && !IsStunned && !IsAttacking; }
     }
 
     private void Awake()
@@ -111,8 +111,6 @@ public class BPlayerAgent : MonoBehaviour
         {
             IsAttacking = false;
             lastAttackEnd = Time.time;
-            if (attackQueued)
-                startAttack(true);
         }
     }
 
@@ -129,27 +127,18 @@ public class BPlayerAgent : MonoBehaviour
     public void OnAttackDown()
     {
         attackHeld = true;
-        if (IsAttacking)
-            attackQueued |= attackTime >= combo.EarlyTimingPercent * combo.HoldAttackDuration;
-        else
-            startAttack(Time.time - lastAttackEnd <= combo.LateTimingDuration);
+        if (IsAttacking || IsStunned)
+            return;
+        comboStep = Time.time - lastAttackEnd <= combo.LateTimingDuration ? (comboStep + 1) % (comboData.Length - (owns(AbiltyType.BiggerCombo) ? 0 : 2)) : 0;
+        IsAttacking = true;
+        attackLanded = false;
+        attackTime = chargeTime = 0f;
+        spendStamina(staminaData.Attack);
     }
 
     public void OnAttackUp()
     {
         attackHeld = false;
-    }
-
-    private void startAttack(bool _nextStep)
-    {
-        attackQueued = false;
-        if (IsStunned)
-            return;
-        comboStep = _nextStep ? (comboStep + 1) % (comboData.Length - (owns(AbiltyType.BiggerCombo) ? 0 : 2)) : 0;
-        IsAttacking = true;
-        attackLanded = false;
-        attackTime = chargeTime = 0f;
-        spendStamina(staminaData.Attack);
     }
 
     public void SetBlock(bool _down)

@@ -32,8 +32,7 @@ public class BPlayerInput : MonoBehaviour
     }
 
     /// <summary>
-    /// Any touch answers the tutorial's prompts. In battle a touch that begins on the left half
-    /// blocks until it ends, or while the tutorial keeps the block held.
+    /// Any touch answers the tutorial's prompts, in battle or not.
     /// </summary>
     private void Update()
     {
@@ -99,9 +98,6 @@ public class BPlayerInput : MonoBehaviour
         battleUI.SetActive(_battle);
     }
 
-    /// <summary>
-    /// Hides the portrait and pause button, as in the tutorial's opening.
-    /// </summary>
     public void SwitchToSuperUI()
     {
         hud.SetActive(false);

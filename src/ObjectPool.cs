@@ -16,9 +16,6 @@ public class ObjectPool
         parent = _parent;
     }
 
-    /// <summary>
-    /// A released object, or a new copy of the prefab under the parent.
-    /// </summary>
     public GameObject Get()
     {
         GameObject obj = free.Count > 0 ? free.Pop() : Object.Instantiate(prefab, parent);

@@ -1,6 +1,8 @@
 // The host's part: the battle pieces of the "Gameplay" scene and its prefabs, built in code.
 using TMPro;
 using UnityEngine;
+using UnityEngine.UI;
+using static SceneKit;
 
 public static class BattleScene
 {
@@ -8,37 +10,30 @@ public static class BattleScene
     {
     }
 
-    /// <summary>
-    /// Brutes are the toughest, flyers the frailest; the big ones have twice the health, hit
-    /// half again as hard and drop three times the coins.
-    /// </summary>
     public static void AddEnemyParts(GameObject _enemy, EnemyType _type)
     {
         int big = (int)_type / 3;
         int kind = (int)_type % 3;
         BEnemyAgent agent = _enemy.GetComponent<BEnemyAgent>();
-        SceneKit.Set(agent, "maxHealth", (130f - 15f * kind) * (1 + big));
-        SceneKit.Set(agent, "damage", (12f - 2f * kind) * (1f + 0.5f * big));
-        SceneKit.Set(agent, "goldYield", 3 + 6 * big);
+        Set(agent, "maxHealth", (130f - 15f * kind) * (1 + big));
+        Set(agent, "damage", (12f - 2f * kind) * (1f + 0.5f * big));
+        Set(agent, "goldYield", 3 + 6 * big);
     }
 
-    /// <summary>
-    /// Canvas positions are from the screen's centre.
-    /// </summary>
     public static void AddBattleUI(Transform _canvas)
     {
-        GameObject input = SceneKit.MakeUI("PlayerInput", _canvas);
-        GameObject battle = SceneKit.MakeUI("BattleUI", input.transform);
-        GameObject hud = SceneKit.MakeUI("HUD", input.transform);
-        GameObject popup = SceneKit.MakeUI("HealthChangePopup");
+        GameObject input = MakeUI("PlayerInput", _canvas);
+        Transform battle = MakeUI("BattleUI", input.transform).transform;
+        Transform hud = MakeUI("HUD", input.transform).transform;
+        GameObject popup = MakeUI("HealthChangePopup");
         EngineHost.MakeAsset(popup);
-        BPlayerInput playerInput = SceneKit.Add<BPlayerInput>(input, "battleUI", battle, "hud", hud,
-            "attackButton", SceneKit.MakeImage("AttackButton", battle.transform, 480f, 0f, "attack_button").gameObject,
-            "blockButton", SceneKit.MakeImage("BlockButton", battle.transform, -480f, 0f, "block_button").gameObject,
-            "staminaBar", SceneKit.MakeImage("StaminaBar", battle.transform, 0f, -460f, "stamina_bar").transform,
-            "portrait", SceneKit.MakeButton("Portrait", hud.transform, null, -860f, 440f).transform,
-            "popupPrefab", SceneKit.Add<BHealthChangePopup>(popup, "text", popup.AddComponent<TextMeshProUGUI>(), "healthDown", Color.red, "healthUp", new Color(0f, 1f, 0f)));
-        SceneKit.MakeButton("PauseButton", hud.transform, playerInput.Pause, 860f, 440f);
-        hud.transform.GetChild(0).GetComponent<UnityEngine.UI.Button>().onClick.AddListener(playerInput.OpenGirlSelect);
+        Button portrait = MakeButton("Portrait", hud, null, -860f, 440f);
+        BPlayerInput playerInput = Add<BPlayerInput>(input, "battleUI", battle.gameObject, "hud", hud.gameObject,
+            "attackButton", MakeImage("AttackButton", battle, 480f, 0f, "attack_button").gameObject,
+            "blockButton", MakeImage("BlockButton", battle, -480f, 0f, "block_button").gameObject,
+            "staminaBar", MakeImage("StaminaBar", battle, 0f, -460f, "stamina_bar").transform, "portrait", portrait.transform,
+            "popupPrefab", Add<BHealthChangePopup>(popup, "text", popup.AddComponent<TextMeshProUGUI>(), "healthDown", Color.red, "healthUp", new Color(0f, 1f, 0f)));
+        portrait.onClick.AddListener(playerInput.OpenGirlSelect);
+        MakeButton("PauseButton", hud, playerInput.Pause, 860f, 440f);
     }
 }
