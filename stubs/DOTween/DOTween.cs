@@ -1,114 +1,75 @@
 // Stand-in for the DOTween tweening library: the static entry point, its delegates and enums, and the frame tick.
 using System.Collections.Generic;
 
-namespace DG.Tweening
+namespace DG.Tweening;
+
+public delegate void TweenCallback();
+
+public delegate T DOGetter<out T>();
+
+public delegate void DOSetter<in T>(T _value);
+
+public enum Ease
 {
-    public delegate void TweenCallback();
+    Unset, Linear, InQuad, OutQuad, InOutQuad, OutCirc, InBack, OutBack, InOutBack, OutBounce
+}
 
-    public delegate T DOGetter<out T>();
+public enum LoopType
+{
+    Restart, Yoyo
+}
 
-    public delegate void DOSetter<in T>(T _value);
+public static class DOTween
+{
+    /// <summary>Top-level tweens in creation order; tweens appended to a sequence leave this list.</summary>
+    private static readonly List<Tween> activeTweens = new();
 
-    public enum Ease
+    public static Sequence Sequence() => new Sequence();
+
+    public static Tweener To(DOGetter<float> _getter, DOSetter<float> _setter, float _endValue, float _duration)
+        => new ValueTweener<float>(null, _getter, _setter, _endValue, _duration, TweenValues.LerpFloat, TweenValues.AddFloat);
+
+    /// <summary>
+    /// Runs over a copy, so a tween made by a callback first moves on the next tick. As DOTween's
+    /// safe mode, a tween whose target was destroyed is killed without callbacks.
+    /// </summary>
+    internal static void Tick(float _scaledDelta, float _unscaledDelta)
     {
-        Unset,
-        Linear,
-        InQuad,
-        OutQuad,
-        InOutQuad,
-        OutCirc,
-        InBack,
-        OutBack,
-        InOutBack,
-        OutBounce
+        foreach (Tween tween in activeTweens.ToArray())
+        {
+            if (tween.isActive && isDestroyed(tween.target))
+                tween.Kill();
+            else if (tween.isActive && tween.isPlaying && tween.parent == null)
+                tween.update(tween.isIndependentUpdate ? _unscaledDelta : _scaledDelta);
+        }
     }
 
-    public enum LoopType
+    /// <summary>Kills every tween without completing it or running callbacks.</summary>
+    internal static void Clear()
     {
-        Restart,
-        Yoyo
+        Tween[] tweens = activeTweens.ToArray();
+        activeTweens.Clear();
+        foreach (Tween tween in tweens)
+            tween.markKilled();
     }
 
-    public static class DOTween
+    internal static bool isDestroyed(object _target) => _target is UnityEngine.Object unityObject && unityObject == null;
+
+    internal static void add(Tween _tween) => activeTweens.Add(_tween);
+
+    internal static void remove(Tween _tween) => activeTweens.Remove(_tween);
+
+    internal static int KillTarget(object _target, bool _complete)
     {
-        /// <summary>
-        /// Top-level tweens in creation order; tweens appended to a sequence leave this list.
-        /// </summary>
-        private static readonly List<Tween> activeTweens = new List<Tween>();
-
-        public static Sequence Sequence()
+        int count = 0;
+        foreach (Tween tween in activeTweens.ToArray())
         {
-            return new Sequence();
-        }
-
-        public static Tweener To(DOGetter<float> _getter, DOSetter<float> _setter, float _endValue, float _duration)
-        {
-            return new ValueTweener<float>(null, _getter, _setter, _endValue, _duration, TweenValues.LerpFloat, TweenValues.AddFloat);
-        }
-
-        /// <summary>
-        /// Advances every playing top-level tween; called by the engine's frame loop after coroutines.
-        /// Tweens created or killed by callbacks during the tick are handled over a copy, so a new
-        /// tween first moves on the next tick. As DOTween's safe mode, a tween whose target was
-        /// destroyed is killed without callbacks.
-        /// </summary>
-        internal static void Tick(float _scaledDelta, float _unscaledDelta)
-        {
-            Tween[] tweens = activeTweens.ToArray();
-            foreach (Tween tween in tweens)
+            if (tween.isActive && tween.parent == null && ReferenceEquals(tween.target, _target))
             {
-                if (tween.isActive && isDestroyed(tween.target))
-                {
-                    tween.Kill();
-                }
-                else if (tween.isActive && tween.isPlaying && tween.parent == null)
-                {
-                    tween.update(tween.isIndependentUpdate ? _unscaledDelta : _scaledDelta);
-                }
+                tween.Kill(_complete);
+                ++count;
             }
         }
-
-        /// <summary>
-        /// Kills every tween without completing it or running callbacks.
-        /// </summary>
-        internal static void Clear()
-        {
-            Tween[] tweens = activeTweens.ToArray();
-            activeTweens.Clear();
-            foreach (Tween tween in tweens)
-            {
-                tween.markKilled();
-            }
-        }
-
-        internal static bool isDestroyed(object _target)
-        {
-            UnityEngine.Object unityObject = _target as UnityEngine.Object;
-            return !ReferenceEquals(unityObject, null) && unityObject == null;
-        }
-
-        internal static void add(Tween _tween)
-        {
-            activeTweens.Add(_tween);
-        }
-
-        internal static void remove(Tween _tween)
-        {
-            activeTweens.Remove(_tween);
-        }
-
-        internal static int KillTarget(object _target, bool _complete)
-        {
-            int count = 0;
-            foreach (Tween tween in activeTweens.ToArray())
-            {
-                if (tween.isActive && tween.parent == null && ReferenceEquals(tween.target, _target))
-                {
-                    tween.Kill(_complete);
-                    ++count;
-                }
-            }
-            return count;
-        }
+        return count;
     }
 }

@@ -1,141 +1,103 @@
 // Stand-in for the DOTween tweening library: the base of every tween, with its time, loop, complete and kill logic.
 using System;
 
-namespace DG.Tweening
+namespace DG.Tweening;
+
+public abstract class Tween
 {
-    public abstract class Tween
+    internal const float Epsilon = 0.0001f;
+
+    internal object target;
+    internal float duration;
+    internal float delay;
+    internal int loops = 1;
+    internal LoopType loopType = LoopType.Restart;
+    internal Ease ease = Ease.OutQuad;
+    internal bool isRelative;
+    internal bool isIndependentUpdate;
+    internal TweenCallback onComplete;
+    internal Sequence parent;
+    internal bool isActive = true;
+    internal bool isPlaying = true;
+    internal bool startupDone;
+    internal bool completedInSequence;
+    /// <summary>Time since the tween was first ticked, delay included.</summary>
+    private float elapsed;
+
+    internal Tween(object _target, float _duration)
     {
-        internal const float Epsilon = 0.0001f;
-
-        internal object target;
-        internal float duration;
-        internal float delay;
-        internal int loops = 1;
-        internal LoopType loopType = LoopType.Restart;
-        internal Ease ease = Ease.OutQuad;
-        internal bool isRelative;
-        internal bool isIndependentUpdate;
-        internal TweenCallback onComplete;
-        internal Sequence parent;
-        internal bool isActive = true;
-        internal bool isPlaying = true;
-        internal bool startupDone;
-        internal bool completedInSequence;
-
-        /// <summary>
-        /// Time since the tween was first ticked, delay included.
-        /// </summary>
-        private float elapsed;
-
-        internal Tween(object _target, float _duration)
-        {
-            target = _target;
-            duration = Math.Max(0f, _duration);
-            DOTween.add(this);
-        }
-
-        /// <summary>
-        /// Length of one loop; a sequence sums its children.
-        /// </summary>
-        internal virtual float loopDuration
-        {
-            get { return duration; }
-        }
-
-        /// <summary>
-        /// Delay plus every loop; only meaningful for finite loops.
-        /// </summary>
-        internal float fullDuration
-        {
-            get { return delay + loopDuration * Math.Max(1, loops); }
-        }
-
-        /// <summary>
-        /// Complete (finite loops only, as in DOTween) jumps to the end and runs OnComplete.
-        /// A tween inside a sequence is driven by the sequence and is not killed on its own.
-        /// </summary>
-        public void Kill(bool _complete = false)
-        {
-            if (!isActive || parent != null)
-            {
-                return;
-            }
-            if (_complete && loops >= 0)
-            {
-                complete();
-                return;
-            }
-            DOTween.remove(this);
-            markKilled();
-        }
-
-        public void Play()
-        {
-            isPlaying = true;
-        }
-
-        public void Pause()
-        {
-            isPlaying = false;
-        }
-
-        internal void update(float _delta)
-        {
-            elapsed += _delta;
-            if (loops >= 0 && elapsed >= fullDuration - Epsilon)
-            {
-                complete();
-            }
-            else
-            {
-                render(elapsed);
-            }
-        }
-
-        internal void complete()
-        {
-            elapsed = fullDuration;
-            render(elapsed);
-            DOTween.remove(this);
-            markKilled();
-            if (onComplete != null)
-            {
-                onComplete();
-            }
-        }
-
-        internal virtual void markKilled()
-        {
-            isActive = false;
-        }
-
-        /// <summary>
-        /// Puts the target in its state _time seconds after the tween began (delay included);
-        /// start values are captured the first time the delay is over.
-        /// </summary>
-        internal abstract void render(float _time);
-
-        /// <summary>
-        /// Splits _time into the loop it falls in and the position inside that loop; past the
-        /// last loop it stays at the end of the last one.
-        /// </summary>
-        internal void locate(float _time, out int _loop, out float _position)
-        {
-            float length = loopDuration;
-            float time = Math.Max(0f, _time - delay);
-            if ((loops >= 0 && time >= length * loops - Epsilon) || length <= 0f)
-            {
-                _loop = Math.Max(0, loops - 1);
-                _position = length;
-                return;
-            }
-            _loop = (int)(time / length);
-            _position = time - _loop * length;
-        }
-
-        internal bool isBackward(int _loop)
-        {
-            return loopType == LoopType.Yoyo && _loop % 2 == 1;
-        }
+        target = _target;
+        duration = Math.Max(0f, _duration);
+        DOTween.add(this);
     }
+
+    /// <summary>Length of one loop; a sequence sums its children.</summary>
+    internal virtual float loopDuration => duration;
+
+    /// <summary>Delay plus every loop; only meaningful for finite loops.</summary>
+    internal float fullDuration => delay + loopDuration * Math.Max(1, loops);
+
+    /// <summary>
+    /// Complete (finite loops only, as in DOTween) jumps to the end and runs OnComplete.
+    /// A tween inside a sequence is driven by the sequence and is not killed on its own.
+    /// </summary>
+    public void Kill(bool _complete = false)
+    {
+        if (!isActive || parent != null)
+            return;
+        if (_complete && loops >= 0)
+        {
+            complete();
+            return;
+        }
+        DOTween.remove(this);
+        markKilled();
+    }
+
+    public void Play() => isPlaying = true;
+
+    public void Pause() => isPlaying = false;
+
+    internal void update(float _delta)
+    {
+        elapsed += _delta;
+        if (loops >= 0 && elapsed >= fullDuration - Epsilon)
+            complete();
+        else
+            render(elapsed);
+    }
+
+    internal void complete()
+    {
+        elapsed = fullDuration;
+        render(elapsed);
+        DOTween.remove(this);
+        markKilled();
+        onComplete?.Invoke();
+    }
+
+    internal virtual void markKilled() => isActive = false;
+
+    /// <summary>
+    /// Puts the target in its state _time seconds after the tween began (delay included);
+    /// start values are captured the first time the delay is over.
+    /// </summary>
+    internal abstract void render(float _time);
+
+    /// <summary>Splits _time into its loop and the position in it; past the last loop it stays at the end of the last one.</summary>
+    internal void locate(float _time, out int _loop, out float _position)
+    {
+        float length = loopDuration;
+        float time = Math.Max(0f, _time - delay);
+        if ((loops >= 0 && time >= length * loops - Epsilon) || length <= 0f)
+        {
+            _loop = Math.Max(0, loops - 1);
+            _position = length;
+            return;
+        }
+        _loop = (int)(time / length);
+        _position = time - _loop * length;
+    }
+
+    internal bool isBackward(int _loop) => loopType == LoopType.Yoyo && _loop % 2 == 1;
 }

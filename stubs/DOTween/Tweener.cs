@@ -2,192 +2,151 @@
 using System;
 using UnityEngine;
 
-namespace DG.Tweening
+namespace DG.Tweening;
+
+public abstract class Tweener : Tween
 {
-    public abstract class Tweener : Tween
+    internal Tweener(object _target, float _duration) : base(_target, _duration) { }
+
+    internal override void render(float _time)
     {
-        internal Tweener(object _target, float _duration) : base(_target, _duration)
-        {
-        }
-
-        internal override void render(float _time)
-        {
-            if (_time < delay - Epsilon && !startupDone)
-            {
-                return;
-            }
-            if (!startupDone)
-            {
-                startupDone = true;
-                startup();
-            }
-            int loop;
-            float position;
-            locate(_time, out loop, out position);
-            float fraction = duration > 0f ? position / duration : 1f;
-            apply(isBackward(loop) ? 1f - fraction : fraction);
-        }
-
-        /// <summary>
-        /// Captures the start value (and the end value of a relative tween).
-        /// </summary>
-        internal abstract void startup();
-
-        /// <summary>
-        /// Sets the target to its value at the linear fraction _fraction of a loop.
-        /// </summary>
-        internal abstract void apply(float _fraction);
-
-        /// <summary>
-        /// Turns the end value into the start value, jumps there at once and ends at the value
-        /// the target had.
-        /// </summary>
-        internal abstract void setFrom();
-    }
-
-    internal sealed class ValueTweener<T> : Tweener
-    {
-        private readonly DOGetter<T> getter;
-        private readonly DOSetter<T> setter;
-        private readonly Func<T, T, float, T> lerp;
-        private readonly Func<T, T, T> add;
-        private T startValue;
-        private T endValue;
-
-        internal ValueTweener(object _target, DOGetter<T> _getter, DOSetter<T> _setter, T _endValue, float _duration, Func<T, T, float, T> _lerp, Func<T, T, T> _add)
-            : base(_target, _duration)
-        {
-            getter = _getter;
-            setter = _setter;
-            endValue = _endValue;
-            lerp = _lerp;
-            add = _add;
-        }
-
-        internal override void startup()
-        {
-            startValue = getter();
-            if (isRelative)
-            {
-                endValue = add(startValue, endValue);
-            }
-        }
-
-        internal override void apply(float _fraction)
-        {
-            setter(lerp(startValue, endValue, EaseManager.Evaluate(ease, _fraction)));
-        }
-
-        internal override void setFrom()
-        {
-            T current = getter();
-            startValue = isRelative ? add(current, endValue) : endValue;
-            endValue = current;
-            startupDone = true;
-            setter(startValue);
-        }
-    }
-
-    /// <summary>
-    /// Shakes localRotation through vibrato-per-second random offsets of strength (shrinking with
-    /// fadeOut) and ends exactly on the rotation it started from.
-    /// </summary>
-    internal sealed class ShakeTweener : Tweener
-    {
-        private readonly Transform transform;
-        private readonly Vector3 strength;
-        private readonly int vibrato;
-        private readonly float randomness;
-        private readonly bool fadeOut;
-        private Quaternion startRotation;
-        private Vector3 startAngles;
-        private Vector3[] offsets;
-
-        internal ShakeTweener(Transform _transform, float _duration, Vector3 _strength, int _vibrato, float _randomness, bool _fadeOut)
-            : base(_transform, _duration)
-        {
-            transform = _transform;
-            strength = _strength;
-            vibrato = _vibrato;
-            randomness = _randomness;
-            fadeOut = _fadeOut;
-        }
-
-        internal override void startup()
-        {
-            startRotation = transform.localRotation;
-            startAngles = startRotation.eulerAngles;
-            int count = Math.Max(2, (int)(vibrato * duration));
-            // The first and last offsets stay zero: the shake leaves and comes back to the start.
-            offsets = new Vector3[count + 1];
-            for (int i = 1; i < count; ++i)
-            {
-                float decay = fadeOut ? 1f - (float)i / count : 1f;
-                float side = i % 2 == 1 ? 1f : -1f;
-                float spread = UnityEngine.Random.Range(1f - Mathf.Clamp01(randomness / 180f), 1f);
-                offsets[i] = strength * (side * spread * decay);
-            }
-        }
-
-        internal override void apply(float _fraction)
-        {
-            if (_fraction <= 0f || _fraction >= 1f)
-            {
-                transform.localRotation = startRotation;
-                return;
-            }
-            float segment = _fraction * (offsets.Length - 1);
-            int index = (int)segment;
-            float t = EaseManager.Evaluate(ease, segment - index);
-            Vector3 angles = startAngles + offsets[index] + (offsets[index + 1] - offsets[index]) * t;
-            transform.localRotation = Quaternion.Euler(angles.x, angles.y, angles.z);
-        }
-
-        internal override void setFrom()
+        if (_time < delay - Epsilon && !startupDone)
+            return;
+        if (!startupDone)
         {
             startupDone = true;
             startup();
         }
+        locate(_time, out int loop, out float position);
+        float fraction = duration > 0f ? position / duration : 1f;
+        apply(isBackward(loop) ? 1f - fraction : fraction);
     }
 
-    /// <summary>
-    /// Unclamped interpolation and addition for the tweened value types (eases may overshoot).
-    /// </summary>
-    internal static class TweenValues
+    /// <summary>Captures the start value (and the end value of a relative tween).</summary>
+    internal abstract void startup();
+
+    /// <summary>Sets the target to its value at the linear fraction _fraction of a loop.</summary>
+    internal abstract void apply(float _fraction);
+
+    /// <summary>Turns the end value into the start value, jumps there at once and ends at the value the target had.</summary>
+    internal abstract void setFrom();
+}
+
+internal sealed class ValueTweener<T> : Tweener
+{
+    private readonly DOGetter<T> getter;
+    private readonly DOSetter<T> setter;
+    private readonly Func<T, T, float, T> lerp;
+    private readonly Func<T, T, T> add;
+    private T startValue;
+    private T endValue;
+
+    internal ValueTweener(object _target, DOGetter<T> _getter, DOSetter<T> _setter, T _endValue, float _duration, Func<T, T, float, T> _lerp, Func<T, T, T> _add)
+        : base(_target, _duration)
     {
-        internal static float LerpFloat(float _a, float _b, float _t)
-        {
-            return _a + (_b - _a) * _t;
-        }
+        getter = _getter;
+        setter = _setter;
+        endValue = _endValue;
+        lerp = _lerp;
+        add = _add;
+    }
 
-        internal static float LerpSnapped(float _a, float _b, float _t)
-        {
-            return (float)Math.Round(_a + (_b - _a) * _t);
-        }
+    internal override void startup()
+    {
+        startValue = getter();
+        if (isRelative)
+            endValue = add(startValue, endValue);
+    }
 
-        internal static float AddFloat(float _a, float _b)
-        {
-            return _a + _b;
-        }
+    internal override void apply(float _fraction) => setter(lerp(startValue, endValue, EaseManager.Evaluate(ease, _fraction)));
 
-        internal static Vector3 LerpVector3(Vector3 _a, Vector3 _b, float _t)
-        {
-            return new Vector3(_a.x + (_b.x - _a.x) * _t, _a.y + (_b.y - _a.y) * _t, _a.z + (_b.z - _a.z) * _t);
-        }
+    internal override void setFrom()
+    {
+        T current = getter();
+        startValue = isRelative ? add(current, endValue) : endValue;
+        endValue = current;
+        startupDone = true;
+        setter(startValue);
+    }
+}
 
-        internal static Vector3 AddVector3(Vector3 _a, Vector3 _b)
-        {
-            return new Vector3(_a.x + _b.x, _a.y + _b.y, _a.z + _b.z);
-        }
+/// <summary>
+/// Shakes localRotation through vibrato-per-second random offsets of strength (shrinking with
+/// fadeOut) and ends exactly on the rotation it started from.
+/// </summary>
+internal sealed class ShakeTweener : Tweener
+{
+    private readonly Transform transform;
+    private readonly Vector3 strength;
+    private readonly int vibrato;
+    private readonly float randomness;
+    private readonly bool fadeOut;
+    private Quaternion startRotation;
+    private Vector3 startAngles;
+    private Vector3[] offsets;
 
-        internal static Color LerpColor(Color _a, Color _b, float _t)
-        {
-            return new Color(_a.r + (_b.r - _a.r) * _t, _a.g + (_b.g - _a.g) * _t, _a.b + (_b.b - _a.b) * _t, _a.a + (_b.a - _a.a) * _t);
-        }
+    internal ShakeTweener(Transform _transform, float _duration, Vector3 _strength, int _vibrato, float _randomness, bool _fadeOut)
+        : base(_transform, _duration)
+    {
+        transform = _transform;
+        strength = _strength;
+        vibrato = _vibrato;
+        randomness = _randomness;
+        fadeOut = _fadeOut;
+    }
 
-        internal static Color AddColor(Color _a, Color _b)
+    internal override void startup()
+    {
+        startRotation = transform.localRotation;
+        startAngles = startRotation.eulerAngles;
+        int count = Math.Max(2, (int)(vibrato * duration));
+        // The first and last offsets stay zero: the shake leaves and comes back to the start.
+        offsets = new Vector3[count + 1];
+        for (int i = 1; i < count; ++i)
         {
-            return new Color(_a.r + _b.r, _a.g + _b.g, _a.b + _b.b, _a.a + _b.a);
+            float decay = fadeOut ? 1f - (float)i / count : 1f;
+            float side = i % 2 == 1 ? 1f : -1f;
+            float spread = UnityEngine.Random.Range(1f - Mathf.Clamp01(randomness / 180f), 1f);
+            offsets[i] = strength * (side * spread * decay);
         }
     }
+
+    internal override void apply(float _fraction)
+    {
+        if (_fraction <= 0f || _fraction >= 1f)
+        {
+            transform.localRotation = startRotation;
+            return;
+        }
+        float segment = _fraction * (offsets.Length - 1);
+        int index = (int)segment;
+        float t = EaseManager.Evaluate(ease, segment - index);
+        Vector3 angles = startAngles + offsets[index] + (offsets[index + 1] - offsets[index]) * t;
+        transform.localRotation = Quaternion.Euler(angles.x, angles.y, angles.z);
+    }
+
+    internal override void setFrom()
+    {
+        startupDone = true;
+        startup();
+    }
+}
+
+/// <summary>Unclamped interpolation and addition for the tweened value types (eases may overshoot).</summary>
+internal static class TweenValues
+{
+    internal static float LerpFloat(float _a, float _b, float _t) => _a + (_b - _a) * _t;
+
+    internal static float LerpSnapped(float _a, float _b, float _t) => (float)Math.Round(_a + (_b - _a) * _t);
+
+    internal static float AddFloat(float _a, float _b) => _a + _b;
+
+    internal static Vector3 LerpVector3(Vector3 _a, Vector3 _b, float _t) => _a + (_b - _a) * _t;
+
+    internal static Vector3 AddVector3(Vector3 _a, Vector3 _b) => _a + _b;
+
+    internal static Color LerpColor(Color _a, Color _b, float _t)
+        => new Color(_a.r + (_b.r - _a.r) * _t, _a.g + (_b.g - _a.g) * _t, _a.b + (_b.b - _a.b) * _t, _a.a + (_b.a - _a.a) * _t);
+
+    internal static Color AddColor(Color _a, Color _b) => new Color(_a.r + _b.r, _a.g + _b.g, _a.b + _b.b, _a.a + _b.a);
 }

@@ -4,9 +4,7 @@ using UnityEngine;
 
 public class MobileMoviePlayer : MonoBehaviour
 {
-    /// <summary>
-    /// Stub-own: how long the clip runs, in scaled seconds.
-    /// </summary>
+    /// <summary>Stub-own: how long the clip runs, in scaled seconds.</summary>
     public float clipSeconds = 3f;
 
     private IEnumerator Start()

@@ -2,57 +2,42 @@
 using System;
 using UnityEngine;
 
-namespace VoxelBusters.NativePlugins
+namespace VoxelBusters.NativePlugins;
+
+public enum eLeaderboardTimeScope
 {
-    public enum eLeaderboardTimeScope
+    TODAY, WEEK, ALL_TIME
+}
+
+public static class NPBinding
+{
+    public static GameServices GameServices { get; } = new GameServices();
+}
+
+public class LocalUser
+{
+    public bool IsAuthenticated => true;
+}
+
+public class GameServices
+{
+    public LocalUser LocalUser { get; } = new LocalUser();
+
+    public void ShowAchievementsUI(Action<string> _onCompletion)
     {
-        TODAY,
-        WEEK,
-        ALL_TIME
+        EngineHost.Print("achievements shown");
+        _onCompletion?.Invoke(null);
     }
 
-    public static class NPBinding
+    public void ShowLeaderboardUIWithGlobalID(string _leaderboardGID, eLeaderboardTimeScope _timeScope, Action<string> _onCompletion)
     {
-        public static GameServices GameServices { get; } = new GameServices();
+        EngineHost.Print("leaderboard shown: " + _leaderboardGID + " " + _timeScope);
+        _onCompletion?.Invoke(null);
     }
 
-    public class LocalUser
+    public void ReportProgressWithGlobalID(string _achievementGID, double _progressPercentage, Action<bool, string> _onCompletion)
     {
-        public bool IsAuthenticated
-        {
-            get { return true; }
-        }
-    }
-
-    public class GameServices
-    {
-        public LocalUser LocalUser { get; } = new LocalUser();
-
-        public void ShowAchievementsUI(Action<string> _onCompletion)
-        {
-            EngineHost.Print("achievements shown");
-            if (_onCompletion != null)
-            {
-                _onCompletion(null);
-            }
-        }
-
-        public void ShowLeaderboardUIWithGlobalID(string _leaderboardGID, eLeaderboardTimeScope _timeScope, Action<string> _onCompletion)
-        {
-            EngineHost.Print("leaderboard shown: " + _leaderboardGID + " " + _timeScope);
-            if (_onCompletion != null)
-            {
-                _onCompletion(null);
-            }
-        }
-
-        public void ReportProgressWithGlobalID(string _achievementGID, double _progressPercentage, Action<bool, string> _onCompletion)
-        {
-            EngineHost.Print("achievement progress: " + _achievementGID + " " + _progressPercentage);
-            if (_onCompletion != null)
-            {
-                _onCompletion(true, null);
-            }
-        }
+        EngineHost.Print("achievement progress: " + _achievementGID + " " + _progressPercentage);
+        _onCompletion?.Invoke(true, null);
     }
 }

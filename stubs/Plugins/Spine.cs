@@ -15,23 +15,13 @@ namespace Spine.Unity
     {
         private SkeletonData skeletonData;
 
-        public SkeletonData GetSkeletonData(bool _quiet)
-        {
-            if (skeletonData == null)
-            {
-                skeletonData = new SkeletonData { Name = name };
-            }
-            return skeletonData;
-        }
+        public SkeletonData GetSkeletonData(bool _quiet) => skeletonData ??= new SkeletonData { Name = name };
     }
 
     public class SkeletonAnimation : MonoBehaviour
     {
         public SkeletonDataAsset skeletonDataAsset;
 
-        public SkeletonDataAsset SkeletonDataAsset
-        {
-            get { return skeletonDataAsset; }
-        }
+        public SkeletonDataAsset SkeletonDataAsset => skeletonDataAsset;
     }
 }

@@ -20,11 +20,6 @@ public class DFP
 
 public static class FreewheelManager
 {
-    /// <summary>
-    /// Neither callback runs: the ad never starts.
-    /// </summary>
-    public static void RequestAd(AdType _type, Action _onWatched, Action _onStarted)
-    {
-        EngineHost.Print("ad requested: " + _type + ", none started");
-    }
+    /// <summary>Neither callback runs: the ad never starts.</summary>
+    public static void RequestAd(AdType _type, Action _onWatched, Action _onStarted) => EngineHost.Print("ad requested: " + _type + ", none started");
 }

@@ -1,123 +1,91 @@
 // Stand-in for the Unity engine's assets and media: ScriptableObject, Sprite, AudioClip, AudioSource, renderers, Resources.
 using System;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+public class ScriptableObject : Object
 {
-    public class ScriptableObject : Object
+    public static T CreateInstance<T>() where T : ScriptableObject => (T)Activator.CreateInstance(typeof(T), true);
+}
+
+public sealed class Sprite : Object
+{
+    public Sprite(string _name) => name = _name;
+
+    public Rect rect => new Rect(0f, 0f, 100f, 100f);
+}
+
+public sealed class AudioClip : Object
+{
+    public AudioClip(string _name, float _length = 1f)
     {
-        public static T CreateInstance<T>() where T : ScriptableObject
-        {
-            return (T)Activator.CreateInstance(typeof(T), true);
-        }
+        name = _name;
+        length = _length;
     }
 
-    public sealed class Sprite : Object
-    {
-        public Sprite(string _name)
-        {
-            name = _name;
-        }
+    public float length { get; }
+}
 
-        public Rect rect => new Rect(0f, 0f, 100f, 100f);
+/// <summary>Playing prints "sound: CLIP" unless muted; audio runs on unscaled time.</summary>
+public class AudioSource : Behaviour
+{
+    public AudioClip clip;
+    public float volume = 1f;
+    public bool loop;
+    public bool mute;
+    private bool playing;
+    private float playStart;
+
+    public bool isPlaying => playing && (loop || clip is null || Time.unscaledTime - playStart < clip.length);
+
+    public void Play()
+    {
+        if (clip is null)
+            return;
+        playing = true;
+        playStart = Time.unscaledTime;
+        printSound(clip);
     }
 
-    public sealed class AudioClip : Object
-    {
-        public AudioClip(string _name, float _length = 1f)
-        {
-            name = _name;
-            length = _length;
-        }
+    public void Stop() => playing = false;
 
-        public float length { get; }
+    public void PlayOneShot(AudioClip _clip)
+    {
+        if (_clip is not null)
+            printSound(_clip);
     }
 
-    /// <summary>Playing prints "sound: CLIP" unless muted; audio runs on unscaled time.</summary>
-    public class AudioSource : Behaviour
+    private void printSound(AudioClip _clip)
     {
-        public AudioClip clip;
-        public float volume = 1f;
-        public bool loop;
-        public bool mute;
-        private bool playing;
-        private float playStart;
-
-        public bool isPlaying => playing && (loop || clip is null || Time.unscaledTime - playStart < clip.length);
-
-        public void Play()
-        {
-            if (clip is null)
-            {
-                return;
-            }
-            playing = true;
-            playStart = Time.unscaledTime;
-            printSound(clip);
-        }
-
-        public void Stop()
-        {
-            playing = false;
-        }
-
-        public void PlayOneShot(AudioClip _clip)
-        {
-            if (!(_clip is null))
-            {
-                printSound(_clip);
-            }
-        }
-
-        private void printSound(AudioClip _clip)
-        {
-            if (!mute)
-            {
-                EngineHost.Print("sound: " + _clip.name);
-            }
-        }
+        if (!mute)
+            EngineHost.Print("sound: " + _clip.name);
     }
+}
 
-    public class Renderer : Component
-    {
-        /// <summary>Stand-in only: the unscaled size of what is drawn.</summary>
-        public Vector2 Size = new Vector2(100f, 100f);
+public class Renderer : Component
+{
+    /// <summary>Stand-in only: the unscaled size of what is drawn.</summary>
+    public Vector2 Size = new Vector2(100f, 100f);
 
-        public Bounds bounds
-        {
-            get
-            {
-                Vector3 scale = transform.localScale;
-                return new Bounds(transform.position, new Vector3(Size.x * scale.x, Size.y * scale.y, 0f));
-            }
-        }
-    }
+    public Bounds bounds => new Bounds(transform.position, new Vector3(Size.x * transform.localScale.x, Size.y * transform.localScale.y, 0f));
+}
 
-    public class SpriteRenderer : Renderer
-    {
-        public Color color = Color.white;
-        public Sprite sprite;
-    }
+public class SpriteRenderer : Renderer
+{
+    public Color color = Color.white;
+    public Sprite sprite;
+}
 
-    public class MeshRenderer : Renderer
-    {
-    }
+public class MeshRenderer : Renderer
+{
+}
 
-    /// <summary>Finds what the host registered with EngineHost.RegisterResource.</summary>
-    public static class Resources
-    {
-        public static T Load<T>(string _path) where T : Object
-        {
-            return EngineHost.resources.TryGetValue(_path, out Object asset) ? asset as T : null;
-        }
+/// <summary>Finds what the host registered with EngineHost.RegisterResource.</summary>
+public static class Resources
+{
+    public static T Load<T>(string _path) where T : Object => EngineHost.resources.TryGetValue(_path, out Object asset) ? asset as T : null;
 
-        public static ResourceRequest LoadAsync<T>(string _path) where T : Object
-        {
-            return new ResourceRequest(Load<T>(_path));
-        }
+    public static ResourceRequest LoadAsync<T>(string _path) where T : Object => new ResourceRequest(Load<T>(_path));
 
-        public static AsyncOperation UnloadUnusedAssets()
-        {
-            return new AsyncOperation();
-        }
-    }
+    public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
 }

@@ -1,98 +1,61 @@
 // Stand-in for the Unity engine's Component, Behaviour and MonoBehaviour (lifecycle state and coroutines).
 using System.Collections;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+public class Component : Object
 {
-    public class Component : Object
+    internal GameObject owner;
+
+    public GameObject gameObject => owner;
+
+    public Transform transform => owner.transform;
+
+    public T GetComponent<T>() => owner.GetComponent<T>();
+
+    public T[] GetComponents<T>() => owner.GetComponents<T>();
+
+    public T GetComponentInChildren<T>(bool _includeInactive = false) => owner.GetComponentInChildren<T>(_includeInactive);
+
+    public T[] GetComponentsInChildren<T>(bool _includeInactive = false) => owner.GetComponentsInChildren<T>(_includeInactive);
+
+    public T GetComponentInParent<T>() => owner.GetComponentInParent<T>();
+
+    public void SendMessage(string _methodName, object _value = null) => owner.SendMessage(_methodName, _value);
+
+    public void BroadcastMessage(string _methodName, object _value = null) => owner.BroadcastMessage(_methodName, _value);
+}
+
+public class Behaviour : Component
+{
+    internal bool enabledSelf = true;
+    internal bool awoken;
+    /// <summary>OnEnable has run and OnDisable has not since: the component is active and enabled.</summary>
+    internal bool live;
+    internal bool started;
+
+    public bool enabled
     {
-        internal GameObject owner;
-
-        public GameObject gameObject
+        get => enabledSelf;
+        set
         {
-            get { return owner; }
-        }
-
-        public Transform transform
-        {
-            get { return owner.transform; }
-        }
-
-        public T GetComponent<T>()
-        {
-            return owner.GetComponent<T>();
-        }
-
-        public T[] GetComponents<T>()
-        {
-            return owner.GetComponents<T>();
-        }
-
-        public T GetComponentInChildren<T>(bool _includeInactive = false)
-        {
-            return owner.GetComponentInChildren<T>(_includeInactive);
-        }
-
-        public T[] GetComponentsInChildren<T>(bool _includeInactive = false)
-        {
-            return owner.GetComponentsInChildren<T>(_includeInactive);
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            return owner.GetComponentInParent<T>();
-        }
-
-        public void SendMessage(string _methodName, object _value = null)
-        {
-            owner.SendMessage(_methodName, _value);
-        }
-
-        public void BroadcastMessage(string _methodName, object _value = null)
-        {
-            owner.BroadcastMessage(_methodName, _value);
+            if (enabledSelf == value)
+                return;
+            enabledSelf = value;
+            EngineHost.enabledChanged(this);
         }
     }
+}
 
-    public class Behaviour : Component
+public class MonoBehaviour : Behaviour
+{
+    public Coroutine StartCoroutine(IEnumerator _routine) => EngineHost.startCoroutine(this, _routine);
+
+    public void StopCoroutine(Coroutine _routine)
     {
-        internal bool enabledSelf = true;
-        internal bool awoken;
-        /// <summary>OnEnable has run and OnDisable has not since: the component is active and enabled.</summary>
-        internal bool live;
-        internal bool started;
-
-        public bool enabled
-        {
-            get { return enabledSelf; }
-            set
-            {
-                if (enabledSelf != value)
-                {
-                    enabledSelf = value;
-                    EngineHost.enabledChanged(this);
-                }
-            }
-        }
+        if (_routine is not null)
+            _routine.running = false;
     }
 
-    public class MonoBehaviour : Behaviour
-    {
-        public Coroutine StartCoroutine(IEnumerator _routine)
-        {
-            return EngineHost.startCoroutine(this, _routine);
-        }
-
-        public void StopCoroutine(Coroutine _routine)
-        {
-            if (!(_routine is null))
-            {
-                _routine.running = false;
-            }
-        }
-
-        public void StopAllCoroutines()
-        {
-            EngineHost.stopCoroutines(this);
-        }
-    }
+    public void StopAllCoroutines() => EngineHost.stopCoroutines(this);
 }

@@ -2,146 +2,109 @@
 using System.Collections;
 using System.Collections.Generic;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+public sealed class WaitForSeconds
 {
-    public sealed class WaitForSeconds
-    {
-        internal readonly float seconds;
+    internal readonly float seconds;
 
-        public WaitForSeconds(float _seconds)
-        {
-            seconds = _seconds;
-        }
+    public WaitForSeconds(float _seconds) => seconds = _seconds;
+}
+
+public class WaitForSecondsRealtime
+{
+    internal readonly float seconds;
+
+    public WaitForSecondsRealtime(float _seconds) => seconds = _seconds;
+}
+
+/// <summary>The stand-in loads at once, so it is always done; a yield on it still waits for the next frame.</summary>
+public class AsyncOperation
+{
+    public bool isDone => true;
+}
+
+public class ResourceRequest : AsyncOperation
+{
+    internal ResourceRequest(Object _asset) => asset = _asset;
+
+    public Object asset { get; }
+}
+
+public sealed class Coroutine
+{
+    private const double epsilon = 1e-4;
+
+    internal readonly MonoBehaviour owner;
+    internal bool running = true;
+    private readonly Stack<IEnumerator> routines = new();
+    private readonly List<Coroutine> waiters = new();
+    private object waitingOn;
+    private int waitFrame;
+    private double resumeAt;
+    private bool finished;
+
+    internal Coroutine(MonoBehaviour _owner, IEnumerator _routine)
+    {
+        owner = _owner;
+        routines.Push(_routine);
     }
 
-    public class WaitForSecondsRealtime
+    internal bool ready => waitingOn is not Coroutine && EngineHost.frameCount > waitFrame && waitingOn switch
     {
-        internal readonly float seconds;
+        WaitForSeconds => Time.scaledTime + epsilon >= resumeAt,
+        WaitForSecondsRealtime => Time.realTime + epsilon >= resumeAt,
+        AsyncOperation operation => operation.isDone,
+        _ => true
+    };
 
-        public WaitForSecondsRealtime(float _seconds)
-        {
-            seconds = _seconds;
-        }
-    }
-
-    /// <summary>The stand-in loads at once, so it is always done; a yield on it still waits for the next frame.</summary>
-    public class AsyncOperation
+    /// <summary>Runs the routine (and any IEnumerator it yields, nested) up to its next wait.</summary>
+    internal void advance()
     {
-        public bool isDone
+        while (running)
         {
-            get { return true; }
-        }
-    }
-
-    public class ResourceRequest : AsyncOperation
-    {
-        internal ResourceRequest(Object _asset)
-        {
-            asset = _asset;
-        }
-
-        public Object asset { get; }
-    }
-
-    public sealed class Coroutine
-    {
-        private const double epsilon = 1e-4;
-
-        internal readonly MonoBehaviour owner;
-        internal bool running = true;
-        private readonly Stack<IEnumerator> routines = new Stack<IEnumerator>();
-        private readonly List<Coroutine> waiters = new List<Coroutine>();
-        private object waitingOn;
-        private int waitFrame;
-        private double resumeAt;
-        private bool finished;
-
-        internal Coroutine(MonoBehaviour _owner, IEnumerator _routine)
-        {
-            owner = _owner;
-            routines.Push(_routine);
-        }
-
-        internal bool ready
-        {
-            get
+            IEnumerator routine = routines.Peek();
+            bool moved = routine.MoveNext();
+            if (!running)
+                return;
+            if (!moved)
             {
-                if (waitingOn is Coroutine || EngineHost.frameCount <= waitFrame)
-                {
-                    return false;
-                }
-                if (waitingOn is WaitForSeconds)
-                {
-                    return Time.scaledTime + epsilon >= resumeAt;
-                }
-                if (waitingOn is WaitForSecondsRealtime)
-                {
-                    return Time.realTime + epsilon >= resumeAt;
-                }
-                return !(waitingOn is AsyncOperation operation) || operation.isDone;
-            }
-        }
-
-        /// <summary>Runs the routine (and any IEnumerator it yields, nested) up to its next wait.</summary>
-        internal void advance()
-        {
-            while (running)
-            {
-                IEnumerator routine = routines.Peek();
-                bool moved = routine.MoveNext();
-                if (!running)
-                {
-                    return;
-                }
-                if (!moved)
-                {
-                    routines.Pop();
-                    if (routines.Count == 0)
-                    {
-                        finish();
-                        return;
-                    }
+                routines.Pop();
+                if (routines.Count > 0)
                     continue;
-                }
-                object current = routine.Current;
-                if (current is IEnumerator nested)
-                {
-                    routines.Push(nested);
-                    continue;
-                }
-                if (current is Coroutine other && other.finished)
-                {
-                    continue;
-                }
-                waitingOn = current;
-                waitFrame = EngineHost.frameCount;
-                if (current is WaitForSeconds wait)
-                {
-                    resumeAt = Time.scaledTime + wait.seconds;
-                }
-                else if (current is WaitForSecondsRealtime realtimeWait)
-                {
-                    resumeAt = Time.realTime + realtimeWait.seconds;
-                }
-                else if (current is Coroutine child)
-                {
-                    child.waiters.Add(this);
-                }
+                finish();
                 return;
             }
-        }
-
-        private void finish()
-        {
-            running = false;
-            finished = true;
-            foreach (Coroutine waiter in waiters)
+            object current = routine.Current;
+            if (current is IEnumerator nested)
             {
-                if (waiter.running && waiter.waitingOn == this)
-                {
-                    waiter.waitingOn = null;
-                    waiter.advance();
-                }
+                routines.Push(nested);
+                continue;
+            }
+            if (current is Coroutine other && other.finished)
+                continue;
+            waitingOn = current;
+            waitFrame = EngineHost.frameCount;
+            if (current is WaitForSeconds wait)
+                resumeAt = Time.scaledTime + wait.seconds;
+            else if (current is WaitForSecondsRealtime realtimeWait)
+                resumeAt = Time.realTime + realtimeWait.seconds;
+            else if (current is Coroutine child)
+                child.waiters.Add(this);
+            return;
+        }
+    }
+
+    private void finish()
+    {
+        running = false;
+        finished = true;
+        foreach (Coroutine waiter in waiters)
+        {
+            if (waiter.running && waiter.waitingOn == this)
+            {
+                waiter.waitingOn = null;
+                waiter.advance();
             }
         }
     }

@@ -1,216 +1,134 @@
 // Stand-in for the Unity engine's GameObject: a named list of components, transform first.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+public sealed class GameObject : Object
 {
-    public sealed class GameObject : Object
+    internal readonly List<Component> components = new();
+    internal bool activeFlag = true;
+    internal bool assetRoot;
+    internal bool dontDestroyOnLoad;
+
+    public GameObject(string _name, params Type[] _components)
     {
-        internal readonly List<Component> components = new List<Component>();
-        internal bool activeFlag = true;
-        internal bool assetRoot;
-        internal bool dontDestroyOnLoad;
+        name = _name;
+        attach(new Transform());
+        EngineHost.register(this);
+        foreach (Type type in _components)
+            AddComponent(type);
+    }
 
-        public GameObject(string _name, params Type[] _components)
-        {
-            name = _name;
-            attach(new Transform());
-            EngineHost.register(this);
-            foreach (Type type in _components)
-            {
-                AddComponent(type);
-            }
-        }
+    public Transform transform => (Transform)components[0];
 
-        public Transform transform
-        {
-            get { return (Transform)components[0]; }
-        }
+    /// <summary>Under a root given to EngineHost.MakeAsset, even if parented there afterwards.</summary>
+    internal bool isAsset => transform.top.gameObject.assetRoot;
 
-        /// <summary>Under a root given to EngineHost.MakeAsset, even if parented there afterwards.</summary>
-        internal bool isAsset
-        {
-            get { return transform.top.gameObject.assetRoot; }
-        }
+    public bool activeSelf => activeFlag;
 
-        public bool activeSelf
-        {
-            get { return activeFlag; }
-        }
+    public bool activeInHierarchy => activeFlag && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
 
-        public bool activeInHierarchy
-        {
-            get
-            {
-                Transform parent = transform.parent;
-                return activeFlag && (parent is null || parent.gameObject.activeInHierarchy);
-            }
-        }
+    public void SetActive(bool _value)
+    {
+        if (activeFlag == _value)
+            return;
+        bool wasActive = activeInHierarchy;
+        activeFlag = _value;
+        EngineHost.activityChanged(this, wasActive);
+    }
 
-        public void SetActive(bool _value)
-        {
-            if (activeFlag == _value)
-            {
-                return;
-            }
-            bool wasActive = activeInHierarchy;
-            activeFlag = _value;
-            EngineHost.activityChanged(this, wasActive);
-        }
+    public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
-        public T AddComponent<T>() where T : Component
-        {
-            return (T)AddComponent(typeof(T));
-        }
+    /// <summary>Adding a RectTransform turns this object's transform into one.</summary>
+    public Component AddComponent(Type _componentType)
+    {
+        if (_componentType == typeof(RectTransform))
+            makeRectTransform();
+        if (_componentType == typeof(RectTransform) || _componentType == typeof(Transform))
+            return transform;
+        Component component = (Component)Activator.CreateInstance(_componentType, true);
+        attach(component);
+        if (component is Behaviour behaviour)
+            EngineHost.componentAdded(behaviour);
+        return component;
+    }
 
-        /// <summary>Adding a RectTransform turns this object's transform into one.</summary>
-        public Component AddComponent(Type _componentType)
-        {
-            if (_componentType == typeof(RectTransform))
-            {
-                makeRectTransform();
-                return transform;
-            }
-            if (_componentType == typeof(Transform))
-            {
-                return transform;
-            }
-            Component component = (Component)Activator.CreateInstance(_componentType, true);
-            attach(component);
-            if (component is Behaviour behaviour)
-            {
-                EngineHost.componentAdded(behaviour);
-            }
-            return component;
-        }
+    public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-        public T GetComponent<T>()
-        {
-            foreach (Component component in components)
-            {
-                if (component is T found)
-                {
-                    return found;
-                }
-            }
-            return default(T);
-        }
+    public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
-        public T[] GetComponents<T>()
-        {
-            List<T> found = new List<T>();
-            foreach (Component component in components)
-            {
-                if (component is T match)
-                {
-                    found.Add(match);
-                }
-            }
-            return found.ToArray();
-        }
+    public T GetComponentInChildren<T>(bool _includeInactive = false) => GetComponentsInChildren<T>(_includeInactive).FirstOrDefault();
 
-        public T GetComponentInChildren<T>(bool _includeInactive = false)
-        {
-            T[] found = GetComponentsInChildren<T>(_includeInactive);
-            return found.Length > 0 ? found[0] : default(T);
-        }
+    public T[] GetComponentsInChildren<T>(bool _includeInactive = false)
+    {
+        List<T> found = new();
+        collectInChildren(_includeInactive, found);
+        return found.ToArray();
+    }
 
-        public T[] GetComponentsInChildren<T>(bool _includeInactive = false)
+    public T GetComponentInParent<T>()
+    {
+        for (Transform current = transform; current is not null; current = current.parent)
         {
-            List<T> found = new List<T>();
-            collectInChildren(_includeInactive, found);
-            return found.ToArray();
+            if (current.gameObject.activeInHierarchy && current.gameObject.GetComponent<T>() is T found)
+                return found;
         }
+        return default;
+    }
 
-        public T GetComponentInParent<T>()
-        {
-            for (Transform current = transform; !(current is null); current = current.parent)
-            {
-                if (current.gameObject.activeInHierarchy && current.gameObject.GetComponent<T>() is T found)
-                {
-                    return found;
-                }
-            }
-            return default(T);
-        }
+    /// <summary>Calls the method of that name (private or not) on every MonoBehaviour here, if the object is active.</summary>
+    public void SendMessage(string _methodName, object _value = null)
+    {
+        if (!activeInHierarchy)
+            return;
+        foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToArray())
+            EngineHost.sendMessage(behaviour, _methodName, _value);
+    }
 
-        /// <summary>Calls the method of that name (private or not) on every MonoBehaviour here, if the object is active.</summary>
-        public void SendMessage(string _methodName, object _value = null)
-        {
-            if (!activeInHierarchy)
-            {
-                return;
-            }
-            foreach (Component component in components.ToArray())
-            {
-                if (component is MonoBehaviour behaviour)
-                {
-                    EngineHost.sendMessage(behaviour, _methodName, _value);
-                }
-            }
-        }
+    public void BroadcastMessage(string _methodName, object _value = null)
+    {
+        if (!activeInHierarchy)
+            return;
+        SendMessage(_methodName, _value);
+        foreach (Transform child in transform.children.ToArray())
+            child.gameObject.BroadcastMessage(_methodName, _value);
+    }
 
-        public void BroadcastMessage(string _methodName, object _value = null)
-        {
-            if (!activeInHierarchy)
-            {
-                return;
-            }
-            SendMessage(_methodName, _value);
-            foreach (Transform child in transform.children.ToArray())
-            {
-                child.gameObject.BroadcastMessage(_methodName, _value);
-            }
-        }
+    internal void attach(Component _component)
+    {
+        _component.owner = this;
+        components.Add(_component);
+    }
 
-        internal void attach(Component _component)
+    internal void makeRectTransform()
+    {
+        Transform old = transform;
+        if (old is RectTransform)
+            return;
+        RectTransform rect = new RectTransform();
+        rect.owner = this;
+        rect.copyValuesFrom(old);
+        rect.children.AddRange(old.children);
+        foreach (Transform child in rect.children)
+            child.parentTransform = rect;
+        rect.parentTransform = old.parentTransform;
+        if (old.parentTransform is not null)
         {
-            _component.owner = this;
-            components.Add(_component);
+            List<Transform> siblings = old.parentTransform.children;
+            siblings[siblings.IndexOf(old)] = rect;
         }
+        components[0] = rect;
+        old.destroyed = true;
+    }
 
-        internal void makeRectTransform()
-        {
-            Transform old = transform;
-            if (old is RectTransform)
-            {
-                return;
-            }
-            RectTransform rect = new RectTransform();
-            rect.owner = this;
-            rect.copyValuesFrom(old);
-            rect.children.AddRange(old.children);
-            foreach (Transform child in rect.children)
-            {
-                child.parentTransform = rect;
-            }
-            rect.parentTransform = old.parentTransform;
-            if (!(old.parentTransform is null))
-            {
-                List<Transform> siblings = old.parentTransform.children;
-                siblings[siblings.IndexOf(old)] = rect;
-            }
-            components[0] = rect;
-            old.destroyed = true;
-        }
-
-        private void collectInChildren<T>(bool _includeInactive, List<T> _found)
-        {
-            if (!_includeInactive && !activeInHierarchy)
-            {
-                return;
-            }
-            foreach (Component component in components)
-            {
-                if (component is T match)
-                {
-                    _found.Add(match);
-                }
-            }
-            foreach (Transform child in transform.children)
-            {
-                child.gameObject.collectInChildren(_includeInactive, _found);
-            }
-        }
+    private void collectInChildren<T>(bool _includeInactive, List<T> _found)
+    {
+        if (!_includeInactive && !activeInHierarchy)
+            return;
+        _found.AddRange(components.OfType<T>());
+        foreach (Transform child in transform.children)
+            child.gameObject.collectInChildren(_includeInactive, _found);
     }
 }

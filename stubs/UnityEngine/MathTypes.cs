@@ -1,311 +1,220 @@
 // Stand-in for the Unity engine's math types: vectors, quaternion, colors, rect, bounds, Mathf and Random.
 using System;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+public struct Vector2
 {
-    public struct Vector2
+    public float x, y;
+
+    public Vector2(float _x, float _y) => (x, y) = (_x, _y);
+
+    public static Vector2 zero => new Vector2(0f, 0f);
+    public static Vector2 one => new Vector2(1f, 1f);
+    public static Vector2 up => new Vector2(0f, 1f);
+    public static Vector2 down => new Vector2(0f, -1f);
+    public static Vector2 left => new Vector2(-1f, 0f);
+    public static Vector2 right => new Vector2(1f, 0f);
+
+    public float magnitude => (float)Math.Sqrt(x * x + y * y);
+
+    public Vector2 normalized => magnitude > 1e-5f ? this / magnitude : zero;
+
+    public static float Distance(Vector2 _a, Vector2 _b) => (_a - _b).magnitude;
+
+    public static Vector2 Lerp(Vector2 _a, Vector2 _b, float _t) => Vector3.Lerp(_a, _b, _t);
+
+    public static Vector2 operator +(Vector2 _a, Vector2 _b) => new Vector2(_a.x + _b.x, _a.y + _b.y);
+    public static Vector2 operator -(Vector2 _a, Vector2 _b) => new Vector2(_a.x - _b.x, _a.y - _b.y);
+    public static Vector2 operator -(Vector2 _a) => new Vector2(-_a.x, -_a.y);
+    public static Vector2 operator *(Vector2 _a, float _d) => new Vector2(_a.x * _d, _a.y * _d);
+    public static Vector2 operator *(float _d, Vector2 _a) => _a * _d;
+    public static Vector2 operator /(Vector2 _a, float _d) => new Vector2(_a.x / _d, _a.y / _d);
+    public static bool operator ==(Vector2 _a, Vector2 _b) => (_a - _b).magnitude < 1e-5f;
+    public static bool operator !=(Vector2 _a, Vector2 _b) => !(_a == _b);
+    public static implicit operator Vector3(Vector2 _v) => new Vector3(_v.x, _v.y, 0f);
+    public static implicit operator Vector2(Vector3 _v) => new Vector2(_v.x, _v.y);
+
+    public override string ToString() => string.Format("({0:F2}, {1:F2})", x, y);
+}
+
+public struct Vector3
+{
+    public float x, y, z;
+
+    public Vector3(float _x, float _y, float _z) => (x, y, z) = (_x, _y, _z);
+
+    public static Vector3 zero => new Vector3(0f, 0f, 0f);
+    public static Vector3 one => new Vector3(1f, 1f, 1f);
+    public static Vector3 up => new Vector3(0f, 1f, 0f);
+    public static Vector3 down => new Vector3(0f, -1f, 0f);
+    public static Vector3 left => new Vector3(-1f, 0f, 0f);
+    public static Vector3 right => new Vector3(1f, 0f, 0f);
+    public static Vector3 forward => new Vector3(0f, 0f, 1f);
+
+    public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
+
+    public Vector3 normalized => magnitude > 1e-5f ? this / magnitude : zero;
+
+    public static float Distance(Vector3 _a, Vector3 _b) => (_a - _b).magnitude;
+
+    public static Vector3 Lerp(Vector3 _a, Vector3 _b, float _t) => _a + (_b - _a) * Mathf.Clamp01(_t);
+
+    public static Vector3 operator +(Vector3 _a, Vector3 _b) => new Vector3(_a.x + _b.x, _a.y + _b.y, _a.z + _b.z);
+    public static Vector3 operator -(Vector3 _a, Vector3 _b) => new Vector3(_a.x - _b.x, _a.y - _b.y, _a.z - _b.z);
+    public static Vector3 operator -(Vector3 _a) => new Vector3(-_a.x, -_a.y, -_a.z);
+    public static Vector3 operator *(Vector3 _a, float _d) => new Vector3(_a.x * _d, _a.y * _d, _a.z * _d);
+    public static Vector3 operator *(float _d, Vector3 _a) => _a * _d;
+    public static Vector3 operator /(Vector3 _a, float _d) => new Vector3(_a.x / _d, _a.y / _d, _a.z / _d);
+    public static bool operator ==(Vector3 _a, Vector3 _b) => (_a - _b).magnitude < 1e-5f;
+    public static bool operator !=(Vector3 _a, Vector3 _b) => !(_a == _b);
+
+    public override string ToString() => string.Format("({0:F2}, {1:F2}, {2:F2})", x, y, z);
+}
+
+public struct Quaternion
+{
+    public float x, y, z, w;
+
+    public Quaternion(float _x, float _y, float _z, float _w) => (x, y, z, w) = (_x, _y, _z, _w);
+
+    public static Quaternion identity => new Quaternion(0f, 0f, 0f, 1f);
+
+    /// <summary>Degrees, applied in Unity's order: z, then x, then y.</summary>
+    public static Quaternion Euler(float _x, float _y, float _z) => axis(0f, 1f, 0f, _y) * axis(1f, 0f, 0f, _x) * axis(0f, 0f, 1f, _z);
+
+    public static Quaternion Euler(Vector3 _euler) => Euler(_euler.x, _euler.y, _euler.z);
+
+    public Vector3 eulerAngles
     {
-        public float x;
-        public float y;
-
-        public Vector2(float _x, float _y)
+        get
         {
-            x = _x;
-            y = _y;
-        }
-
-        public static Vector2 zero => new Vector2(0f, 0f);
-        public static Vector2 one => new Vector2(1f, 1f);
-        public static Vector2 up => new Vector2(0f, 1f);
-        public static Vector2 down => new Vector2(0f, -1f);
-        public static Vector2 left => new Vector2(-1f, 0f);
-        public static Vector2 right => new Vector2(1f, 0f);
-
-        public float magnitude => (float)Math.Sqrt(x * x + y * y);
-
-        public Vector2 normalized => magnitude > 1e-5f ? this / magnitude : zero;
-
-        public static float Distance(Vector2 _a, Vector2 _b) => (_a - _b).magnitude;
-
-        public static Vector2 Lerp(Vector2 _a, Vector2 _b, float _t)
-        {
-            _t = Mathf.Clamp01(_t);
-            return new Vector2(_a.x + (_b.x - _a.x) * _t, _a.y + (_b.y - _a.y) * _t);
-        }
-
-        public static Vector2 operator +(Vector2 _a, Vector2 _b) => new Vector2(_a.x + _b.x, _a.y + _b.y);
-        public static Vector2 operator -(Vector2 _a, Vector2 _b) => new Vector2(_a.x - _b.x, _a.y - _b.y);
-        public static Vector2 operator -(Vector2 _a) => new Vector2(-_a.x, -_a.y);
-        public static Vector2 operator *(Vector2 _a, float _d) => new Vector2(_a.x * _d, _a.y * _d);
-        public static Vector2 operator *(float _d, Vector2 _a) => new Vector2(_a.x * _d, _a.y * _d);
-        public static Vector2 operator /(Vector2 _a, float _d) => new Vector2(_a.x / _d, _a.y / _d);
-        public static bool operator ==(Vector2 _a, Vector2 _b) => (_a - _b).magnitude < 1e-5f;
-        public static bool operator !=(Vector2 _a, Vector2 _b) => !(_a == _b);
-        public static implicit operator Vector3(Vector2 _v) => new Vector3(_v.x, _v.y, 0f);
-        public static implicit operator Vector2(Vector3 _v) => new Vector2(_v.x, _v.y);
-
-        public override string ToString() => string.Format("({0:F2}, {1:F2})", x, y);
-    }
-
-    public struct Vector3
-    {
-        public float x;
-        public float y;
-        public float z;
-
-        public Vector3(float _x, float _y, float _z)
-        {
-            x = _x;
-            y = _y;
-            z = _z;
-        }
-
-        public static Vector3 zero => new Vector3(0f, 0f, 0f);
-        public static Vector3 one => new Vector3(1f, 1f, 1f);
-        public static Vector3 up => new Vector3(0f, 1f, 0f);
-        public static Vector3 down => new Vector3(0f, -1f, 0f);
-        public static Vector3 left => new Vector3(-1f, 0f, 0f);
-        public static Vector3 right => new Vector3(1f, 0f, 0f);
-        public static Vector3 forward => new Vector3(0f, 0f, 1f);
-
-        public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
-
-        public Vector3 normalized => magnitude > 1e-5f ? this / magnitude : zero;
-
-        public static float Distance(Vector3 _a, Vector3 _b) => (_a - _b).magnitude;
-
-        public static Vector3 Lerp(Vector3 _a, Vector3 _b, float _t)
-        {
-            _t = Mathf.Clamp01(_t);
-            return new Vector3(_a.x + (_b.x - _a.x) * _t, _a.y + (_b.y - _a.y) * _t, _a.z + (_b.z - _a.z) * _t);
-        }
-
-        public static Vector3 operator +(Vector3 _a, Vector3 _b) => new Vector3(_a.x + _b.x, _a.y + _b.y, _a.z + _b.z);
-        public static Vector3 operator -(Vector3 _a, Vector3 _b) => new Vector3(_a.x - _b.x, _a.y - _b.y, _a.z - _b.z);
-        public static Vector3 operator -(Vector3 _a) => new Vector3(-_a.x, -_a.y, -_a.z);
-        public static Vector3 operator *(Vector3 _a, float _d) => new Vector3(_a.x * _d, _a.y * _d, _a.z * _d);
-        public static Vector3 operator *(float _d, Vector3 _a) => new Vector3(_a.x * _d, _a.y * _d, _a.z * _d);
-        public static Vector3 operator /(Vector3 _a, float _d) => new Vector3(_a.x / _d, _a.y / _d, _a.z / _d);
-        public static bool operator ==(Vector3 _a, Vector3 _b) => (_a - _b).magnitude < 1e-5f;
-        public static bool operator !=(Vector3 _a, Vector3 _b) => !(_a == _b);
-
-        public override string ToString() => string.Format("({0:F2}, {1:F2}, {2:F2})", x, y, z);
-    }
-
-    public struct Quaternion
-    {
-        public float x;
-        public float y;
-        public float z;
-        public float w;
-
-        public Quaternion(float _x, float _y, float _z, float _w)
-        {
-            x = _x;
-            y = _y;
-            z = _z;
-            w = _w;
-        }
-
-        public static Quaternion identity => new Quaternion(0f, 0f, 0f, 1f);
-
-        /// <summary>Degrees, applied in Unity's order: z, then x, then y.</summary>
-        public static Quaternion Euler(float _x, float _y, float _z)
-        {
-            return axis(0f, 1f, 0f, _y) * axis(1f, 0f, 0f, _x) * axis(0f, 0f, 1f, _z);
-        }
-
-        public static Quaternion Euler(Vector3 _euler) => Euler(_euler.x, _euler.y, _euler.z);
-
-        public Vector3 eulerAngles
-        {
-            get
-            {
-                double sinX = Math.Clamp(2.0 * (w * x - y * z), -1.0, 1.0);
-                double ex = Math.Asin(sinX);
-                double ey;
-                double ez;
-                if (Math.Abs(sinX) < 0.9999)
-                {
-                    ey = Math.Atan2(2.0 * (x * z + w * y), 1.0 - 2.0 * (x * x + y * y));
-                    ez = Math.Atan2(2.0 * (x * y + w * z), 1.0 - 2.0 * (x * x + z * z));
-                }
-                else
-                {
-                    ey = Math.Atan2(-2.0 * (x * z - w * y), 1.0 - 2.0 * (y * y + z * z));
-                    ez = 0.0;
-                }
-                return new Vector3(degrees(ex), degrees(ey), degrees(ez));
-            }
-        }
-
-        public static Quaternion operator *(Quaternion _a, Quaternion _b)
-        {
-            return new Quaternion(
-                _a.w * _b.x + _a.x * _b.w + _a.y * _b.z - _a.z * _b.y,
-                _a.w * _b.y + _a.y * _b.w + _a.z * _b.x - _a.x * _b.z,
-                _a.w * _b.z + _a.z * _b.w + _a.x * _b.y - _a.y * _b.x,
-                _a.w * _b.w - _a.x * _b.x - _a.y * _b.y - _a.z * _b.z);
-        }
-
-        internal static Quaternion inverse(Quaternion _q) => new Quaternion(-_q.x, -_q.y, -_q.z, _q.w);
-
-        private static Quaternion axis(float _x, float _y, float _z, float _degrees)
-        {
-            double half = _degrees * Math.PI / 360.0;
-            float sin = (float)Math.Sin(half);
-            return new Quaternion(_x * sin, _y * sin, _z * sin, (float)Math.Cos(half));
-        }
-
-        private static float degrees(double _radians)
-        {
-            float result = (float)(_radians * 180.0 / Math.PI);
-            return result < 0f ? result + 360f : result;
+            double sinX = Math.Clamp(2.0 * (w * x - y * z), -1.0, 1.0);
+            bool free = Math.Abs(sinX) < 0.9999;
+            double ey = free ? Math.Atan2(2.0 * (x * z + w * y), 1.0 - 2.0 * (x * x + y * y)) : Math.Atan2(-2.0 * (x * z - w * y), 1.0 - 2.0 * (y * y + z * z));
+            double ez = free ? Math.Atan2(2.0 * (x * y + w * z), 1.0 - 2.0 * (x * x + z * z)) : 0.0;
+            return new Vector3(degrees(Math.Asin(sinX)), degrees(ey), degrees(ez));
         }
     }
 
-    public struct Color
+    public static Quaternion operator *(Quaternion _a, Quaternion _b) => new Quaternion(
+        _a.w * _b.x + _a.x * _b.w + _a.y * _b.z - _a.z * _b.y,
+        _a.w * _b.y + _a.y * _b.w + _a.z * _b.x - _a.x * _b.z,
+        _a.w * _b.z + _a.z * _b.w + _a.x * _b.y - _a.y * _b.x,
+        _a.w * _b.w - _a.x * _b.x - _a.y * _b.y - _a.z * _b.z);
+
+    internal static Quaternion inverse(Quaternion _q) => new Quaternion(-_q.x, -_q.y, -_q.z, _q.w);
+
+    private static Quaternion axis(float _x, float _y, float _z, float _degrees)
     {
-        public float r;
-        public float g;
-        public float b;
-        public float a;
-
-        public Color(float _r, float _g, float _b, float _a)
-        {
-            r = _r;
-            g = _g;
-            b = _b;
-            a = _a;
-        }
-
-        public Color(float _r, float _g, float _b) : this(_r, _g, _b, 1f)
-        {
-        }
-
-        public static Color clear => new Color(0f, 0f, 0f, 0f);
-        public static Color white => new Color(1f, 1f, 1f, 1f);
-        public static Color black => new Color(0f, 0f, 0f, 1f);
-        public static Color red => new Color(1f, 0f, 0f, 1f);
-
-        public static Color Lerp(Color _a, Color _b, float _t)
-        {
-            _t = Mathf.Clamp01(_t);
-            return new Color(_a.r + (_b.r - _a.r) * _t, _a.g + (_b.g - _a.g) * _t, _a.b + (_b.b - _a.b) * _t, _a.a + (_b.a - _a.a) * _t);
-        }
-
-        public override string ToString() => string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
+        double half = _degrees * Math.PI / 360.0;
+        float sin = (float)Math.Sin(half);
+        return new Quaternion(_x * sin, _y * sin, _z * sin, (float)Math.Cos(half));
     }
 
-    public struct Color32
+    private static float degrees(double _radians)
     {
-        public byte r;
-        public byte g;
-        public byte b;
-        public byte a;
+        float result = (float)(_radians * 180.0 / Math.PI);
+        return result < 0f ? result + 360f : result;
+    }
+}
 
-        public Color32(byte _r, byte _g, byte _b, byte _a)
-        {
-            r = _r;
-            g = _g;
-            b = _b;
-            a = _a;
-        }
+public struct Color
+{
+    public float r, g, b, a;
 
-        public static implicit operator Color(Color32 _c) => new Color(_c.r / 255f, _c.g / 255f, _c.b / 255f, _c.a / 255f);
+    public Color(float _r, float _g, float _b, float _a) => (r, g, b, a) = (_r, _g, _b, _a);
 
-        public static implicit operator Color32(Color _c) => new Color32(toByte(_c.r), toByte(_c.g), toByte(_c.b), toByte(_c.a));
+    public Color(float _r, float _g, float _b) : this(_r, _g, _b, 1f) { }
 
-        private static byte toByte(float _value) => (byte)Math.Round(Mathf.Clamp01(_value) * 255f);
+    public static Color clear => new Color(0f, 0f, 0f, 0f);
+    public static Color white => new Color(1f, 1f, 1f, 1f);
+    public static Color black => new Color(0f, 0f, 0f, 1f);
+    public static Color red => new Color(1f, 0f, 0f, 1f);
+
+    public static Color Lerp(Color _a, Color _b, float _t)
+    {
+        _t = Mathf.Clamp01(_t);
+        return new Color(_a.r + (_b.r - _a.r) * _t, _a.g + (_b.g - _a.g) * _t, _a.b + (_b.b - _a.b) * _t, _a.a + (_b.a - _a.a) * _t);
     }
 
-    public struct Rect
-    {
-        public float x;
-        public float y;
-        public float width;
-        public float height;
+    public override string ToString() => string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
+}
 
-        public Rect(float _x, float _y, float _width, float _height)
-        {
-            x = _x;
-            y = _y;
-            width = _width;
-            height = _height;
-        }
+public struct Color32
+{
+    public byte r, g, b, a;
 
-        public Vector2 size => new Vector2(width, height);
+    public Color32(byte _r, byte _g, byte _b, byte _a) => (r, g, b, a) = (_r, _g, _b, _a);
 
-        public Vector2 center => new Vector2(x + width / 2f, y + height / 2f);
-    }
+    public static implicit operator Color(Color32 _c) => new Color(_c.r / 255f, _c.g / 255f, _c.b / 255f, _c.a / 255f);
 
-    public struct Bounds
-    {
-        public Vector3 center;
-        public Vector3 size;
+    public static implicit operator Color32(Color _c) => new Color32(toByte(_c.r), toByte(_c.g), toByte(_c.b), toByte(_c.a));
 
-        public Bounds(Vector3 _center, Vector3 _size)
-        {
-            center = _center;
-            size = _size;
-        }
+    private static byte toByte(float _value) => (byte)Math.Round(Mathf.Clamp01(_value) * 255f);
+}
 
-        public Vector3 extents => size * 0.5f;
-        public Vector3 min => center - extents;
-        public Vector3 max => center + extents;
-    }
+public struct Rect
+{
+    public float x, y, width, height;
 
-    public static class Mathf
-    {
-        public const float PI = (float)Math.PI;
+    public Rect(float _x, float _y, float _width, float _height) => (x, y, width, height) = (_x, _y, _width, _height);
 
-        public static float Abs(float _f) => Math.Abs(_f);
-        public static int Abs(int _value) => Math.Abs(_value);
-        /// <summary>Zero counts as positive, as in Unity.</summary>
-        public static float Sign(float _f) => _f >= 0f ? 1f : -1f;
-        public static bool Approximately(float _a, float _b) => Math.Abs(_b - _a) < Math.Max(1e-6f * Math.Max(Math.Abs(_a), Math.Abs(_b)), float.Epsilon * 8f);
-        public static float Clamp(float _value, float _min, float _max) => _value < _min ? _min : (_value > _max ? _max : _value);
-        public static int Clamp(int _value, int _min, int _max) => _value < _min ? _min : (_value > _max ? _max : _value);
-        public static float Clamp01(float _value) => Clamp(_value, 0f, 1f);
-        public static float Lerp(float _a, float _b, float _t) => _a + (_b - _a) * Clamp01(_t);
-        public static float Min(float _a, float _b) => _a < _b ? _a : _b;
-        public static int Min(int _a, int _b) => _a < _b ? _a : _b;
-        public static float Max(float _a, float _b) => _a > _b ? _a : _b;
-        public static int Max(int _a, int _b) => _a > _b ? _a : _b;
-        public static int RoundToInt(float _f) => (int)Math.Round(_f);
-        public static int FloorToInt(float _f) => (int)Math.Floor(_f);
-        public static int CeilToInt(float _f) => (int)Math.Ceiling(_f);
-        public static float Sin(float _f) => (float)Math.Sin(_f);
-        public static float Cos(float _f) => (float)Math.Cos(_f);
-        public static float Sqrt(float _f) => (float)Math.Sqrt(_f);
-        public static float Pow(float _f, float _p) => (float)Math.Pow(_f, _p);
+    public Vector2 size => new Vector2(width, height);
 
-        public static float MoveTowards(float _current, float _target, float _maxDelta)
-        {
-            return Math.Abs(_target - _current) <= _maxDelta ? _target : _current + Sign(_target - _current) * _maxDelta;
-        }
+    public Vector2 center => new Vector2(x + width / 2f, y + height / 2f);
+}
 
-        public static float Repeat(float _t, float _length)
-        {
-            return Clamp(_t - (float)Math.Floor(_t / _length) * _length, 0f, _length);
-        }
-    }
+public struct Bounds
+{
+    public Vector3 center, size;
 
-    /// <summary>Seeded with 0 at start, so runs repeat unless the host calls InitState.</summary>
-    public static class Random
-    {
-        private static System.Random generator = new System.Random(0);
+    public Bounds(Vector3 _center, Vector3 _size) => (center, size) = (_center, _size);
 
-        public static float value => (float)generator.NextDouble();
+    public Vector3 extents => size * 0.5f;
+    public Vector3 min => center - extents;
+    public Vector3 max => center + extents;
+}
 
-        public static void InitState(int _seed)
-        {
-            generator = new System.Random(_seed);
-        }
+public static class Mathf
+{
+    public const float PI = (float)Math.PI;
 
-        /// <summary>The max is exclusive; an empty range gives min.</summary>
-        public static int Range(int _min, int _max) => _max <= _min ? _min : generator.Next(_min, _max);
+    public static float Abs(float _f) => Math.Abs(_f);
+    public static int Abs(int _value) => Math.Abs(_value);
+    /// <summary>Zero counts as positive, as in Unity.</summary>
+    public static float Sign(float _f) => _f >= 0f ? 1f : -1f;
+    public static bool Approximately(float _a, float _b) => Math.Abs(_b - _a) < Math.Max(1e-6f * Math.Max(Math.Abs(_a), Math.Abs(_b)), float.Epsilon * 8f);
+    public static float Clamp(float _value, float _min, float _max) => _value < _min ? _min : (_value > _max ? _max : _value);
+    public static int Clamp(int _value, int _min, int _max) => _value < _min ? _min : (_value > _max ? _max : _value);
+    public static float Clamp01(float _value) => Clamp(_value, 0f, 1f);
+    public static float Lerp(float _a, float _b, float _t) => _a + (_b - _a) * Clamp01(_t);
+    public static float Min(float _a, float _b) => _a < _b ? _a : _b;
+    public static int Min(int _a, int _b) => _a < _b ? _a : _b;
+    public static float Max(float _a, float _b) => _a > _b ? _a : _b;
+    public static int Max(int _a, int _b) => _a > _b ? _a : _b;
+    public static int RoundToInt(float _f) => (int)Math.Round(_f);
+    public static int FloorToInt(float _f) => (int)Math.Floor(_f);
+    public static int CeilToInt(float _f) => (int)Math.Ceiling(_f);
+    public static float Sin(float _f) => (float)Math.Sin(_f);
+    public static float Cos(float _f) => (float)Math.Cos(_f);
+    public static float Sqrt(float _f) => (float)Math.Sqrt(_f);
+    public static float Pow(float _f, float _p) => (float)Math.Pow(_f, _p);
+    public static float MoveTowards(float _current, float _target, float _maxDelta) => Math.Abs(_target - _current) <= _maxDelta ? _target : _current + Sign(_target - _current) * _maxDelta;
+    public static float Repeat(float _t, float _length) => Clamp(_t - (float)Math.Floor(_t / _length) * _length, 0f, _length);
+}
 
-        public static float Range(float _min, float _max) => _min + (_max - _min) * (float)generator.NextDouble();
-    }
+/// <summary>Seeded with 0 at start, so runs repeat unless the host calls InitState.</summary>
+public static class Random
+{
+    private static System.Random generator = new System.Random(0);
+
+    public static float value => (float)generator.NextDouble();
+
+    public static void InitState(int _seed) => generator = new System.Random(_seed);
+
+    /// <summary>The max is exclusive; an empty range gives min.</summary>
+    public static int Range(int _min, int _max) => _max <= _min ? _min : generator.Next(_min, _max);
+
+    public static float Range(float _min, float _max) => _min + (_max - _min) * (float)generator.NextDouble();
 }

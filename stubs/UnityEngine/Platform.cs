@@ -3,149 +3,123 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+public static class Time
 {
-    public static class Time
+    internal static double scaledTime;
+    internal static double realTime;
+
+    public static float timeScale { get; set; } = 1f;
+
+    /// <summary>This frame's step: EngineHost.FrameSeconds times the time scale at the frame's start.</summary>
+    public static float deltaTime { get; private set; }
+
+    public static float unscaledDeltaTime { get; private set; }
+
+    public static float time => (float)scaledTime;
+
+    public static float unscaledTime => (float)realTime;
+
+    internal static void advance()
     {
-        internal static double scaledTime;
-        internal static double realTime;
+        unscaledDeltaTime = EngineHost.FrameSeconds;
+        deltaTime = EngineHost.FrameSeconds * timeScale;
+        realTime += unscaledDeltaTime;
+        scaledTime += deltaTime;
+    }
 
-        public static float timeScale { get; set; } = 1f;
+    internal static void reset()
+    {
+        timeScale = 1f;
+        deltaTime = unscaledDeltaTime = 0f;
+        scaledTime = realTime = 0.0;
+    }
+}
 
-        /// <summary>This frame's step: EngineHost.FrameSeconds times the time scale at the frame's start.</summary>
-        public static float deltaTime { get; private set; }
+public enum TouchPhase
+{
+    Began, Moved, Stationary, Ended, Canceled
+}
 
-        public static float unscaledDeltaTime { get; private set; }
+public struct Touch
+{
+    public Vector2 position { get; set; }
+    public Vector2 deltaPosition { get; set; }
+    public TouchPhase phase { get; set; }
+    public int fingerId { get; set; }
+}
 
-        public static float time => (float)scaledTime;
+public enum KeyCode
+{
+    None = 0, Escape = 27
+}
 
-        public static float unscaledTime => (float)realTime;
+/// <summary>What the host's input gives this frame (see EngineHost.TouchDown and PressKey).</summary>
+public static class Input
+{
+    internal static Touch[] currentTouches = new Touch[0];
+    internal static readonly HashSet<KeyCode> keysDown = new();
 
-        internal static void advance()
+    public static Touch[] touches => (Touch[])currentTouches.Clone();
+
+    public static int touchCount => currentTouches.Length;
+
+    public static bool GetKeyDown(KeyCode _key) => keysDown.Contains(_key);
+}
+
+/// <summary>Width and height are set by the host.</summary>
+public static class Screen
+{
+    public static int width { get; set; } = 1920;
+    public static int height { get; set; } = 1080;
+}
+
+public enum RuntimePlatform
+{
+    OSXEditor, WindowsEditor, LinuxEditor, IPhonePlayer, Android
+}
+
+public enum NetworkReachability
+{
+    NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork
+}
+
+/// <summary>Everything but OpenURL is set by the host.</summary>
+public static class Application
+{
+    private static string dataPath = Path.Combine(Path.GetTempPath(), "UnityStub");
+
+    public static RuntimePlatform platform { get; set; } = RuntimePlatform.IPhonePlayer;
+
+    public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+
+    public static string installerName { get; set; }
+
+    /// <summary>The folder exists when read, as on a device.</summary>
+    public static string persistentDataPath
+    {
+        get
         {
-            unscaledDeltaTime = EngineHost.FrameSeconds;
-            deltaTime = EngineHost.FrameSeconds * timeScale;
-            realTime += unscaledDeltaTime;
-            scaledTime += deltaTime;
+            Directory.CreateDirectory(dataPath);
+            return dataPath;
         }
-
-        internal static void reset()
-        {
-            timeScale = 1f;
-            deltaTime = 0f;
-            unscaledDeltaTime = 0f;
-            scaledTime = 0.0;
-            realTime = 0.0;
-        }
+        set => dataPath = value;
     }
 
-    public enum TouchPhase
-    {
-        Began,
-        Moved,
-        Stationary,
-        Ended,
-        Canceled
-    }
+    public static void OpenURL(string _url) => EngineHost.Print("url opened: " + _url);
+}
 
-    public struct Touch
-    {
-        public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
-        public TouchPhase phase { get; set; }
-        public int fingerId { get; set; }
-    }
+public static class Debug
+{
+    public static void Log(object _message) => EngineHost.Print("log: " + _message);
 
-    public enum KeyCode
-    {
-        None = 0,
-        Escape = 27
-    }
+    public static void LogWarning(object _message) => Log(_message);
 
-    /// <summary>What the host's input gives this frame (see EngineHost.TouchDown and PressKey).</summary>
-    public static class Input
-    {
-        internal static Touch[] currentTouches = new Touch[0];
-        internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
+    public static void LogError(object _message) => Log(_message);
+}
 
-        public static Touch[] touches => (Touch[])currentTouches.Clone();
-
-        public static int touchCount => currentTouches.Length;
-
-        public static bool GetKeyDown(KeyCode _key) => keysDown.Contains(_key);
-    }
-
-    /// <summary>Width and height are set by the host.</summary>
-    public static class Screen
-    {
-        public static int width { get; set; } = 1920;
-        public static int height { get; set; } = 1080;
-    }
-
-    public enum RuntimePlatform
-    {
-        OSXEditor,
-        WindowsEditor,
-        LinuxEditor,
-        IPhonePlayer,
-        Android
-    }
-
-    public enum NetworkReachability
-    {
-        NotReachable,
-        ReachableViaCarrierDataNetwork,
-        ReachableViaLocalAreaNetwork
-    }
-
-    /// <summary>Everything but OpenURL is set by the host.</summary>
-    public static class Application
-    {
-        private static string dataPath = Path.Combine(Path.GetTempPath(), "UnityStub");
-
-        public static RuntimePlatform platform { get; set; } = RuntimePlatform.IPhonePlayer;
-
-        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-
-        public static string installerName { get; set; }
-
-        /// <summary>The folder exists when read, as on a device.</summary>
-        public static string persistentDataPath
-        {
-            get
-            {
-                Directory.CreateDirectory(dataPath);
-                return dataPath;
-            }
-            set { dataPath = value; }
-        }
-
-        public static void OpenURL(string _url)
-        {
-            EngineHost.Print("url opened: " + _url);
-        }
-    }
-
-    public static class Debug
-    {
-        public static void Log(object _message)
-        {
-            EngineHost.Print("log: " + _message);
-        }
-
-        public static void LogWarning(object _message)
-        {
-            EngineHost.Print("log: " + _message);
-        }
-
-        public static void LogError(object _message)
-        {
-            EngineHost.Print("log: " + _message);
-        }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class SerializeField : Attribute
-    {
-    }
+[AttributeUsage(AttributeTargets.Field)]
+public sealed class SerializeField : Attribute
+{
 }

@@ -1,11 +1,10 @@
 // Stand-in for TextMesh Pro's UI text component.
 using UnityEngine.UI;
 
-namespace TMPro
+namespace TMPro;
+
+public class TextMeshProUGUI : Graphic
 {
-    public class TextMeshProUGUI : Graphic
-    {
-        public string text = string.Empty;
-        public float fontSize = 36f;
-    }
+    public string text = string.Empty;
+    public float fontSize = 36f;
 }

@@ -9,29 +9,18 @@ namespace UnityEngine.Events
 
     public class UnityEvent
     {
-        private readonly List<UnityAction> listeners = new List<UnityAction>();
+        private readonly List<UnityAction> listeners = new();
 
-        public void AddListener(UnityAction _call)
-        {
-            listeners.Add(_call);
-        }
+        public void AddListener(UnityAction _call) => listeners.Add(_call);
 
-        public void RemoveListener(UnityAction _call)
-        {
-            listeners.Remove(_call);
-        }
+        public void RemoveListener(UnityAction _call) => listeners.Remove(_call);
 
-        public void RemoveAllListeners()
-        {
-            listeners.Clear();
-        }
+        public void RemoveAllListeners() => listeners.Clear();
 
         public void Invoke()
         {
             foreach (UnityAction listener in listeners.ToArray())
-            {
                 listener();
-            }
         }
 
         /// <summary>For Instantiate: the same listeners, those on a cloned object pointed at its clone.</summary>
@@ -40,14 +29,8 @@ namespace UnityEngine.Events
             UnityEvent copy = (UnityEvent)Activator.CreateInstance(GetType(), true);
             foreach (UnityAction listener in listeners)
             {
-                if (listener.Target is Object target && _map.TryGetValue(target, out Object mapped))
-                {
-                    copy.listeners.Add((UnityAction)Delegate.CreateDelegate(typeof(UnityAction), mapped, listener.Method));
-                }
-                else
-                {
-                    copy.listeners.Add(listener);
-                }
+                copy.listeners.Add(listener.Target is Object target && _map.TryGetValue(target, out Object mapped)
+                    ? (UnityAction)Delegate.CreateDelegate(typeof(UnityAction), mapped, listener.Method) : listener);
             }
             return copy;
         }
@@ -71,7 +54,7 @@ namespace UnityEngine.UI
     /// <summary>The host clicks a button with onClick.Invoke().</summary>
     public class Button : MonoBehaviour
     {
-        public UnityEvent onClick = new UnityEvent();
+        public UnityEvent onClick = new();
     }
 
     public class CanvasScaler : MonoBehaviour
