@@ -1,4 +1,4 @@
-// Stand-in for the DOTween tweening library: the static entry point, its delegates and enums, and the frame tick.
+// Stand-in for DOTween: the entry point, delegates, enums and the frame tick.
 using System.Collections.Generic;
 
 namespace DG.Tweening;
@@ -21,30 +21,24 @@ public enum LoopType
 
 public static class DOTween
 {
-    /// <summary>Top-level tweens in creation order; tweens appended to a sequence leave this list.</summary>
     private static readonly List<Tween> activeTweens = new();
 
-    public static Sequence Sequence() => new Sequence();
+    public static Sequence Sequence() => new();
 
     public static Tweener To(DOGetter<float> _getter, DOSetter<float> _setter, float _endValue, float _duration)
         => new ValueTweener<float>(null, _getter, _setter, _endValue, _duration, TweenValues.LerpFloat, TweenValues.AddFloat);
 
-    /// <summary>
-    /// Runs over a copy, so a tween made by a callback first moves on the next tick. As DOTween's
-    /// safe mode, a tween whose target was destroyed is killed without callbacks.
-    /// </summary>
+    // Over a copy: a tween made by a callback first moves next tick. Safe mode: a destroyed target's tween dies silently.
     internal static void Tick(float _scaledDelta, float _unscaledDelta)
     {
         foreach (Tween tween in activeTweens.ToArray())
         {
-            if (tween.isActive && isDestroyed(tween.target))
-                tween.Kill();
+            if (tween.isActive && isDestroyed(tween.target)) tween.Kill();
             else if (tween.isActive && tween.isPlaying && tween.parent == null)
                 tween.update(tween.isIndependentUpdate ? _unscaledDelta : _scaledDelta);
         }
     }
 
-    /// <summary>Kills every tween without completing it or running callbacks.</summary>
     internal static void Clear()
     {
         Tween[] tweens = activeTweens.ToArray();

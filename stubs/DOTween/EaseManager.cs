@@ -1,4 +1,4 @@
-// Stand-in for the DOTween tweening library: the ease curves (Robert Penner's formulas, as DOTween uses them).
+// Stand-in for DOTween: the ease curves (Robert Penner's, as DOTween has them).
 using System;
 
 namespace DG.Tweening;
@@ -7,7 +7,7 @@ internal static class EaseManager
 {
     private const float Overshoot = 1.70158f;
 
-    /// <summary>Eased fraction for _t in [0, 1]; back eases leave [0, 1] on the way. Unset is DOTween's default, OutQuad.</summary>
+    // Unset is DOTween's default, OutQuad; back eases leave [0, 1] on the way.
     internal static float Evaluate(Ease _ease, float _t) => _ease switch
     {
         Ease.Linear => _t,
@@ -24,8 +24,7 @@ internal static class EaseManager
     private static float inOutBack(float _u)
     {
         const float s = Overshoot * 1.525f;
-        if (_u < 1f)
-            return 0.5f * (_u * _u * ((s + 1f) * _u - s));
+        if (_u < 1f) return 0.5f * (_u * _u * ((s + 1f) * _u - s));
         _u -= 2f;
         return 0.5f * (_u * _u * ((s + 1f) * _u + s) + 2f);
     }

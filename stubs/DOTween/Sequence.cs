@@ -1,4 +1,4 @@
-// Stand-in for the DOTween tweening library: a sequence playing its appended tweens one after the other.
+// Stand-in for DOTween: a sequence playing its tweens one after the other.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -23,16 +23,11 @@ public sealed class Sequence : Tween
         }
     }
 
-    /// <summary>
-    /// The tween now runs only inside this sequence, after the ones before it; its delay
-    /// counts in. Infinite loops cannot nest and become one loop, as in DOTween.
-    /// </summary>
+    // Infinite loops cannot nest and become one loop, as in DOTween.
     public Sequence Append(Tween _tween)
     {
-        if (_tween == null || _tween == this || !_tween.isActive || _tween.parent != null)
-            return this;
-        if (_tween.loops < 0)
-            _tween.loops = 1;
+        if (_tween == null || _tween == this || !_tween.isActive || _tween.parent != null) return this;
+        if (_tween.loops < 0) _tween.loops = 1;
         _tween.parent = this;
         DOTween.remove(_tween);
         children.Add(_tween);
@@ -41,8 +36,7 @@ public sealed class Sequence : Tween
 
     internal override void render(float _time)
     {
-        if (_time < delay - Epsilon && !startupDone)
-            return;
+        if (_time < delay - Epsilon && !startupDone) return;
         startupDone = true;
         locate(_time, out int loop, out float position);
         // A Restart loop first plays to the end, then rewinds every child (last to first, so
@@ -68,7 +62,6 @@ public sealed class Sequence : Tween
 
     private float visualPosition(int _loop, float _position) => isBackward(_loop) ? loopDuration - _position : _position;
 
-    /// <summary>Renders, in playing order, every child whose span (its delay excluded) the move from the last rendered position to _to crosses.</summary>
     private void moveTo(float _to)
     {
         float from = renderedPosition;

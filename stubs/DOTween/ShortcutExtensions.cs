@@ -1,4 +1,4 @@
-// Stand-in for the DOTween tweening library: the shortcut tweens on Unity components (and tk2d sprites) and DOKill.
+// Stand-in for DOTween: the shortcut tweens and DOKill.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -41,13 +41,12 @@ public static class ShortcutExtensions
     public static Tweener DOAnchorPosX(this RectTransform _target, float _endValue, float _duration, bool _snapping = false)
         => number(_target, () => _target.anchoredPosition.x, _v => { Vector2 p = _target.anchoredPosition; p.x = _v; _target.anchoredPosition = p; }, _endValue, _duration, _snapping);
 
-    /// <summary>Kills the tweens whose target is this very component (not a transform's moves through its renderer); complete jumps finite ones to their end first.</summary>
     public static int DOKill(this Component _target, bool _complete = false) => DOTween.KillTarget(_target, _complete);
 
     private static Tweener number(object _target, DOGetter<float> _getter, DOSetter<float> _setter, float _endValue, float _duration, bool _snapping)
         => new ValueTweener<float>(_target, _getter, _setter, _endValue, _duration, _snapping ? TweenValues.LerpSnapped : TweenValues.LerpFloat, TweenValues.AddFloat);
 
-    /// <summary>Tweens only the alpha; the other channels follow whatever the color is when applied.</summary>
+    // Only the alpha moves; the other channels stay as they are when applied.
     private static Tweener alpha(object _target, DOGetter<Color> _getter, DOSetter<Color> _setter, float _endValue, float _duration)
         => number(_target, () => _getter().a, _a => { Color c = _getter(); c.a = _a; _setter(c); }, _endValue, _duration, false);
 

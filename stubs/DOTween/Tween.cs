@@ -1,4 +1,4 @@
-// Stand-in for the DOTween tweening library: the base of every tween, with its time, loop, complete and kill logic.
+// Stand-in for DOTween: the base of every tween.
 using System;
 
 namespace DG.Tweening;
@@ -21,7 +21,6 @@ public abstract class Tween
     internal bool isPlaying = true;
     internal bool startupDone;
     internal bool completedInSequence;
-    /// <summary>Time since the tween was first ticked, delay included.</summary>
     private float elapsed;
 
     internal Tween(object _target, float _duration)
@@ -31,20 +30,14 @@ public abstract class Tween
         DOTween.add(this);
     }
 
-    /// <summary>Length of one loop; a sequence sums its children.</summary>
     internal virtual float loopDuration => duration;
 
-    /// <summary>Delay plus every loop; only meaningful for finite loops.</summary>
     internal float fullDuration => delay + loopDuration * Math.Max(1, loops);
 
-    /// <summary>
-    /// Complete (finite loops only, as in DOTween) jumps to the end and runs OnComplete.
-    /// A tween inside a sequence is driven by the sequence and is not killed on its own.
-    /// </summary>
+    // Complete only for finite loops, as in DOTween; a tween in a sequence is not killed on its own.
     public void Kill(bool _complete = false)
     {
-        if (!isActive || parent != null)
-            return;
+        if (!isActive || parent != null) return;
         if (_complete && loops >= 0)
         {
             complete();
@@ -61,10 +54,8 @@ public abstract class Tween
     internal void update(float _delta)
     {
         elapsed += _delta;
-        if (loops >= 0 && elapsed >= fullDuration - Epsilon)
-            complete();
-        else
-            render(elapsed);
+        if (loops >= 0 && elapsed >= fullDuration - Epsilon) complete();
+        else render(elapsed);
     }
 
     internal void complete()
@@ -78,13 +69,9 @@ public abstract class Tween
 
     internal virtual void markKilled() => isActive = false;
 
-    /// <summary>
-    /// Puts the target in its state _time seconds after the tween began (delay included);
-    /// start values are captured the first time the delay is over.
-    /// </summary>
+    // Start values are captured the first time the delay is over.
     internal abstract void render(float _time);
 
-    /// <summary>Splits _time into its loop and the position in it; past the last loop it stays at the end of the last one.</summary>
     internal void locate(float _time, out int _loop, out float _position)
     {
         float length = loopDuration;

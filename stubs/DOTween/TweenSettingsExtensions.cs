@@ -1,4 +1,4 @@
-// Stand-in for the DOTween tweening library: the chainable settings (ease, delay, update, loops, relative, from, OnComplete).
+// Stand-in for DOTween: the chainable tween settings.
 namespace DG.Tweening;
 
 public static class TweenSettingsExtensions
@@ -15,7 +15,6 @@ public static class TweenSettingsExtensions
         return _tween;
     }
 
-    /// <summary>True runs the tween on unscaled time, so it plays while Time.timeScale is 0.</summary>
     public static T SetUpdate<T>(this T _tween, bool _isIndependentUpdate) where T : Tween
     {
         _tween.isIndependentUpdate = _isIndependentUpdate;
@@ -24,7 +23,6 @@ public static class TweenSettingsExtensions
 
     public static T SetLoops<T>(this T _tween, int _loops) where T : Tween => _tween.SetLoops(_loops, _tween.loopType);
 
-    /// <summary>-1 loops forever; 0 counts as 1.</summary>
     public static T SetLoops<T>(this T _tween, int _loops, LoopType _loopType) where T : Tween
     {
         _tween.loops = _loops < 0 ? -1 : System.Math.Max(1, _loops);
@@ -32,7 +30,6 @@ public static class TweenSettingsExtensions
         return _tween;
     }
 
-    /// <summary>The end value becomes start + end value when the start value is captured.</summary>
     public static T SetRelative<T>(this T _tween, bool _isRelative = true) where T : Tween
     {
         _tween.isRelative = _isRelative;
@@ -45,11 +42,9 @@ public static class TweenSettingsExtensions
         return _tween;
     }
 
-    /// <summary>Swaps start and end: the target jumps to the given value now and tweens back to the value it had.</summary>
     public static T From<T>(this T _tween) where T : Tweener
     {
-        if (_tween.isActive && !_tween.startupDone)
-            _tween.setFrom();
+        if (_tween.isActive && !_tween.startupDone) _tween.setFrom();
         return _tween;
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the DOTween tweening library: tweeners that move one value (float, Vector3, Color) or shake a rotation.
+// Stand-in for DOTween: tweeners moving one value or shaking a rotation.
 using System;
 using UnityEngine;
 
@@ -10,8 +10,7 @@ public abstract class Tweener : Tween
 
     internal override void render(float _time)
     {
-        if (_time < delay - Epsilon && !startupDone)
-            return;
+        if (_time < delay - Epsilon && !startupDone) return;
         if (!startupDone)
         {
             startupDone = true;
@@ -22,92 +21,59 @@ public abstract class Tweener : Tween
         apply(isBackward(loop) ? 1f - fraction : fraction);
     }
 
-    /// <summary>Captures the start value (and the end value of a relative tween).</summary>
     internal abstract void startup();
 
-    /// <summary>Sets the target to its value at the linear fraction _fraction of a loop.</summary>
     internal abstract void apply(float _fraction);
 
-    /// <summary>Turns the end value into the start value, jumps there at once and ends at the value the target had.</summary>
     internal abstract void setFrom();
 }
 
-internal sealed class ValueTweener<T> : Tweener
+internal sealed class ValueTweener<T>(object _target, DOGetter<T> _getter, DOSetter<T> _setter, T _endValue, float _duration, Func<T, T, float, T> _lerp, Func<T, T, T> _add)
+    : Tweener(_target, _duration)
 {
-    private readonly DOGetter<T> getter;
-    private readonly DOSetter<T> setter;
-    private readonly Func<T, T, float, T> lerp;
-    private readonly Func<T, T, T> add;
     private T startValue;
-    private T endValue;
-
-    internal ValueTweener(object _target, DOGetter<T> _getter, DOSetter<T> _setter, T _endValue, float _duration, Func<T, T, float, T> _lerp, Func<T, T, T> _add)
-        : base(_target, _duration)
-    {
-        getter = _getter;
-        setter = _setter;
-        endValue = _endValue;
-        lerp = _lerp;
-        add = _add;
-    }
+    private T endValue = _endValue;
 
     internal override void startup()
     {
-        startValue = getter();
-        if (isRelative)
-            endValue = add(startValue, endValue);
+        startValue = _getter();
+        if (isRelative) endValue = _add(startValue, endValue);
     }
 
-    internal override void apply(float _fraction) => setter(lerp(startValue, endValue, EaseManager.Evaluate(ease, _fraction)));
+    internal override void apply(float _fraction) => _setter(_lerp(startValue, endValue, EaseManager.Evaluate(ease, _fraction)));
 
     internal override void setFrom()
     {
-        T current = getter();
-        startValue = isRelative ? add(current, endValue) : endValue;
+        T current = _getter();
+        startValue = isRelative ? _add(current, endValue) : endValue;
         endValue = current;
         startupDone = true;
-        setter(startValue);
+        _setter(startValue);
     }
 }
 
-/// <summary>
-/// Shakes localRotation through vibrato-per-second random offsets of strength (shrinking with
-/// fadeOut) and ends exactly on the rotation it started from.
-/// </summary>
-internal sealed class ShakeTweener : Tweener
+// Shakes through random offsets, vibrato per second, shrinking with fadeOut; ends on the start rotation.
+internal sealed class ShakeTweener(Transform _transform, float _duration, Vector3 _strength, int _vibrato, float _randomness, bool _fadeOut)
+    : Tweener(_transform, _duration)
 {
-    private readonly Transform transform;
-    private readonly Vector3 strength;
-    private readonly int vibrato;
-    private readonly float randomness;
-    private readonly bool fadeOut;
+    private readonly Transform transform = _transform;
     private Quaternion startRotation;
     private Vector3 startAngles;
     private Vector3[] offsets;
-
-    internal ShakeTweener(Transform _transform, float _duration, Vector3 _strength, int _vibrato, float _randomness, bool _fadeOut)
-        : base(_transform, _duration)
-    {
-        transform = _transform;
-        strength = _strength;
-        vibrato = _vibrato;
-        randomness = _randomness;
-        fadeOut = _fadeOut;
-    }
 
     internal override void startup()
     {
         startRotation = transform.localRotation;
         startAngles = startRotation.eulerAngles;
-        int count = Math.Max(2, (int)(vibrato * duration));
+        int count = Math.Max(2, (int)(_vibrato * duration));
         // The first and last offsets stay zero: the shake leaves and comes back to the start.
         offsets = new Vector3[count + 1];
         for (int i = 1; i < count; ++i)
         {
-            float decay = fadeOut ? 1f - (float)i / count : 1f;
+            float decay = _fadeOut ? 1f - (float)i / count : 1f;
             float side = i % 2 == 1 ? 1f : -1f;
-            float spread = UnityEngine.Random.Range(1f - Mathf.Clamp01(randomness / 180f), 1f);
-            offsets[i] = strength * (side * spread * decay);
+            float spread = UnityEngine.Random.Range(1f - Mathf.Clamp01(_randomness / 180f), 1f);
+            offsets[i] = _strength * (side * spread * decay);
         }
     }
 
@@ -132,7 +98,7 @@ internal sealed class ShakeTweener : Tweener
     }
 }
 
-/// <summary>Unclamped interpolation and addition for the tweened value types (eases may overshoot).</summary>
+// Unclamped: eases may overshoot.
 internal static class TweenValues
 {
     internal static float LerpFloat(float _a, float _b, float _t) => _a + (_b - _a) * _t;
@@ -146,7 +112,7 @@ internal static class TweenValues
     internal static Vector3 AddVector3(Vector3 _a, Vector3 _b) => _a + _b;
 
     internal static Color LerpColor(Color _a, Color _b, float _t)
-        => new Color(_a.r + (_b.r - _a.r) * _t, _a.g + (_b.g - _a.g) * _t, _a.b + (_b.b - _a.b) * _t, _a.a + (_b.a - _a.a) * _t);
+        => new(_a.r + (_b.r - _a.r) * _t, _a.g + (_b.g - _a.g) * _t, _a.b + (_b.b - _a.b) * _t, _a.a + (_b.a - _a.a) * _t);
 
-    internal static Color AddColor(Color _a, Color _b) => new Color(_a.r + _b.r, _a.g + _b.g, _a.b + _b.b, _a.a + _b.a);
+    internal static Color AddColor(Color _a, Color _b) => new(_a.r + _b.r, _a.g + _b.g, _a.b + _b.b, _a.a + _b.a);
 }

@@ -1,10 +1,10 @@
-// Stand-in for the mobile movie plug-in: "plays" a clip of clipSeconds from Start, then calls onMovieEnded.
+// Stand-in for the mobile movie plug-in: "plays" for clipSeconds from Start, then calls onMovieEnded.
 using System.Collections;
 using UnityEngine;
 
 public class MobileMoviePlayer : MonoBehaviour
 {
-    /// <summary>Stub-own: how long the clip runs, in scaled seconds.</summary>
+    // Stub-own: the clip's length in scaled seconds.
     public float clipSeconds = 3f;
 
     private IEnumerator Start()

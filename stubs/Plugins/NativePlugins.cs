@@ -1,4 +1,4 @@
-// Stand-in for VoxelBusters Native Plugins game services: the player is signed in; the UIs and reports print and succeed.
+// Stand-in for VoxelBusters Native Plugins game services: signed in; UIs and reports print and succeed.
 using System;
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-// Stand-in for the Spine runtime (Spine.Unity): a skeleton animation holding its data asset, which loads its skeleton data once.
+// Stand-in for the Spine runtime (Spine.Unity).
 using UnityEngine;
 
 namespace Spine

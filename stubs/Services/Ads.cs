@@ -1,4 +1,4 @@
-// Stand-in for the ad services (DFP banners, Freewheel video ads): no ad network is reachable, so no banner shows and no ad starts.
+// Stand-in for the ad services (DFP banners, Freewheel video ads): no ad network, so nothing shows.
 using System;
 using UnityEngine;
 
@@ -20,6 +20,5 @@ public class DFP
 
 public static class FreewheelManager
 {
-    /// <summary>Neither callback runs: the ad never starts.</summary>
     public static void RequestAd(AdType _type, Action _onWatched, Action _onStarted) => EngineHost.Print("ad requested: " + _type + ", none started");
 }

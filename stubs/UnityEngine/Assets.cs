@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's assets and media: ScriptableObject, Sprite, AudioClip, AudioSource, renderers, Resources.
+// Stand-in for the Unity engine's assets and media: ScriptableObject, Sprite, audio, renderers, Resources.
 using System;
 
 namespace UnityEngine;
@@ -12,7 +12,7 @@ public sealed class Sprite : Object
 {
     public Sprite(string _name) => name = _name;
 
-    public Rect rect => new Rect(0f, 0f, 100f, 100f);
+    public Rect rect => new(0f, 0f, 100f, 100f);
 }
 
 public sealed class AudioClip : Object
@@ -26,7 +26,7 @@ public sealed class AudioClip : Object
     public float length { get; }
 }
 
-/// <summary>Playing prints "sound: CLIP" unless muted; audio runs on unscaled time.</summary>
+// Audio runs on unscaled time.
 public class AudioSource : Behaviour
 {
     public AudioClip clip;
@@ -40,8 +40,7 @@ public class AudioSource : Behaviour
 
     public void Play()
     {
-        if (clip is null)
-            return;
+        if (clip is null) return;
         playing = true;
         playStart = Time.unscaledTime;
         printSound(clip);
@@ -51,23 +50,21 @@ public class AudioSource : Behaviour
 
     public void PlayOneShot(AudioClip _clip)
     {
-        if (_clip is not null)
-            printSound(_clip);
+        if (_clip is not null) printSound(_clip);
     }
 
     private void printSound(AudioClip _clip)
     {
-        if (!mute)
-            EngineHost.Print("sound: " + _clip.name);
+        if (!mute) EngineHost.Print("sound: " + _clip.name);
     }
 }
 
 public class Renderer : Component
 {
-    /// <summary>Stand-in only: the unscaled size of what is drawn.</summary>
-    public Vector2 Size = new Vector2(100f, 100f);
+    // Stub-own: unscaled size.
+    public Vector2 Size = new(100f, 100f);
 
-    public Bounds bounds => new Bounds(transform.position, new Vector3(Size.x * transform.localScale.x, Size.y * transform.localScale.y, 0f));
+    public Bounds bounds => new(transform.position, new Vector3(Size.x * transform.localScale.x, Size.y * transform.localScale.y, 0f));
 }
 
 public class SpriteRenderer : Renderer
@@ -80,12 +77,11 @@ public class MeshRenderer : Renderer
 {
 }
 
-/// <summary>Finds what the host registered with EngineHost.RegisterResource.</summary>
 public static class Resources
 {
     public static T Load<T>(string _path) where T : Object => EngineHost.resources.TryGetValue(_path, out Object asset) ? asset as T : null;
 
-    public static ResourceRequest LoadAsync<T>(string _path) where T : Object => new ResourceRequest(Load<T>(_path));
+    public static ResourceRequest LoadAsync<T>(string _path) where T : Object => new(Load<T>(_path));
 
-    public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
+    public static AsyncOperation UnloadUnusedAssets() => new();
 }

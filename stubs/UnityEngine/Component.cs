@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Component, Behaviour and MonoBehaviour (lifecycle state and coroutines).
+// Stand-in for the Unity engine's Component, Behaviour and MonoBehaviour.
 using System.Collections;
 
 namespace UnityEngine;
@@ -30,7 +30,7 @@ public class Behaviour : Component
 {
     internal bool enabledSelf = true;
     internal bool awoken;
-    /// <summary>OnEnable has run and OnDisable has not since: the component is active and enabled.</summary>
+    // OnEnable ran and OnDisable has not since.
     internal bool live;
     internal bool started;
 
@@ -39,8 +39,7 @@ public class Behaviour : Component
         get => enabledSelf;
         set
         {
-            if (enabledSelf == value)
-                return;
+            if (enabledSelf == value) return;
             enabledSelf = value;
             EngineHost.enabledChanged(this);
         }
@@ -53,8 +52,7 @@ public class MonoBehaviour : Behaviour
 
     public void StopCoroutine(Coroutine _routine)
     {
-        if (_routine is not null)
-            _routine.running = false;
+        if (_routine is not null) _routine.running = false;
     }
 
     public void StopAllCoroutines() => EngineHost.stopCoroutines(this);

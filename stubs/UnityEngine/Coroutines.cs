@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's coroutines and the things they can wait for.
+// Stand-in for the Unity engine's coroutines and what they can wait for.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -18,7 +18,7 @@ public class WaitForSecondsRealtime
     public WaitForSecondsRealtime(float _seconds) => seconds = _seconds;
 }
 
-/// <summary>The stand-in loads at once, so it is always done; a yield on it still waits for the next frame.</summary>
+// Loads at once, so always done; a yield on it still waits a frame.
 public class AsyncOperation
 {
     public bool isDone => true;
@@ -58,20 +58,17 @@ public sealed class Coroutine
         _ => true
     };
 
-    /// <summary>Runs the routine (and any IEnumerator it yields, nested) up to its next wait.</summary>
     internal void advance()
     {
         while (running)
         {
             IEnumerator routine = routines.Peek();
             bool moved = routine.MoveNext();
-            if (!running)
-                return;
+            if (!running) return;
             if (!moved)
             {
                 routines.Pop();
-                if (routines.Count > 0)
-                    continue;
+                if (routines.Count > 0) continue;
                 finish();
                 return;
             }
@@ -81,16 +78,12 @@ public sealed class Coroutine
                 routines.Push(nested);
                 continue;
             }
-            if (current is Coroutine other && other.finished)
-                continue;
+            if (current is Coroutine other && other.finished) continue;
             waitingOn = current;
             waitFrame = EngineHost.frameCount;
-            if (current is WaitForSeconds wait)
-                resumeAt = Time.scaledTime + wait.seconds;
-            else if (current is WaitForSecondsRealtime realtimeWait)
-                resumeAt = Time.realTime + realtimeWait.seconds;
-            else if (current is Coroutine child)
-                child.waiters.Add(this);
+            if (current is WaitForSeconds wait) resumeAt = Time.scaledTime + wait.seconds;
+            else if (current is WaitForSecondsRealtime realtimeWait) resumeAt = Time.realTime + realtimeWait.seconds;
+            else if (current is Coroutine child) child.waiters.Add(this);
             return;
         }
     }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's player loop: the host drives frames, input, scene builders and resources through it.
+// Stand-in for the Unity engine's player loop, driven by the host: frames, input, scenes, resources.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,7 +14,7 @@ public static class EngineHost
 
     private const BindingFlags declaredMethods = BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
-    /// <summary>True while a scene builder runs: new objects wake only when it returns.</summary>
+    // True while a scene builder runs: new objects wake when it returns.
     internal static bool loading;
     internal static int frameCount;
     internal static string pendingScene;
@@ -33,21 +33,15 @@ public static class EngineHost
 
     public static string ActiveSceneName { get; private set; }
 
-    /// <summary>Active or not (not assets, not destroyed), in creation order.</summary>
     public static IEnumerable<GameObject> SceneObjects => sceneObjects.Where(o => !o.destroyed && !o.isAsset).ToList();
 
     public static void Print(string _line) => Output.WriteLine(_line);
 
-    /// <summary>A null builder gives an empty scene.</summary>
     public static void RegisterScene(string _name, Action _builder) => builders[_name] = _builder;
 
     public static void RegisterResource(string _path, Object _asset) => resources[_path] = _asset;
 
-    /// <summary>
-    /// Makes a hierarchy a prefab: out of the scene, never woken, never found, kept across loads and Reset.
-    /// What is parented under it later is part of it. Outside a scene builder AddComponent wakes at once, so
-    /// there call this on the root before adding components.
-    /// </summary>
+    // What is parented under the root later is part of it. Outside a builder AddComponent wakes at once, so call this first.
     public static void MakeAsset(GameObject _root)
     {
         _root.assetRoot = true;
@@ -58,15 +52,13 @@ public static class EngineHost
     {
         frameCount++;
         Time.advance();
-        if (pendingScene != null)
-            loadScene();
+        if (pendingScene != null) loadScene();
         readInput();
         forEachLive(startBehaviour);
         forEachLive(_behaviour => callIfStarted(_behaviour, "Update"));
         foreach (Coroutine coroutine in coroutines.ToArray())
         {
-            if (coroutine.running && coroutine.ready)
-                coroutine.advance();
+            if (coroutine.running && coroutine.ready) coroutine.advance();
         }
         coroutines.RemoveAll(c => !c.running);
         DG.Tweening.DOTween.Tick(Time.deltaTime, Time.unscaledDeltaTime);
@@ -88,12 +80,12 @@ public static class EngineHost
             Frame();
     }
 
-    /// <summary>Each touch event takes one frame of its own: Began, Moved or Ended; a held finger is Stationary.</summary>
-    public static void TouchDown(Vector2 _pos) => touchEvents.Enqueue(new Touch { phase = TouchPhase.Began, position = _pos });
+    // Each touch event takes a frame of its own; a held finger is Stationary.
+    public static void TouchDown(Vector2 _pos) => touchEvents.Enqueue(new() { phase = TouchPhase.Began, position = _pos });
 
-    public static void TouchMove(Vector2 _pos) => touchEvents.Enqueue(new Touch { phase = TouchPhase.Moved, position = _pos });
+    public static void TouchMove(Vector2 _pos) => touchEvents.Enqueue(new() { phase = TouchPhase.Moved, position = _pos });
 
-    public static void TouchUp() => touchEvents.Enqueue(new Touch { phase = TouchPhase.Ended });
+    public static void TouchUp() => touchEvents.Enqueue(new() { phase = TouchPhase.Ended });
 
     public static void PressKey(KeyCode _key) => pendingKeys.Add(_key);
 
@@ -129,44 +121,36 @@ public static class EngineHost
 
     internal static void queueDestroy(Object _obj)
     {
-        if (_obj is not null && !_obj.destroyed)
-            destroyQueue.Add(_obj);
+        if (_obj is not null && !_obj.destroyed) destroyQueue.Add(_obj);
     }
 
     internal static IEnumerable<T> findAll<T>() where T : Object
     {
         foreach (GameObject obj in sceneObjects.ToArray())
         {
-            if (obj.destroyed || obj.isAsset || !obj.activeInHierarchy)
-                continue;
+            if (obj.destroyed || obj.isAsset || !obj.activeInHierarchy) continue;
             foreach (Component component in obj.components.ToArray())
             {
-                if (component is T found && !component.destroyed)
-                    yield return found;
+                if (component is T found && !component.destroyed) yield return found;
             }
         }
     }
 
     internal static void componentAdded(Behaviour _behaviour)
     {
-        if (canWake(_behaviour.gameObject))
-            wake(_behaviour);
+        if (canWake(_behaviour.gameObject)) wake(_behaviour);
     }
 
     internal static void activityChanged(GameObject _obj, bool _wasActive)
     {
         bool active = _obj.activeInHierarchy;
-        if (_wasActive && !active)
-            deactivateTree(_obj);
-        else if (!_wasActive && active)
-            activateTree(_obj);
+        if (_wasActive && !active) deactivateTree(_obj);
+        else if (!_wasActive && active) activateTree(_obj);
     }
 
-    /// <summary>Awake and OnEnable, as due, through an active hierarchy (deferred while loading, never for assets).</summary>
     internal static void activateTree(GameObject _obj)
     {
-        if (!canWake(_obj))
-            return;
+        if (!canWake(_obj)) return;
         wakeObject(_obj);
         foreach (Transform child in _obj.transform.children.ToArray())
             activateTree(child.gameObject);
@@ -195,8 +179,7 @@ public static class EngineHost
     {
         foreach (Coroutine coroutine in coroutines)
         {
-            if (ReferenceEquals(coroutine.owner, _owner))
-                coroutine.running = false;
+            if (ReferenceEquals(coroutine.owner, _owner)) coroutine.running = false;
         }
     }
 
@@ -218,11 +201,9 @@ public static class EngineHost
 
     private static bool canWake(GameObject _obj) => !loading && !_obj.isAsset && !_obj.destroyed && _obj.activeInHierarchy;
 
-    /// <summary>OnEnable or OnDisable when the live state changes.</summary>
     private static void setLive(Behaviour _behaviour, bool _live)
     {
-        if (_behaviour.live == _live)
-            return;
+        if (_behaviour.live == _live) return;
         _behaviour.live = _live;
         call(_behaviour, _live ? "OnEnable" : "OnDisable");
     }
@@ -242,8 +223,7 @@ public static class EngineHost
     {
         for (int i = 0; i < _obj.components.Count && _obj.activeInHierarchy; i++)
         {
-            if (_obj.components[i] is Behaviour behaviour)
-                wake(behaviour);
+            if (_obj.components[i] is Behaviour behaviour) wake(behaviour);
         }
     }
 
@@ -251,15 +231,12 @@ public static class EngineHost
     {
         foreach (Component component in _obj.components.ToArray())
         {
-            if (component is Behaviour behaviour)
-                setLive(behaviour, false);
-            if (component is MonoBehaviour monoBehaviour)
-                stopCoroutines(monoBehaviour);
+            if (component is Behaviour behaviour) setLive(behaviour, false);
+            if (component is MonoBehaviour monoBehaviour) stopCoroutines(monoBehaviour);
         }
         foreach (Transform child in _obj.transform.children.ToArray())
         {
-            if (child.gameObject.activeFlag)
-                deactivateTree(child.gameObject);
+            if (child.gameObject.activeFlag) deactivateTree(child.gameObject);
         }
     }
 
@@ -274,12 +251,10 @@ public static class EngineHost
 
     private static void destroyNow(Object _obj)
     {
-        if (_obj is null || _obj.destroyed || _obj is Transform)
-            return;
+        if (_obj is null || _obj.destroyed || _obj is Transform) return;
         if (_obj is GameObject obj)
         {
-            if (obj.activeInHierarchy)
-                deactivateTree(obj);
+            if (obj.activeInHierarchy) deactivateTree(obj);
             destroyTree(obj);
             obj.transform.setParentRaw(null);
         }
@@ -288,27 +263,23 @@ public static class EngineHost
             if (component is Behaviour behaviour)
             {
                 setLive(behaviour, false);
-                if (behaviour.awoken)
-                    call(behaviour, "OnDestroy");
+                if (behaviour.awoken) call(behaviour, "OnDestroy");
             }
-            if (component is MonoBehaviour monoBehaviour)
-                stopCoroutines(monoBehaviour);
+            if (component is MonoBehaviour monoBehaviour) stopCoroutines(monoBehaviour);
             component.gameObject.components.Remove(component);
             component.destroyed = true;
         }
-        else
-            _obj.destroyed = true;
+        else _obj.destroyed = true;
     }
 
-    /// <summary>OnDestroy for what woke, parents first; each object counts as destroyed once its children are done.</summary>
+    // Parents first; an object counts as destroyed once its children are done.
     private static void destroyTree(GameObject _obj)
     {
         foreach (Component component in _obj.components.ToArray())
         {
             if (component is Behaviour behaviour && behaviour.awoken && !behaviour.destroyed)
                 call(behaviour, "OnDestroy");
-            if (component is MonoBehaviour monoBehaviour)
-                stopCoroutines(monoBehaviour);
+            if (component is MonoBehaviour monoBehaviour) stopCoroutines(monoBehaviour);
         }
         foreach (Transform child in _obj.transform.children.ToArray())
             destroyTree(child.gameObject);
@@ -336,8 +307,7 @@ public static class EngineHost
         }
         foreach (GameObject obj in sceneObjects.ToArray())
         {
-            if (canWake(obj))
-                wakeObject(obj);
+            if (canWake(obj)) wakeObject(obj);
         }
     }
 
@@ -346,7 +316,7 @@ public static class EngineHost
         Input.keysDown.Clear();
         Input.keysDown.UnionWith(pendingKeys);
         pendingKeys.Clear();
-        Touch touch = new Touch { phase = TouchPhase.Stationary, position = fingerPosition };
+        Touch touch = new() { phase = TouchPhase.Stationary, position = fingerPosition };
         if (touchEvents.Count > 0)
         {
             Touch next = touchEvents.Dequeue();
@@ -386,20 +356,17 @@ public static class EngineHost
 
     private static void startBehaviour(MonoBehaviour _behaviour)
     {
-        if (_behaviour.started)
-            return;
+        if (_behaviour.started) return;
         _behaviour.started = true;
-        if (call(_behaviour, "Start") is IEnumerator routine)
-            _behaviour.StartCoroutine(routine);
+        if (call(_behaviour, "Start") is IEnumerator routine) _behaviour.StartCoroutine(routine);
     }
 
     private static void callIfStarted(MonoBehaviour _behaviour, string _method)
     {
-        if (_behaviour.started)
-            call(_behaviour, _method);
+        if (_behaviour.started) call(_behaviour, _method);
     }
 
-    /// <summary>Calls a lifecycle method found by name on the most-derived type that declares it, private or not.</summary>
+    // Found by name on the most-derived type declaring it, private or not.
     private static object call(Behaviour _target, string _method)
     {
         Type targetType = _target.GetType();

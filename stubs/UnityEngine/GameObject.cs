@@ -23,7 +23,7 @@ public sealed class GameObject : Object
 
     public Transform transform => (Transform)components[0];
 
-    /// <summary>Under a root given to EngineHost.MakeAsset, even if parented there afterwards.</summary>
+    // Also what is parented under an asset root afterwards.
     internal bool isAsset => transform.top.gameObject.assetRoot;
 
     public bool activeSelf => activeFlag;
@@ -32,8 +32,7 @@ public sealed class GameObject : Object
 
     public void SetActive(bool _value)
     {
-        if (activeFlag == _value)
-            return;
+        if (activeFlag == _value) return;
         bool wasActive = activeInHierarchy;
         activeFlag = _value;
         EngineHost.activityChanged(this, wasActive);
@@ -41,17 +40,14 @@ public sealed class GameObject : Object
 
     public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
-    /// <summary>Adding a RectTransform turns this object's transform into one.</summary>
+    // A RectTransform replaces the transform.
     public Component AddComponent(Type _componentType)
     {
-        if (_componentType == typeof(RectTransform))
-            makeRectTransform();
-        if (_componentType == typeof(RectTransform) || _componentType == typeof(Transform))
-            return transform;
+        if (_componentType == typeof(RectTransform)) makeRectTransform();
+        if (_componentType == typeof(RectTransform) || _componentType == typeof(Transform)) return transform;
         Component component = (Component)Activator.CreateInstance(_componentType, true);
         attach(component);
-        if (component is Behaviour behaviour)
-            EngineHost.componentAdded(behaviour);
+        if (component is Behaviour behaviour) EngineHost.componentAdded(behaviour);
         return component;
     }
 
@@ -72,25 +68,21 @@ public sealed class GameObject : Object
     {
         for (Transform current = transform; current is not null; current = current.parent)
         {
-            if (current.gameObject.activeInHierarchy && current.gameObject.GetComponent<T>() is T found)
-                return found;
+            if (current.gameObject.activeInHierarchy && current.gameObject.GetComponent<T>() is T found) return found;
         }
         return default;
     }
 
-    /// <summary>Calls the method of that name (private or not) on every MonoBehaviour here, if the object is active.</summary>
     public void SendMessage(string _methodName, object _value = null)
     {
-        if (!activeInHierarchy)
-            return;
+        if (!activeInHierarchy) return;
         foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().ToArray())
             EngineHost.sendMessage(behaviour, _methodName, _value);
     }
 
     public void BroadcastMessage(string _methodName, object _value = null)
     {
-        if (!activeInHierarchy)
-            return;
+        if (!activeInHierarchy) return;
         SendMessage(_methodName, _value);
         foreach (Transform child in transform.children.ToArray())
             child.gameObject.BroadcastMessage(_methodName, _value);
@@ -105,10 +97,8 @@ public sealed class GameObject : Object
     internal void makeRectTransform()
     {
         Transform old = transform;
-        if (old is RectTransform)
-            return;
-        RectTransform rect = new RectTransform();
-        rect.owner = this;
+        if (old is RectTransform) return;
+        RectTransform rect = new() { owner = this };
         rect.copyValuesFrom(old);
         rect.children.AddRange(old.children);
         foreach (Transform child in rect.children)
@@ -125,8 +115,7 @@ public sealed class GameObject : Object
 
     private void collectInChildren<T>(bool _includeInactive, List<T> _found)
     {
-        if (!_includeInactive && !activeInHierarchy)
-            return;
+        if (!_includeInactive && !activeInHierarchy) return;
         _found.AddRange(components.OfType<T>());
         foreach (Transform child in transform.children)
             child.gameObject.collectInChildren(_includeInactive, _found);

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's math types: vectors, quaternion, colors, rect, bounds, Mathf and Random.
+// Stand-in for the Unity engine's math types: vectors, quaternion, colors, rect, bounds, Mathf, Random.
 using System;
 
 namespace UnityEngine;
@@ -9,12 +9,12 @@ public struct Vector2
 
     public Vector2(float _x, float _y) => (x, y) = (_x, _y);
 
-    public static Vector2 zero => new Vector2(0f, 0f);
-    public static Vector2 one => new Vector2(1f, 1f);
-    public static Vector2 up => new Vector2(0f, 1f);
-    public static Vector2 down => new Vector2(0f, -1f);
-    public static Vector2 left => new Vector2(-1f, 0f);
-    public static Vector2 right => new Vector2(1f, 0f);
+    public static Vector2 zero => new(0f, 0f);
+    public static Vector2 one => new(1f, 1f);
+    public static Vector2 up => new(0f, 1f);
+    public static Vector2 down => new(0f, -1f);
+    public static Vector2 left => new(-1f, 0f);
+    public static Vector2 right => new(1f, 0f);
 
     public float magnitude => (float)Math.Sqrt(x * x + y * y);
 
@@ -24,12 +24,12 @@ public struct Vector2
 
     public static Vector2 Lerp(Vector2 _a, Vector2 _b, float _t) => Vector3.Lerp(_a, _b, _t);
 
-    public static Vector2 operator +(Vector2 _a, Vector2 _b) => new Vector2(_a.x + _b.x, _a.y + _b.y);
-    public static Vector2 operator -(Vector2 _a, Vector2 _b) => new Vector2(_a.x - _b.x, _a.y - _b.y);
-    public static Vector2 operator -(Vector2 _a) => new Vector2(-_a.x, -_a.y);
-    public static Vector2 operator *(Vector2 _a, float _d) => new Vector2(_a.x * _d, _a.y * _d);
+    public static Vector2 operator +(Vector2 _a, Vector2 _b) => new(_a.x + _b.x, _a.y + _b.y);
+    public static Vector2 operator -(Vector2 _a, Vector2 _b) => new(_a.x - _b.x, _a.y - _b.y);
+    public static Vector2 operator -(Vector2 _a) => new(-_a.x, -_a.y);
+    public static Vector2 operator *(Vector2 _a, float _d) => new(_a.x * _d, _a.y * _d);
     public static Vector2 operator *(float _d, Vector2 _a) => _a * _d;
-    public static Vector2 operator /(Vector2 _a, float _d) => new Vector2(_a.x / _d, _a.y / _d);
+    public static Vector2 operator /(Vector2 _a, float _d) => new(_a.x / _d, _a.y / _d);
     public static bool operator ==(Vector2 _a, Vector2 _b) => (_a - _b).magnitude < 1e-5f;
     public static bool operator !=(Vector2 _a, Vector2 _b) => !(_a == _b);
     public static implicit operator Vector3(Vector2 _v) => new Vector3(_v.x, _v.y, 0f);
@@ -44,13 +44,13 @@ public struct Vector3
 
     public Vector3(float _x, float _y, float _z) => (x, y, z) = (_x, _y, _z);
 
-    public static Vector3 zero => new Vector3(0f, 0f, 0f);
-    public static Vector3 one => new Vector3(1f, 1f, 1f);
-    public static Vector3 up => new Vector3(0f, 1f, 0f);
-    public static Vector3 down => new Vector3(0f, -1f, 0f);
-    public static Vector3 left => new Vector3(-1f, 0f, 0f);
-    public static Vector3 right => new Vector3(1f, 0f, 0f);
-    public static Vector3 forward => new Vector3(0f, 0f, 1f);
+    public static Vector3 zero => new(0f, 0f, 0f);
+    public static Vector3 one => new(1f, 1f, 1f);
+    public static Vector3 up => new(0f, 1f, 0f);
+    public static Vector3 down => new(0f, -1f, 0f);
+    public static Vector3 left => new(-1f, 0f, 0f);
+    public static Vector3 right => new(1f, 0f, 0f);
+    public static Vector3 forward => new(0f, 0f, 1f);
 
     public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
 
@@ -60,12 +60,12 @@ public struct Vector3
 
     public static Vector3 Lerp(Vector3 _a, Vector3 _b, float _t) => _a + (_b - _a) * Mathf.Clamp01(_t);
 
-    public static Vector3 operator +(Vector3 _a, Vector3 _b) => new Vector3(_a.x + _b.x, _a.y + _b.y, _a.z + _b.z);
-    public static Vector3 operator -(Vector3 _a, Vector3 _b) => new Vector3(_a.x - _b.x, _a.y - _b.y, _a.z - _b.z);
-    public static Vector3 operator -(Vector3 _a) => new Vector3(-_a.x, -_a.y, -_a.z);
-    public static Vector3 operator *(Vector3 _a, float _d) => new Vector3(_a.x * _d, _a.y * _d, _a.z * _d);
+    public static Vector3 operator +(Vector3 _a, Vector3 _b) => new(_a.x + _b.x, _a.y + _b.y, _a.z + _b.z);
+    public static Vector3 operator -(Vector3 _a, Vector3 _b) => new(_a.x - _b.x, _a.y - _b.y, _a.z - _b.z);
+    public static Vector3 operator -(Vector3 _a) => new(-_a.x, -_a.y, -_a.z);
+    public static Vector3 operator *(Vector3 _a, float _d) => new(_a.x * _d, _a.y * _d, _a.z * _d);
     public static Vector3 operator *(float _d, Vector3 _a) => _a * _d;
-    public static Vector3 operator /(Vector3 _a, float _d) => new Vector3(_a.x / _d, _a.y / _d, _a.z / _d);
+    public static Vector3 operator /(Vector3 _a, float _d) => new(_a.x / _d, _a.y / _d, _a.z / _d);
     public static bool operator ==(Vector3 _a, Vector3 _b) => (_a - _b).magnitude < 1e-5f;
     public static bool operator !=(Vector3 _a, Vector3 _b) => !(_a == _b);
 
@@ -78,9 +78,9 @@ public struct Quaternion
 
     public Quaternion(float _x, float _y, float _z, float _w) => (x, y, z, w) = (_x, _y, _z, _w);
 
-    public static Quaternion identity => new Quaternion(0f, 0f, 0f, 1f);
+    public static Quaternion identity => new(0f, 0f, 0f, 1f);
 
-    /// <summary>Degrees, applied in Unity's order: z, then x, then y.</summary>
+    // Unity's order: z, then x, then y.
     public static Quaternion Euler(float _x, float _y, float _z) => axis(0f, 1f, 0f, _y) * axis(1f, 0f, 0f, _x) * axis(0f, 0f, 1f, _z);
 
     public static Quaternion Euler(Vector3 _euler) => Euler(_euler.x, _euler.y, _euler.z);
@@ -97,13 +97,13 @@ public struct Quaternion
         }
     }
 
-    public static Quaternion operator *(Quaternion _a, Quaternion _b) => new Quaternion(
+    public static Quaternion operator *(Quaternion _a, Quaternion _b) => new(
         _a.w * _b.x + _a.x * _b.w + _a.y * _b.z - _a.z * _b.y,
         _a.w * _b.y + _a.y * _b.w + _a.z * _b.x - _a.x * _b.z,
         _a.w * _b.z + _a.z * _b.w + _a.x * _b.y - _a.y * _b.x,
         _a.w * _b.w - _a.x * _b.x - _a.y * _b.y - _a.z * _b.z);
 
-    internal static Quaternion inverse(Quaternion _q) => new Quaternion(-_q.x, -_q.y, -_q.z, _q.w);
+    internal static Quaternion inverse(Quaternion _q) => new(-_q.x, -_q.y, -_q.z, _q.w);
 
     private static Quaternion axis(float _x, float _y, float _z, float _degrees)
     {
@@ -127,10 +127,10 @@ public struct Color
 
     public Color(float _r, float _g, float _b) : this(_r, _g, _b, 1f) { }
 
-    public static Color clear => new Color(0f, 0f, 0f, 0f);
-    public static Color white => new Color(1f, 1f, 1f, 1f);
-    public static Color black => new Color(0f, 0f, 0f, 1f);
-    public static Color red => new Color(1f, 0f, 0f, 1f);
+    public static Color clear => new(0f, 0f, 0f, 0f);
+    public static Color white => new(1f, 1f, 1f, 1f);
+    public static Color black => new(0f, 0f, 0f, 1f);
+    public static Color red => new(1f, 0f, 0f, 1f);
 
     public static Color Lerp(Color _a, Color _b, float _t)
     {
@@ -160,9 +160,9 @@ public struct Rect
 
     public Rect(float _x, float _y, float _width, float _height) => (x, y, width, height) = (_x, _y, _width, _height);
 
-    public Vector2 size => new Vector2(width, height);
+    public Vector2 size => new(width, height);
 
-    public Vector2 center => new Vector2(x + width / 2f, y + height / 2f);
+    public Vector2 center => new(x + width / 2f, y + height / 2f);
 }
 
 public struct Bounds
@@ -182,7 +182,7 @@ public static class Mathf
 
     public static float Abs(float _f) => Math.Abs(_f);
     public static int Abs(int _value) => Math.Abs(_value);
-    /// <summary>Zero counts as positive, as in Unity.</summary>
+    // Zero counts as positive, as in Unity.
     public static float Sign(float _f) => _f >= 0f ? 1f : -1f;
     public static bool Approximately(float _a, float _b) => Math.Abs(_b - _a) < Math.Max(1e-6f * Math.Max(Math.Abs(_a), Math.Abs(_b)), float.Epsilon * 8f);
     public static float Clamp(float _value, float _min, float _max) => _value < _min ? _min : (_value > _max ? _max : _value);
@@ -204,7 +204,7 @@ public static class Mathf
     public static float Repeat(float _t, float _length) => Clamp(_t - (float)Math.Floor(_t / _length) * _length, 0f, _length);
 }
 
-/// <summary>Seeded with 0 at start, so runs repeat unless the host calls InitState.</summary>
+// Seeded with 0, so runs repeat unless the host calls InitState.
 public static class Random
 {
     private static System.Random generator = new System.Random(0);
@@ -213,7 +213,7 @@ public static class Random
 
     public static void InitState(int _seed) => generator = new System.Random(_seed);
 
-    /// <summary>The max is exclusive; an empty range gives min.</summary>
+    // An empty range gives min.
     public static int Range(int _min, int _max) => _max <= _min ? _min : generator.Next(_min, _max);
 
     public static float Range(float _min, float _max) => _min + (_max - _min) * (float)generator.NextDouble();

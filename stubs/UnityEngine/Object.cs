@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Object: names, cloning, deferred destruction, and a destroyed object equal to null.
+// Stand-in for the Unity engine's Object: names, cloning, deferred destruction, destroyed equals null.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -18,10 +18,8 @@ public class Object
         get => this is Component component ? component.gameObject.name : objectName;
         set
         {
-            if (this is Component component)
-                component.gameObject.name = value;
-            else
-                objectName = value;
+            if (this is Component component) component.gameObject.name = value;
+            else objectName = value;
         }
     }
 
@@ -37,7 +35,6 @@ public class Object
 
     public static T Instantiate<T>(T _original, Transform _parent, bool _worldPositionStays) where T : Object => (T)clone(_original, _parent, _worldPositionStays);
 
-    /// <summary>Takes effect at the end of the frame; a GameObject takes its whole hierarchy with it.</summary>
     public static void Destroy(Object _obj) => EngineHost.queueDestroy(_obj);
 
     public static T FindObjectOfType<T>() where T : Object => EngineHost.findAll<T>().FirstOrDefault();
@@ -47,8 +44,7 @@ public class Object
     public static void DontDestroyOnLoad(Object _target)
     {
         GameObject target = _target as GameObject ?? (_target as Component)?.gameObject;
-        if (target is not null)
-            target.transform.top.gameObject.dontDestroyOnLoad = true;
+        if (target is not null) target.transform.top.gameObject.dontDestroyOnLoad = true;
     }
 
     public static bool operator ==(Object _a, Object _b)
@@ -64,8 +60,7 @@ public class Object
 
     private static Object clone(Object _original, Transform _parent, bool _worldPositionStays)
     {
-        if (_original == null)
-            throw new ArgumentException("The Object you want to instantiate is null.");
+        if (_original == null) throw new ArgumentException("The Object you want to instantiate is null.");
         Dictionary<Object, Object> map = new();
         GameObject source = _original as GameObject ?? (_original as Component)?.gameObject;
         if (source is null)
@@ -80,8 +75,7 @@ public class Object
         root.name = source.name + "(Clone)";
         foreach (KeyValuePair<Object, Object> pair in map)
         {
-            if (pair.Key is Component && pair.Key is not Transform)
-                copyFields(pair.Key, pair.Value, map);
+            if (pair.Key is Component && pair.Key is not Transform) copyFields(pair.Key, pair.Value, map);
         }
 
         Vector3 position = source.transform.position;
@@ -98,9 +92,8 @@ public class Object
 
     private static GameObject cloneHierarchy(GameObject _source, Dictionary<Object, Object> _map)
     {
-        GameObject copy = new GameObject(_source.name);
-        if (_source.transform is RectTransform)
-            copy.makeRectTransform();
+        GameObject copy = new(_source.name);
+        if (_source.transform is RectTransform) copy.makeRectTransform();
         copy.activeFlag = _source.activeSelf;
         copy.transform.copyValuesFrom(_source.transform);
         _map[_source] = copy;
@@ -110,8 +103,7 @@ public class Object
             Component component = _source.components[i];
             Component componentCopy = (Component)Activator.CreateInstance(component.GetType(), true);
             copy.attach(componentCopy);
-            if (component is Behaviour behaviour)
-                ((Behaviour)componentCopy).enabledSelf = behaviour.enabledSelf;
+            if (component is Behaviour behaviour) ((Behaviour)componentCopy).enabledSelf = behaviour.enabledSelf;
             _map[component] = componentCopy;
         }
         foreach (Transform child in _source.transform.children)
@@ -119,7 +111,7 @@ public class Object
         return copy;
     }
 
-    /// <summary>Copies what Unity serializes: public or [SerializeField] fields (walking base types), plus UnityEvents.</summary>
+    // What Unity serializes: public and [SerializeField] fields, plus UnityEvents.
     private static void copyFields(Object _source, Object _target, Dictionary<Object, Object> _map)
     {
         const BindingFlags flags = BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
@@ -136,10 +128,8 @@ public class Object
 
     private static object remap(object _value, Dictionary<Object, Object> _map)
     {
-        if (_value is Object reference)
-            return _map.TryGetValue(reference, out Object mapped) ? mapped : reference;
-        if (_value is UnityEvent unityEvent)
-            return unityEvent.copyWith(_map);
+        if (_value is Object reference) return _map.TryGetValue(reference, out Object mapped) ? mapped : reference;
+        if (_value is UnityEvent unityEvent) return unityEvent.copyWith(_map);
         Type type = _value?.GetType();
         if (_value is Array array && typeof(Object).IsAssignableFrom(type.GetElementType()))
         {

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's platform services: Time, Input, Screen, Application, Debug, SerializeField.
+// Stand-in for the Unity engine's Time, Input, Screen, Application, Debug and SerializeField.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -12,7 +12,6 @@ public static class Time
 
     public static float timeScale { get; set; } = 1f;
 
-    /// <summary>This frame's step: EngineHost.FrameSeconds times the time scale at the frame's start.</summary>
     public static float deltaTime { get; private set; }
 
     public static float unscaledDeltaTime { get; private set; }
@@ -55,7 +54,6 @@ public enum KeyCode
     None = 0, Escape = 27
 }
 
-/// <summary>What the host's input gives this frame (see EngineHost.TouchDown and PressKey).</summary>
 public static class Input
 {
     internal static Touch[] currentTouches = new Touch[0];
@@ -68,7 +66,6 @@ public static class Input
     public static bool GetKeyDown(KeyCode _key) => keysDown.Contains(_key);
 }
 
-/// <summary>Width and height are set by the host.</summary>
 public static class Screen
 {
     public static int width { get; set; } = 1920;
@@ -85,7 +82,6 @@ public enum NetworkReachability
     NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork
 }
 
-/// <summary>Everything but OpenURL is set by the host.</summary>
 public static class Application
 {
     private static string dataPath = Path.Combine(Path.GetTempPath(), "UnityStub");
@@ -96,7 +92,7 @@ public static class Application
 
     public static string installerName { get; set; }
 
-    /// <summary>The folder exists when read, as on a device.</summary>
+    // The folder exists when read, as on a device.
     public static string persistentDataPath
     {
         get

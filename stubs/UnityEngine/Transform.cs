@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Transform and RectTransform (world position is parent position plus local).
+// Stand-in for the Unity engine's Transform and RectTransform.
 using System.Collections.Generic;
 
 namespace UnityEngine;
@@ -48,8 +48,7 @@ public class Transform : Component
 
     public void SetParent(Transform _parent, bool _worldPositionStays = true)
     {
-        if (ReferenceEquals(_parent, parentTransform))
-            return;
+        if (ReferenceEquals(_parent, parentTransform)) return;
         bool wasActive = gameObject.activeInHierarchy;
         Vector3 worldPosition = position;
         Quaternion worldRotation = rotation;
@@ -74,8 +73,7 @@ public class Transform : Component
         localPosition = _source.localPosition;
         localRotation = _source.localRotation;
         localScale = _source.localScale;
-        if (this is RectTransform rect && _source is RectTransform sourceRect)
-            rect.sizeDelta = sourceRect.sizeDelta;
+        if (this is RectTransform rect && _source is RectTransform sourceRect) rect.sizeDelta = sourceRect.sizeDelta;
     }
 }
 
@@ -83,14 +81,14 @@ public sealed class RectTransform : Transform
 {
     internal RectTransform() { }
 
-    /// <summary>The same point as localPosition's x and y (anchors are not modelled).</summary>
+    // Anchors are not modelled.
     public Vector2 anchoredPosition
     {
-        get => new Vector2(localPosition.x, localPosition.y);
+        get => new(localPosition.x, localPosition.y);
         set => localPosition = new Vector3(value.x, value.y, localPosition.z);
     }
 
     public Vector2 sizeDelta { get; set; } = new Vector2(100f, 100f);
 
-    public Rect rect => new Rect(-sizeDelta.x / 2f, -sizeDelta.y / 2f, sizeDelta.x, sizeDelta.y);
+    public Rect rect => new(-sizeDelta.x / 2f, -sizeDelta.y / 2f, sizeDelta.x, sizeDelta.y);
 }

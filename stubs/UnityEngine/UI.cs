@@ -23,7 +23,7 @@ namespace UnityEngine.Events
                 listener();
         }
 
-        /// <summary>For Instantiate: the same listeners, those on a cloned object pointed at its clone.</summary>
+        // Listeners on a cloned object point at its clone.
         internal UnityEvent copyWith(Dictionary<Object, Object> _map)
         {
             UnityEvent copy = (UnityEvent)Activator.CreateInstance(GetType(), true);
@@ -51,7 +51,6 @@ namespace UnityEngine.UI
         public Sprite sprite;
     }
 
-    /// <summary>The host clicks a button with onClick.Invoke().</summary>
     public class Button : MonoBehaviour
     {
         public UnityEvent onClick = new();
@@ -59,6 +58,6 @@ namespace UnityEngine.UI
 
     public class CanvasScaler : MonoBehaviour
     {
-        public Vector2 referenceResolution = new Vector2(800f, 600f);
+        public Vector2 referenceResolution = new(800f, 600f);
     }
 }
