@@ -33,7 +33,8 @@ public static class DOTween
     {
         foreach (Tween tween in activeTweens.ToArray())
         {
-            if (tween.isActive && isDestroyed(tween.target)) tween.Kill();
+            if (tween.isActive && isDestroyed(tween.target))
+                tween.Kill();
             else if (tween.isActive && tween.isPlaying && tween.parent == null)
                 tween.update(tween.isIndependentUpdate ? _unscaledDelta : _scaledDelta);
         }
