@@ -1,3 +1,4 @@
+using DG.Tweening;
 using UnityEngine;
 
 /// <summary>
@@ -6,18 +7,47 @@ using UnityEngine;
 /// </summary>
 public class BCurrencyPool : MonoBehaviour
 {
-    public static GameObject CreateGoldAtLocation(Vector3 _location)
+    [SerializeField]
+    private GameObject coinPrefab;
+
+    [SerializeField]
+    private GameObject heartShardPrefab;
+
+    [SerializeField]
+    private float flyTime;
+
+    private static BCurrencyPool instance;
+
+    private void Awake()
     {
-        return null;
+        instance = this;
     }
 
+    public static GameObject CreateGoldAtLocation(Vector3 _location)
+    {
+        return spawn(instance.coinPrefab, _location);
+    }
+
+    /// <summary>
+    /// The coin appears at _from and flies to _location.
+    /// </summary>
     public static GameObject CreateGoldAtLocation(Vector3 _location, Vector3 _from)
     {
-        return null;
+        GameObject coin = spawn(instance.coinPrefab, _from);
+        coin.transform.DOMoveX(_location.x, instance.flyTime);
+        coin.transform.DOMoveY(_location.y, instance.flyTime).SetEase(Ease.OutBounce);
+        return coin;
     }
 
     public static GameObject CreateHeartShardAtLocation(Vector3 _location)
     {
-        return null;
+        return spawn(instance.heartShardPrefab, _location);
+    }
+
+    private static GameObject spawn(GameObject _prefab, Vector3 _location)
+    {
+        GameObject pickup = Instantiate(_prefab);
+        pickup.transform.position = _location;
+        return pickup;
     }
 }

@@ -1,3 +1,5 @@
+using VoxelBusters.NativePlugins;
+
 public static class BGameCenterManager
 {
     private static bool survivedTropical;
@@ -65,5 +67,6 @@ public static class BGameCenterManager
 
     public static void ReportProgress(string _id, double _progress)
     {
+        NPBinding.GameServices.ReportProgressWithGlobalID(_id, _progress, null);
     }
 }

@@ -6,4 +6,9 @@ public class BGiftPickup : BPickup
     /// Runs when the player collects the gift.
     /// </summary>
     public Action OnCollectAction;
+
+    protected override void collect()
+    {
+        OnCollectAction();
+    }
 }

@@ -15,7 +15,7 @@ public class BPlayerAgent : MonoBehaviour
     /// <summary>
     /// The equipped friendly monster spawned beside the player, or null.
     /// </summary>
-    public static GameObject FmInstance { get; private set; }
+    public static GameObject FmInstance { get; set; }
 
     public float MaxHealth { get; private set; }
     public float Health { get; private set; }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -11,12 +12,16 @@ public class DialogueBuilder
     /// </summary>
     public AudioClip dialogueStartVO;
 
+    private readonly List<(DialogueSpeaker speaker, string line)> lines = new List<(DialogueSpeaker speaker, string line)>();
+    private float delay;
+    private Action onComplete;
+
     /// <summary>
     /// A line said by the active girl.
     /// </summary>
     public DialogueBuilder AddAsCurrentGirl(string _line)
     {
-        return this;
+        return Add((DialogueSpeaker)PlayerManager.GetActiveGirl(), _line);
     }
 
     /// <summary>
@@ -24,11 +29,12 @@ public class DialogueBuilder
     /// </summary>
     public DialogueBuilder Add(string _line)
     {
-        return this;
+        return Add(lines[lines.Count - 1].speaker, _line);
     }
 
     public DialogueBuilder Add(DialogueSpeaker _speaker, string _line)
     {
+        lines.Add((_speaker, _line));
         return this;
     }
 
@@ -37,6 +43,7 @@ public class DialogueBuilder
     /// </summary>
     public DialogueBuilder SetDelay(float _delay)
     {
+        delay = _delay;
         return this;
     }
 
@@ -45,10 +52,19 @@ public class DialogueBuilder
     /// </summary>
     public DialogueBuilder OnComplete(Action _onComplete)
     {
+        onComplete = _onComplete;
         return this;
     }
 
     public void Go()
     {
+        BCoroutine.WaitAndPerform(() =>
+        {
+            if (dialogueStartVO != null)
+            {
+                BAudioManager.Instance.CreateAndPlayAudio(dialogueStartVO);
+            }
+            BDialogOverlay.Instance.Show(lines, onComplete);
+        }, delay);
     }
 }

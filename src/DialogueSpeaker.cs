@@ -1,4 +1,11 @@
+/// <summary>
+/// Who says a line; the three girls sit at their PPG values.
+/// </summary>
 public enum DialogueSpeaker
 {
-    HeartShard
+    HeartShard,
+    Blossom,
+    Bubbles,
+    Buttercup,
+    Bliss
 }

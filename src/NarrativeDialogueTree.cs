@@ -11,6 +11,11 @@ public static class NarrativeDialogueTree
     /// </summary>
     public static void DoDialogBetweenCurrentAnd(PPG _foundGirl, AudioClip _vo, Action _onComplete)
     {
+        DialogueBuilder builder = new DialogueBuilder().AddAsCurrentGirl("There you are! I've been looking everywhere for you!")
+            .Add((DialogueSpeaker)_foundGirl, "Am I glad to see you! These monsters just keep coming.")
+            .AddAsCurrentGirl("Then let's stick together and find the way home.").OnComplete(_onComplete);
+        builder.dialogueStartVO = _vo;
+        builder.Go();
     }
 
     /// <summary>
@@ -18,5 +23,10 @@ public static class NarrativeDialogueTree
     /// </summary>
     public static void DoDialogWithBliss(AudioClip _vo, Action _onComplete)
     {
+        DialogueBuilder builder = new DialogueBuilder().AddAsCurrentGirl("Wait... who's that?")
+            .Add(DialogueSpeaker.Bliss, "Hi! I'm Bliss. I heard you three have been fighting your way through here.")
+            .AddAsCurrentGirl("We sure have. Want to come along?").Add(DialogueSpeaker.Bliss, "Count me in!").OnComplete(_onComplete);
+        builder.dialogueStartVO = _vo;
+        builder.Go();
     }
 }
