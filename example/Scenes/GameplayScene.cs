@@ -15,10 +15,13 @@ public static class GameplayScene
         Add<tk2dCamera>(camera, "nativeResolutionWidth", 1920, "nativeResolutionHeight", 1080);
         Add<BWorldMapDragger>(camera, "moveTime", 0.4f, "minSwipe", 100f);
 
-        GameObject[] enemies = new GameObject[6];
+        EnemyCollectionData enemyData = ScriptableObject.CreateInstance<EnemyCollectionData>();
+        EnemyWeight weights = new EnemyWeight();
         foreach (EnemyType type in Enum.GetValues(typeof(EnemyType)))
         {
-            enemies[(int)type] = enemy(type.ToString(), type);
+            string field = char.ToLower(type.ToString()[0]) + type.ToString().Substring(1);
+            Set(enemyData, field, enemy(type.ToString(), type));
+            Set(weights, field + "Weight", type < EnemyType.BigBrute ? 3f : 1f);
         }
         foreach (string env in new[] { "Tropical", "Volcano", "Monster" })
         {
@@ -27,18 +30,11 @@ public static class GameplayScene
             data.endChunk = asset(env + "End");
             data.earnStation = asset(env + "EarnStation");
             data.healStation = asset(env + "HealStation");
-            Set(data, "straights", new[] { asset(env + "Straight1"), asset(env + "Straight2") });
-            foreach (string kind in new[] { "Up", "Down", "SecretUp", "SecretDown", "Sponsorship" })
+            foreach (string kind in new[] { "Straight", "Up", "Down", "SecretUp", "SecretDown", "Sponsorship" })
             {
                 Set(data, char.ToLower(kind[0]) + kind.Substring(1) + "s", new[] { asset(env + kind) });
             }
             EngineHost.RegisterResource("Prefabs/EnvironmentAsset/" + env + "EnvironmentData", data);
-
-            EnemyCollectionData enemyData = ScriptableObject.CreateInstance<EnemyCollectionData>();
-            foreach (EnemyType type in Enum.GetValues(typeof(EnemyType)))
-            {
-                Set(enemyData, char.ToLower(type.ToString()[0]) + type.ToString().Substring(1), enemies[(int)type]);
-            }
             EngineHost.RegisterResource("Prefabs/EnvironmentAsset/" + env + "EnemyData", enemyData);
         }
 
@@ -67,13 +63,6 @@ public static class GameplayScene
         }
 
         Add<BattleManager>(Make("BattleManager"));
-        EnemyWeight weights = new EnemyWeight();
-        Set(weights, "bruteWeight", 4f);
-        Set(weights, "flowerWeight", 3f);
-        Set(weights, "flyerWeight", 3f);
-        Set(weights, "bigBruteWeight", 1f);
-        Set(weights, "bigFlowerWeight", 1f);
-        Set(weights, "bigFlyerWeight", 1f);
         Add<BDifficultyManager>(Make("DifficultyManager"), "weights", weights);
         GameObject coin = asset("Coin");
         Add<BPickup>(coin, "currency", CurrencyType.Coin);
