@@ -16,11 +16,15 @@ public class BGameplayInit : MonoBehaviour
     private GameObject[] friendlyMonsterPrefabs;
 
     private static bool scorePersisted;
+    private static ulong progressAtRunStart;
 
     /// <summary>
-    /// The new regular rooms entered this run.
+    /// The regular rooms entered this run.
     /// </summary>
-    public static uint Score { get; private set; }
+    public static uint Score
+    {
+        get { return (uint)(PlayerManager.GlobalProgressUnclamped - progressAtRunStart); }
+    }
 
     /// <summary>
     /// Keeps the run's score across the reload into the next environment.
@@ -38,23 +42,9 @@ public class BGameplayInit : MonoBehaviour
         EnvironmentManager.UpdateCurrentEnvironment();
         if (!scorePersisted)
         {
-            Score = 0;
+            progressAtRunStart = PlayerManager.GlobalProgressUnclamped;
         }
         scorePersisted = false;
-        BWorldMapDragger.HandleEnteredNewRoom += countScore;
-    }
-
-    private void OnDestroy()
-    {
-        BWorldMapDragger.HandleEnteredNewRoom -= countScore;
-    }
-
-    private void countScore(RoomNode _room, bool _firstVisit)
-    {
-        if (_firstVisit && !_room.IsSpecialRoom)
-        {
-            Score++;
-        }
     }
 
     /// <summary>

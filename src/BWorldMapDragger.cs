@@ -40,7 +40,6 @@ public class BWorldMapDragger : MonoBehaviour
     {
         Instance = this;
         BSwipeManager.Instance.enabled = true;
-        BSwipeManager.HandleSwipeStarted += onSwipeStarted;
         BSwipeManager.HandleSwipeMoved += onSwipeMoved;
         BSwipeManager.HandleSwipeEnded += onSwipeEnded;
     }
@@ -59,15 +58,9 @@ public class BWorldMapDragger : MonoBehaviour
 
     private void OnDestroy()
     {
-        BSwipeManager.HandleSwipeStarted -= onSwipeStarted;
         BSwipeManager.HandleSwipeMoved -= onSwipeMoved;
         BSwipeManager.HandleSwipeEnded -= onSwipeEnded;
         Instance = null;
-    }
-
-    private void onSwipeStarted(Vector2 _amount)
-    {
-        swipe = Vector2.zero;
     }
 
     private void onSwipeMoved(Vector2 _amount)
@@ -75,22 +68,26 @@ public class BWorldMapDragger : MonoBehaviour
         swipe += _amount;
     }
 
+    /// <summary>
+    /// The moves since the touch began add up to the swipe.
+    /// </summary>
     private void onSwipeEnded(Vector2 _amount)
     {
-        swipe += _amount;
+        Vector2 total = swipe + _amount;
+        swipe = Vector2.zero;
         if (moving || CurrentRoom == null || BattleManager.CurrentGameState != GameState.Navigation || PlayerManager.GetActiveGirl() == PPG.None)
         {
             return;
         }
 
         RoomNode target = null;
-        if (Mathf.Abs(swipe.x) > Mathf.Abs(swipe.y))
+        if (Mathf.Abs(total.x) > Mathf.Abs(total.y))
         {
-            target = swipe.x < -minSwipe ? CurrentRoom.Right : null;
+            target = total.x < -minSwipe ? CurrentRoom.Right : null;
         }
-        else if (Mathf.Abs(swipe.y) > minSwipe)
+        else if (Mathf.Abs(total.y) > minSwipe)
         {
-            target = swipe.y < 0f ? CurrentRoom.Up : CurrentRoom.Down;
+            target = total.y < 0f ? CurrentRoom.Up : CurrentRoom.Down;
         }
 
         if (target != null)

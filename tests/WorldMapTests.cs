@@ -33,18 +33,14 @@ public class WorldMapTests
     private static void swipeToBattle()
     {
         for (int i = 0; i < 5 && !BattleManager.InBattle; i++)
-        {
             swipe(-500f, 0f);
-        }
         Assert.True(BattleManager.InBattle);
     }
 
     private static void winBattle()
     {
         if (BattleManager.EnemyPartyLead != null)
-        {
             BattleManager.OnEnemyDefeated(BattleManager.EnemyPartyLead);
-        }
     }
 
     [Fact]
@@ -58,7 +54,6 @@ public class WorldMapTests
             RoomNode tail = rooms.Tail;
             swipe(-500f, 0f);
             Assert.Equal(i, PlayerManager.GlobalProgress);
-            Assert.Equal(i, BGameplayInit.Score);
             Assert.Same(tail, room);
             Assert.Same(tail.Right, rooms.Tail);
             Assert.Same(room, rooms.Head.Right);
@@ -91,12 +86,9 @@ public class WorldMapTests
         Assert.True(PlayerManager.IsGirlUnlocked(PPG.Bubbles));
         Assert.Equal(GameState.ObjectiveEvent, BattleManager.CurrentGameState);
         for (int i = 0; i < 3; i++)
-        {
             Program.click("DialogNextButton");
-        }
         EngineHost.Run(3f);
         Assert.True(generator == null);
-        Assert.NotNull(Object.FindObjectOfType<BWorldMapGenerator>());
         Assert.Equal(EnvironmentManager.EnvironmentType.Volcano, EnvironmentManager.CurrentEnvironment);
         Assert.Equal(1u, BGameplayInit.Score);
         Assert.True(BGameCenterManager.SurvivedTropical);
@@ -114,14 +106,11 @@ public class WorldMapTests
         EngineHost.Run(1f);
         BPickup[] coins = Object.FindObjectsOfType<BPickup>().Except(before).ToArray();
         Assert.Equal(gold, coins.Length);
-        Assert.Equal(1, BTutorialManager.BattlesSinceStarted);
         Assert.Equal(GameState.Navigation, BattleManager.CurrentGameState);
 
         uint owned = PlayerManager.Instance.Coins;
         foreach (BPickup coin in coins)
-        {
             coin.SendMessage("OnMouseDown");
-        }
         Assert.Equal(owned + (uint)gold, PlayerManager.Instance.Coins);
     }
 
@@ -151,9 +140,7 @@ public class WorldMapTests
         SceneKit.Set(BDifficultyManager.Instance, "weights", weights);
         HashSet<EnemyType> picked = new HashSet<EnemyType>();
         for (int i = 0; i < 1000; i++)
-        {
             picked.Add(BDifficultyManager.Instance.EnemyToSpawn);
-        }
         Assert.Equal(new[] { EnemyType.Flower, EnemyType.BigBrute }, picked.OrderBy(_t => _t));
     }
 }

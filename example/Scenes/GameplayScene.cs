@@ -110,7 +110,7 @@ public static class GameplayScene
         }
 
         GameObject dialog = MakeUI("DialogOverlay", canvas, 0f, -300f, 1920f, 400f);
-        Add<BDialogOverlay>(dialog, "bg", dialog.AddComponent<Image>(), "speakerText", MakeText("DialogSpeaker", dialog.transform, "", -700f, 120f),
+        Add<BDialogOverlay>(dialog, "speakerText", MakeText("DialogSpeaker", dialog.transform, "", -700f, 120f),
             "lineText", MakeText("DialogLine", dialog.transform), "nextButton", MakeButton("DialogNextButton", dialog.transform));
 
         GameObject giftOverlay = asset("GiftOverlay", false, true);
