@@ -13,9 +13,6 @@ public class BCurrencyPool : MonoBehaviour
     [SerializeField]
     private GameObject heartShardPrefab;
 
-    [SerializeField]
-    private float flyTime;
-
     private static BCurrencyPool instance;
 
     private void Awake()
@@ -34,8 +31,8 @@ public class BCurrencyPool : MonoBehaviour
     public static GameObject CreateGoldAtLocation(Vector3 _location, Vector3 _from)
     {
         GameObject coin = spawn(instance.coinPrefab, _from);
-        coin.transform.DOMoveX(_location.x, instance.flyTime);
-        coin.transform.DOMoveY(_location.y, instance.flyTime).SetEase(Ease.OutBounce);
+        coin.transform.DOMoveX(_location.x, 0.5f);
+        coin.transform.DOMoveY(_location.y, 0.5f).SetEase(Ease.OutBounce);
         return coin;
     }
 

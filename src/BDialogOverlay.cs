@@ -61,9 +61,6 @@ public class BDialogOverlay : BBaseOverlay
         }
 
         gameObject.SetActive(false);
-        if (onComplete != null)
-        {
-            onComplete();
-        }
+        onComplete?.Invoke();
     }
 }

@@ -39,10 +39,7 @@ public class BGiftOverlay : BBaseOverlay
         if (opened)
         {
             Destroy(gameObject);
-            if (OnClose != null)
-            {
-                OnClose();
-            }
+            OnClose?.Invoke();
             return;
         }
 
@@ -50,9 +47,6 @@ public class BGiftOverlay : BBaseOverlay
         PlayerManager.Instance.Shards++;
         prizeText.text = "You got a Heart Shard!";
         SaveLoadManager.Save();
-        if (OnGiftOpenedExternalCallback != null)
-        {
-            OnGiftOpenedExternalCallback();
-        }
+        OnGiftOpenedExternalCallback?.Invoke();
     }
 }

@@ -100,20 +100,14 @@ public class BWorldMapDragger : MonoBehaviour
     {
         bool firstVisit = visited.Add(_room);
         moving = true;
-        if (HandleBeforeEnteredNewRoom != null)
-        {
-            HandleBeforeEnteredNewRoom(_room, firstVisit);
-        }
+        HandleBeforeEnteredNewRoom?.Invoke(_room, firstVisit);
 
         transform.DOMoveX(_room.Handle.position.x, moveTime).SetEase(Ease.InOutQuad);
         transform.DOMoveY(_room.Handle.position.y, moveTime).SetEase(Ease.InOutQuad).OnComplete(() =>
         {
             CurrentRoom = _room;
             moving = false;
-            if (HandleEnteredNewRoom != null)
-            {
-                HandleEnteredNewRoom(_room, firstVisit);
-            }
+            HandleEnteredNewRoom?.Invoke(_room, firstVisit);
         });
     }
 }

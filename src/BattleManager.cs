@@ -64,10 +64,7 @@ public class BattleManager : MonoBehaviour
     /// </summary>
     public static void OnEnemyDefeated(BEnemyAgent _enemy)
     {
-        if (HandleDefeatEnemy != null)
-        {
-            HandleDefeatEnemy(_enemy);
-        }
+        HandleDefeatEnemy?.Invoke(_enemy);
         tellFriendlyMonster("onEndBattle");
         BTutorialManager.BattlesSinceStarted++;
         BWorldMapDragger.Instance.CurrentRoom.Enemies.Remove(_enemy);

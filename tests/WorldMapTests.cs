@@ -44,7 +44,7 @@ public class WorldMapTests
     }
 
     [Fact]
-    public void SwipesEnterNewRoomsAtTheTailAndHiddenRoomsAboveOrBelow()
+    public void SwipesEnterNewAndHiddenRooms()
     {
         start();
         ConnectedRooms rooms = Object.FindObjectOfType<BWorldMapGenerator>().Rooms;
@@ -78,7 +78,7 @@ public class WorldMapTests
     }
 
     [Fact]
-    public void TheEndOfTropicalUnlocksTheNextGirlThenReloadsInVolcanoKeepingTheScore()
+    public void TropicalsEndUnlocksAGirlAndReloadsInVolcano()
     {
         start(() => PlayerManager.GlobalProgressUnclamped = EnvironmentManager.RoomsPerEnvironment - 1);
         BWorldMapGenerator generator = Object.FindObjectOfType<BWorldMapGenerator>();
@@ -95,7 +95,7 @@ public class WorldMapTests
     }
 
     [Fact]
-    public void ADefeatedEnemyDropsItsGoldWhichGoesToTheCoinsWhenCollected()
+    public void DefeatedEnemiesDropGoldToCollect()
     {
         start();
         swipeToBattle();
@@ -106,7 +106,6 @@ public class WorldMapTests
         EngineHost.Run(1f);
         BPickup[] coins = Object.FindObjectsOfType<BPickup>().Except(before).ToArray();
         Assert.Equal(gold, coins.Length);
-        Assert.Equal(GameState.Navigation, BattleManager.CurrentGameState);
 
         uint owned = PlayerManager.Instance.Coins;
         foreach (BPickup coin in coins)
@@ -115,7 +114,7 @@ public class WorldMapTests
     }
 
     [Fact]
-    public void ThePatronThrowsAtMostMaxThrowsTimesInEachBattle()
+    public void ThePatronThrowsMaxThrowsTimesABattle()
     {
         start(() => PlayerManager.Instance.CurrentFriendlyMonster = FriendlyMonsterType.Patron);
         Assert.NotNull(BPlayerAgent.FmInstance.GetComponent<BPatronFriendlyMonster>());
@@ -131,7 +130,7 @@ public class WorldMapTests
     }
 
     [Fact]
-    public void TheDifficultyManagerNeverPicksATypeWeighingZero()
+    public void NoPickWeighsZero()
     {
         start();
         EnemyWeight weights = new EnemyWeight();

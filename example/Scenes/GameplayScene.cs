@@ -68,7 +68,7 @@ public static class GameplayScene
         Add<BPickup>(coin, "currency", CurrencyType.Coin);
         GameObject shard = asset("HeartShard");
         Add<BPickup>(shard, "currency", CurrencyType.Shard);
-        Add<BCurrencyPool>(Make("CurrencyPool"), "coinPrefab", coin, "heartShardPrefab", shard, "flyTime", 0.5f);
+        Add<BCurrencyPool>(Make("CurrencyPool"), "coinPrefab", coin, "heartShardPrefab", shard);
         Make("HiddenPFXCoinManager").AddComponent<BHiddenPFXCoinManager>();
 
         GameObject player = agent("Player");
