@@ -2,9 +2,7 @@
 // the environments' data registered as Resources.
 using System;
 using Spine.Unity;
-using TMPro;
 using UnityEngine;
-using UnityEngine.UI;
 using static SceneKit;
 
 public static class GameplayScene
@@ -15,12 +13,12 @@ public static class GameplayScene
         Add<tk2dCamera>(camera, "nativeResolutionWidth", 1920, "nativeResolutionHeight", 1080);
         Add<BWorldMapDragger>(camera, "moveTime", 0.4f, "minSwipe", 100f);
 
-        EnemyCollectionData enemyData = ScriptableObject.CreateInstance<EnemyCollectionData>();
+        EnemyCollectionData enemies = ScriptableObject.CreateInstance<EnemyCollectionData>();
         EnemyWeight weights = new EnemyWeight();
         foreach (EnemyType type in Enum.GetValues(typeof(EnemyType)))
         {
             string field = char.ToLower(type.ToString()[0]) + type.ToString().Substring(1);
-            Set(enemyData, field, enemy(type.ToString(), type));
+            Set(enemies, field, enemy(type.ToString(), type));
             Set(weights, field + "Weight", type < EnemyType.BigBrute ? 3f : 1f);
         }
         foreach (string env in new[] { "Tropical", "Volcano", "Monster" })
@@ -35,25 +33,21 @@ public static class GameplayScene
                 Set(data, char.ToLower(kind[0]) + kind.Substring(1) + "s", new[] { asset(env + kind) });
             }
             EngineHost.RegisterResource("Prefabs/EnvironmentAsset/" + env + "EnvironmentData", data);
-            EngineHost.RegisterResource("Prefabs/EnvironmentAsset/" + env + "EnemyData", enemyData);
+            EngineHost.RegisterResource("Prefabs/EnvironmentAsset/" + env + "EnemyData", enemies);
         }
 
         GameObject tutorialEnemy = enemy("TutorialEnemy", EnemyType.Brute);
         tutorialEnemy.AddComponent<BTutorialAI>();
         NavEnvSoundEffectsData effects = ScriptableObject.CreateInstance<NavEnvSoundEffectsData>();
         effects.EnterSecretRoomSound = new AudioClip("EnterSecretRoom");
-        GameObject gift = asset("Gift");
-        gift.AddComponent<BGiftPickup>();
-        GameObject bot = asset("GiftBot");
-        bot.AddComponent<BBotPickup>();
         GiftPrefabs gifts = new GiftPrefabs
         {
             BlossomGiftPrefab = asset("BlossomGift"),
             BubblesGiftPrefab = asset("BubblesGift"),
             ButtercupGiftPrefab = asset("ButtercupGift"),
             BlissGiftPrefab = asset("BlissGift"),
-            GiftPrefab = gift,
-            SponsorshipPrefab = bot,
+            GiftPrefab = asset("Gift", typeof(BGiftPickup)),
+            SponsorshipPrefab = asset("GiftBot", typeof(BBotPickup)),
         };
         BWorldMapGenerator generator = Add<BWorldMapGenerator>(Make("WorldMap"), "secretSparkle", asset("SecretSparkle"), "giftPickupPrefabs", gifts,
             "effectsData", effects, "tutorialEnemy", tutorialEnemy, "tutorialStartRoom", asset("TutorialStartRoom"));
@@ -62,46 +56,35 @@ public static class GameplayScene
             Set(generator, vo, new AudioClip(vo, 2f));
         }
 
-        Add<BattleManager>(Make("BattleManager"));
-        Add<BDifficultyManager>(Make("DifficultyManager"), "weights", weights);
-        GameObject coin = asset("Coin");
-        Add<BPickup>(coin, "currency", CurrencyType.Coin);
-        GameObject shard = asset("HeartShard");
-        Add<BPickup>(shard, "currency", CurrencyType.Shard);
-        Add<BCurrencyPool>(Make("CurrencyPool"), "coinPrefab", coin, "heartShardPrefab", shard);
-        Make("HiddenPFXCoinManager").AddComponent<BHiddenPFXCoinManager>();
-
         GameObject player = agent("Player");
         player.AddComponent<BPlayerAgent>();
         BattleScene.AddPlayerParts(player);
         GameObject[] monsters = new GameObject[5];
         foreach (FriendlyMonsterType type in Enum.GetValues(typeof(FriendlyMonsterType)))
         {
-            GameObject monster = asset(type.ToString(), false);
+            GameObject monster = monsters[(int)type] = asset(type.ToString(), type == FriendlyMonsterType.Patron ? typeof(BPatronFriendlyMonster) : typeof(BBaseFriendlyMonster));
             monster.transform.localPosition = new Vector3(-250f, 0f, 0f);
-            Make("Sprite", monster.transform).AddComponent<SpriteRenderer>().sprite = new Sprite(type + "Sprite");
-            Make("Shadow", monster.transform, 0f, -60f).AddComponent<SpriteRenderer>().sprite = new Sprite("Shadow");
-            if (type == FriendlyMonsterType.Patron)
-            {
-                Add<BPatronFriendlyMonster>(monster, "maxThrows", 3, "timeInterval", 1.5f, "tweenTime", 0.3f);
-            }
-            else
-            {
-                Add<BBaseFriendlyMonster>(monster, "tweenTime", 0.3f);
-            }
-            monsters[(int)type] = monster;
+            Make("Sprite", monster.transform).AddComponent<SpriteRenderer>();
+            Make("Shadow", monster.transform, 0f, -60f).AddComponent<SpriteRenderer>();
+            Set(monster.GetComponent<BBaseFriendlyMonster>(), "tweenTime", 0.3f);
         }
-        Add<BGameplayInit>(Make("GameplayInit"), "playerPrefab", player, "friendlyMonsterPrefabs", monsters);
+        Set(monsters[(int)FriendlyMonsterType.Patron].GetComponent<BPatronFriendlyMonster>(), "maxThrows", 3);
+        Set(monsters[(int)FriendlyMonsterType.Patron].GetComponent<BPatronFriendlyMonster>(), "timeInterval", 1.5f);
+
+        GameObject managers = Make("Managers");
+        Add<BattleManager>(managers);
+        Add<BDifficultyManager>(managers, "weights", weights);
+        Add<BCurrencyPool>(managers, "coinPrefab", Add<BPickup>(asset("Coin"), "currency", CurrencyType.Coin).gameObject,
+            "heartShardPrefab", Add<BPickup>(asset("HeartShard"), "currency", CurrencyType.Shard).gameObject);
+        Add<BHiddenPFXCoinManager>(managers);
+        Add<BGameplayInit>(managers, "playerPrefab", player, "friendlyMonsterPrefabs", monsters);
 
         Transform canvas = MakeUI("Canvas", null, 960f, 540f, 1920f, 1080f).transform;
-        GameObject pressHand = Make("PressHand");
-        GameObject pointHand = Make("PointHand");
         Add<BTutorialManager>(Make("TutorialManager"), "swipeHand", Make("SwipeHand").AddComponent<tk2dSprite>(),
-            "pressHand", pressHand.AddComponent<SpriteRenderer>(), "pointHand", pointHand.AddComponent<SpriteRenderer>(),
+            "pressHand", Make("PressHand").AddComponent<SpriteRenderer>(), "pointHand", Make("PointHand").AddComponent<SpriteRenderer>(),
             "tutorialTextBacking", MakeImage("TutorialTextBacking", canvas, 0f, 400f), "tutorialText", MakeText("TutorialText", canvas, "", 0f, 400f),
             "attackGlow", MakeImage("AttackGlow", canvas, 480f), "blockGlow", MakeImage("BlockGlow", canvas, -480f),
             "blossomUghVO", new AudioClip("BlossomUgh"), "bubblesUghVO", new AudioClip("BubblesUgh"), "buttercupUghVO", new AudioClip("ButtercupUgh"));
-
         PauseOverlayScene.Add(canvas);
         BattleScene.AddBattleUI(canvas);
         if (canvas.GetComponentInChildren<BPlayerInput>(true) == null)
@@ -109,28 +92,33 @@ public static class GameplayScene
             canvas.gameObject.AddComponent<BPlayerInput>();
         }
 
-        GameObject dialog = MakeUI("DialogOverlay", canvas, 0f, -300f, 1920f, 400f);
-        Add<BDialogOverlay>(dialog, "speakerText", MakeText("DialogSpeaker", dialog.transform, "", -700f, 120f),
-            "lineText", MakeText("DialogLine", dialog.transform), "nextButton", MakeButton("DialogNextButton", dialog.transform));
-
-        GameObject giftOverlay = asset("GiftOverlay", false, true);
-        Add<BGiftOverlay>(giftOverlay, "giftButton", MakeButton("GiftButton", giftOverlay.transform), "prizeText", MakeText("PrizeText", giftOverlay.transform, "A gift!", 0f, 200f));
-        EngineHost.RegisterResource("Prefabs/UI/GiftOverlay", giftOverlay);
-        GameObject girlSelect = asset("GirlSelectOverlay", false, true);
-        Add<BGirlSelectOverlay>(girlSelect, "girlButtons", new[] { MakeButton("BlossomButton", girlSelect.transform, null, -500f),
-            MakeButton("BubblesButton", girlSelect.transform), MakeButton("ButtercupButton", girlSelect.transform, null, 500f) });
-        EngineHost.RegisterResource("Prefabs/UI/GirlSelectOverlay", girlSelect);
+        Transform dialog = MakeUI("DialogOverlay", canvas, 0f, -300f, 1920f, 400f).transform;
+        Add<BDialogOverlay>(dialog.gameObject, "speakerText", MakeText("DialogSpeaker", dialog, "", -700f, 120f),
+            "lineText", MakeText("DialogLine", dialog), "nextButton", MakeButton("DialogNextButton", dialog));
+        Transform gift = overlay("GiftOverlay");
+        Add<BGiftOverlay>(gift.gameObject, "giftButton", MakeButton("GiftButton", gift), "prizeText", MakeText("PrizeText", gift, "A gift!", 0f, 200f));
+        Transform girls = overlay("GirlSelectOverlay");
+        Add<BGirlSelectOverlay>(girls.gameObject, "girlButtons",
+            new[] { MakeButton("BlossomButton", girls, null, -500f), MakeButton("BubblesButton", girls), MakeButton("ButtercupButton", girls, null, 500f) });
     }
 
-    private static GameObject asset(string _name, bool _sprite = true, bool _ui = false)
+    private static GameObject asset(string _name, params Type[] _components)
     {
-        GameObject go = _ui ? MakeUI(_name, null, 960f, 540f, 1920f, 1080f) : new GameObject(_name);
+        GameObject go = new GameObject(_name, _components);
         EngineHost.MakeAsset(go);
-        if (_sprite)
+        if (_components.Length == 0)
         {
             go.AddComponent<SpriteRenderer>().sprite = new Sprite(_name);
         }
         return go;
+    }
+
+    private static Transform overlay(string _name)
+    {
+        GameObject go = MakeUI(_name, null, 960f, 540f, 1920f, 1080f);
+        EngineHost.MakeAsset(go);
+        EngineHost.RegisterResource("Prefabs/UI/" + _name, go);
+        return go.transform;
     }
 
     /// <summary>
@@ -138,7 +126,8 @@ public static class GameplayScene
     /// </summary>
     private static GameObject agent(string _name)
     {
-        GameObject go = asset(_name, false);
+        GameObject go = new GameObject(_name);
+        EngineHost.MakeAsset(go);
         GameObject body = Make("Body", go.transform);
         SkeletonDataAsset skeleton = ScriptableObject.CreateInstance<SkeletonDataAsset>();
         skeleton.name = _name + "Skeleton";
