@@ -1,3 +1,4 @@
+using DG.Tweening;
 using UnityEngine;
 
 /// <summary>
@@ -6,18 +7,44 @@ using UnityEngine;
 /// </summary>
 public class BCurrencyPool : MonoBehaviour
 {
-    public static GameObject CreateGoldAtLocation(Vector3 _location)
+    [SerializeField]
+    private GameObject coinPrefab;
+
+    [SerializeField]
+    private GameObject heartShardPrefab;
+
+    private static BCurrencyPool instance;
+
+    private void Awake()
     {
-        return null;
+        instance = this;
     }
 
+    public static GameObject CreateGoldAtLocation(Vector3 _location)
+    {
+        return spawn(instance.coinPrefab, _location);
+    }
+
+    /// <summary>
+    /// The coin appears at _from and flies to _location.
+    /// </summary>
     public static GameObject CreateGoldAtLocation(Vector3 _location, Vector3 _from)
     {
-        return null;
+        GameObject coin = spawn(instance.coinPrefab, _from);
+        coin.transform.DOMoveX(_location.x, 0.5f);
+        coin.transform.DOMoveY(_location.y, 0.5f).SetEase(Ease.OutBounce);
+        return coin;
     }
 
     public static GameObject CreateHeartShardAtLocation(Vector3 _location)
     {
-        return null;
+        return spawn(instance.heartShardPrefab, _location);
+    }
+
+    private static GameObject spawn(GameObject _prefab, Vector3 _location)
+    {
+        GameObject pickup = Instantiate(_prefab);
+        pickup.transform.position = _location;
+        return pickup;
     }
 }

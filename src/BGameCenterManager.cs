@@ -81,5 +81,6 @@ public static class BGameCenterManager
 
     public static void ReportProgress(string _id, double _progress)
     {
+        NPBinding.GameServices.ReportProgressWithGlobalID(_id, _progress, null);
     }
 }
