@@ -9,45 +9,28 @@ namespace UnityEngine.Events
 
     public class UnityEvent
     {
-        private readonly List<UnityAction> listeners = new List<UnityAction>();
+        private readonly List<UnityAction> listeners = new();
 
-        public void AddListener(UnityAction _call)
-        {
-            listeners.Add(_call);
-        }
+        public void AddListener(UnityAction _call) => listeners.Add(_call);
 
-        public void RemoveListener(UnityAction _call)
-        {
-            listeners.Remove(_call);
-        }
+        public void RemoveListener(UnityAction _call) => listeners.Remove(_call);
 
-        public void RemoveAllListeners()
-        {
-            listeners.Clear();
-        }
+        public void RemoveAllListeners() => listeners.Clear();
 
         public void Invoke()
         {
             foreach (UnityAction listener in listeners.ToArray())
-            {
                 listener();
-            }
         }
 
-        /// <summary>For Instantiate: the same listeners, those on a cloned object pointed at its clone.</summary>
+        // Listeners on a cloned object point at its clone.
         internal UnityEvent copyWith(Dictionary<Object, Object> _map)
         {
             UnityEvent copy = (UnityEvent)Activator.CreateInstance(GetType(), true);
             foreach (UnityAction listener in listeners)
             {
-                if (listener.Target is Object target && _map.TryGetValue(target, out Object mapped))
-                {
-                    copy.listeners.Add((UnityAction)Delegate.CreateDelegate(typeof(UnityAction), mapped, listener.Method));
-                }
-                else
-                {
-                    copy.listeners.Add(listener);
-                }
+                copy.listeners.Add(listener.Target is Object target && _map.TryGetValue(target, out Object mapped)
+                    ? (UnityAction)Delegate.CreateDelegate(typeof(UnityAction), mapped, listener.Method) : listener);
             }
             return copy;
         }
@@ -68,14 +51,13 @@ namespace UnityEngine.UI
         public Sprite sprite;
     }
 
-    /// <summary>The host clicks a button with onClick.Invoke().</summary>
     public class Button : MonoBehaviour
     {
-        public UnityEvent onClick = new UnityEvent();
+        public UnityEvent onClick = new();
     }
 
     public class CanvasScaler : MonoBehaviour
     {
-        public Vector2 referenceResolution = new Vector2(800f, 600f);
+        public Vector2 referenceResolution = new(800f, 600f);
     }
 }
