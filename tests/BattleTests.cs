@@ -1,0 +1,97 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class BattleTests
+{
+    private static BPlayerAgent player => BattleManager.PlayerPartyLead;
+    private static BEnemyAgent enemy => BattleManager.EnemyPartyLead;
+
+    private static void startBattle()
+    {
+        World.Start("Gameplay", () =>
+        {
+            BTutorialManager.InTutorial = false;
+            BTutorialManager.ShownStun = true;
+            PlayerManager.UnlockGirl(PPG.Blossom);
+            PlayerManager.SetActiveGirl(PPG.Blossom);
+        });
+        EngineHost.Run(0.5f);
+        for (int i = 0; i < 5 && !BattleManager.InBattle; i++)
+        {
+            EngineHost.TouchDown(new Vector2(960f, 540f));
+            EngineHost.TouchMove(new Vector2(460f, 540f));
+            EngineHost.TouchUp();
+            EngineHost.Run(1f);
+        }
+        enemy.SetAIPause(true);
+    }
+
+    private static void tap(float _x)
+    {
+        EngineHost.TouchDown(new Vector2(_x, 540f));
+        EngineHost.TouchUp();
+        EngineHost.Run(0.7f);
+    }
+
+    private static float staminaShown => EngineHost.SceneObjects.Single(_go => _go.name == "StaminaBar").transform.localScale.x;
+
+    private static string[] popups => Object.FindObjectsOfType<BHealthChangePopup>().Select(_p => _p.GetComponent<TMPro.TextMeshProUGUI>().text).ToArray();
+
+    [Fact]
+    public void RightHalfTapsHitAndSpendStaminaUntilTheGirlIsStunnedTillItRefills()
+    {
+        startBattle();
+        int hits = 0;
+        player.HandleSuccessfulAttack += () => hits++;
+        tap(1500f);
+        Assert.Equal(1, hits);
+        Assert.Equal(new[] { "-100" }, popups);
+        Assert.Equal(0.85f, staminaShown, 3);
+        for (int i = 0; i < 6; i++)
+        {
+            tap(1500f);
+        }
+        Assert.Equal(7, hits);
+        Assert.True(player.IsStunned);
+        tap(1500f);
+        EngineHost.Run(2f);
+        Assert.Equal(7, hits);
+        Assert.True(player.IsStunned);
+        EngineHost.Run(2f);
+        Assert.False(player.IsStunned);
+        tap(1500f);
+        Assert.Equal(8, hits);
+    }
+
+    [Fact]
+    public void AHitOnABlockCostsNoHealthAndAnUnblockedOneShowsItsCost()
+    {
+        startBattle();
+        EngineHost.TouchDown(new Vector2(300f, 540f));
+        enemy.OnAttackPressed();
+        EngineHost.Run(1.2f);
+        Assert.Equal(player.MaxHealth, player.Health);
+        Assert.True(staminaShown < 1f);
+        Assert.Empty(popups);
+        EngineHost.TouchUp();
+        enemy.OnAttackPressed();
+        EngineHost.Run(1.2f);
+        float change = player.Health - player.MaxHealth;
+        Assert.True(change < 0f);
+        Assert.Equal(new[] { ((int)(10f * change)).ToString() }, popups);
+    }
+
+    [Fact]
+    public void TheEnemysDefeatEndsTheBattle()
+    {
+        startBattle();
+        BEnemyAgent foe = enemy;
+        for (int i = 0; i < 60 && BattleManager.InBattle; i++)
+        {
+            tap(1500f);
+        }
+        Assert.Equal(GameState.Navigation, BattleManager.CurrentGameState);
+        Assert.True(foe == null);
+    }
+}
