@@ -95,7 +95,7 @@ public class OverlaysTests
     [Fact]
     public void PauseStopsTimeAndShowsTheGirlsResumesAfterThePanelsLeaveAndRestartsOnAConfirm()
     {
-        World.Start("Gameplay", () => { PlayerManager.UnlockGirl(PPG.Blossom); PlayerManager.SetActiveGirl(PPG.Blossom); });
+        World.Start("Gameplay", () => { BTutorialManager.InTutorial = false; PlayerManager.UnlockGirl(PPG.Blossom); PlayerManager.SetActiveGirl(PPG.Blossom); });
         Program.click("Pause");
         EngineHost.Run(1f);
         Assert.Equal(0f, Time.timeScale);

@@ -34,6 +34,6 @@ public static class BattleScene
             "staminaBar", MakeImage("StaminaBar", battle, 0f, -460f, "stamina_bar").transform, "portrait", portrait.transform,
             "popupPrefab", Add<BHealthChangePopup>(popup, "text", popup.AddComponent<TextMeshProUGUI>(), "healthDown", Color.red, "healthUp", new Color(0f, 1f, 0f)));
         portrait.onClick.AddListener(playerInput.OpenGirlSelect);
-        MakeButton("PauseButton", hud, playerInput.Pause, 860f, 440f);
+        MakeButton("Pause", hud, playerInput.Pause, 860f, 440f);
     }
 }

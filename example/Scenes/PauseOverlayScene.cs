@@ -26,7 +26,6 @@ public static class PauseOverlayScene
             "bubbles", SceneKit.MakeImage("Bubbles", left, 0f, -300f, "bubbles").gameObject,
             "buttercup", SceneKit.MakeImage("Buttercup", left, 250f, -300f, "buttercup").gameObject,
             "loopMultiplier", loop, "loopBurstPfx", SceneKit.MakeImage("LoopBurst", loop.transform, 0f, 0f, "burst").gameObject);
-        SceneKit.MakeButton("Pause", _canvas, o.Pause, 880f, 480f);
         TitleScene.AddConfirmAndDebug(_canvas);
     }
 }
