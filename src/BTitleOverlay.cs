@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class BTitleOverlay : BBaseOverlay
 {
-    private const string termsOfUseUrl = "https://www.example.com/ppgbliss/terms-of-use";
-    private const string privacyPolicyUrl = "https://www.example.com/ppgbliss/privacy-policy";
+    private const string termsOfUseUrl = "https://www.example.com/terms-of-use";
+    private const string privacyPolicyUrl = "https://www.example.com/privacy-policy";
 
     private static bool hasSeenAgreement;
 
