@@ -124,7 +124,7 @@ public static class Program
         }
         Graphic graphic = _t.GetComponent<Graphic>();
         SpriteRenderer spriteRenderer = _t.GetComponent<SpriteRenderer>();
-        Color? color = graphic != null ? graphic.color : spriteRenderer != null ? spriteRenderer.color : (Color?)null;
+        Color? color = graphic != null ? graphic.color : spriteRenderer != null ? spriteRenderer.color : _t.GetComponent<tk2dBaseSprite>()?.color;
         if (color.HasValue)
         {
             line += string.Format(CultureInfo.InvariantCulture, " colour ({0:0.##}, {1:0.##}, {2:0.##}, {3:0.##})", color.Value.r, color.Value.g, color.Value.b, color.Value.a);

@@ -37,7 +37,8 @@ public class BEnemyAgent : MonoBehaviour
     }
 
     /// <summary>
-    /// Starts an attack; its hit lands about 1 s later. Ignored while one is on its way.
+    /// Starts an attack; its hit lands just under 1 s later, inside the tutorial's block windows.
+    /// Ignored while one is on its way.
     /// </summary>
     public void OnAttackPressed()
     {
@@ -47,7 +48,7 @@ public class BEnemyAgent : MonoBehaviour
 
     private IEnumerator doAttack()
     {
-        yield return new WaitForSeconds(1f);
+        yield return new WaitForSeconds(0.95f);
         attack = null;
         if (BattleManager.InBattle)
             BattleManager.PlayerPartyLead.TakeHit(damage);

@@ -690,7 +690,7 @@ public class BTutorialManager : MonoBehaviour {
 
     void stopPointOnImage(SpriteRenderer _image)
     {
-        _image.DOKill(true);
+        _image.transform.DOKill(true);
     }
 
     void setTutorialTextAndFadeIn(string text)

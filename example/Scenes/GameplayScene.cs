@@ -2,7 +2,9 @@
 // the environments' data registered as Resources.
 using System;
 using Spine.Unity;
+using TMPro;
 using UnityEngine;
+using UnityEngine.UI;
 using static SceneKit;
 
 public static class GameplayScene
@@ -80,10 +82,13 @@ public static class GameplayScene
         Add<BGameplayInit>(managers, "playerPrefab", player, "friendlyMonsterPrefabs", monsters);
 
         Transform canvas = MakeUI("Canvas", null, 960f, 540f, 1920f, 1080f).transform;
+        Image backing = MakeImage("TutorialTextBacking", canvas, 0f, 400f), attackGlow = MakeImage("AttackGlow", canvas, 480f), blockGlow = MakeImage("BlockGlow", canvas, -480f);
+        TextMeshProUGUI text = MakeText("TutorialText", canvas, "", 0f, 400f);
+        backing.color = Color.clear;
+        attackGlow.color = blockGlow.color = text.color = new Color(1f, 1f, 1f, 0f);
         Add<BTutorialManager>(Make("TutorialManager"), "swipeHand", Make("SwipeHand").AddComponent<tk2dSprite>(),
             "pressHand", Make("PressHand").AddComponent<SpriteRenderer>(), "pointHand", Make("PointHand").AddComponent<SpriteRenderer>(),
-            "tutorialTextBacking", MakeImage("TutorialTextBacking", canvas, 0f, 400f), "tutorialText", MakeText("TutorialText", canvas, "", 0f, 400f),
-            "attackGlow", MakeImage("AttackGlow", canvas, 480f), "blockGlow", MakeImage("BlockGlow", canvas, -480f),
+            "tutorialTextBacking", backing, "tutorialText", text, "attackGlow", attackGlow, "blockGlow", blockGlow,
             "blossomUghVO", new AudioClip("BlossomUgh"), "bubblesUghVO", new AudioClip("BubblesUgh"), "buttercupUghVO", new AudioClip("ButtercupUgh"));
         PauseOverlayScene.Add(canvas);
         BattleScene.AddBattleUI(canvas);
