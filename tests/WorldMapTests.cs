@@ -101,6 +101,7 @@ public class WorldMapTests
         swipeToBattle();
         BEnemyAgent enemy = BattleManager.EnemyPartyLead;
         int gold = enemy.GetGoldYield();
+        Assert.NotEqual(0, gold);
         BPickup[] before = Object.FindObjectsOfType<BPickup>();
         BattleManager.OnEnemyDefeated(enemy);
         EngineHost.Run(1f);

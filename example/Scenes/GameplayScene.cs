@@ -87,10 +87,6 @@ public static class GameplayScene
             "blossomUghVO", new AudioClip("BlossomUgh"), "bubblesUghVO", new AudioClip("BubblesUgh"), "buttercupUghVO", new AudioClip("ButtercupUgh"));
         PauseOverlayScene.Add(canvas);
         BattleScene.AddBattleUI(canvas);
-        if (canvas.GetComponentInChildren<BPlayerInput>(true) == null)
-        {
-            canvas.gameObject.AddComponent<BPlayerInput>();
-        }
 
         Transform dialog = MakeUI("DialogOverlay", canvas, 0f, -300f, 1920f, 400f).transform;
         Add<BDialogOverlay>(dialog.gameObject, "speakerText", MakeText("DialogSpeaker", dialog, "", -700f, 120f),
