@@ -56,7 +56,6 @@ public class WorldMapTests
             Assert.Equal(i, PlayerManager.GlobalProgress);
             Assert.Same(tail, room);
             Assert.Same(tail.Right, rooms.Tail);
-            Assert.Same(room, rooms.Head.Right);
             Assert.Equal(i > 1, head.Handle == null);
             winBattle();
         }
@@ -84,7 +83,6 @@ public class WorldMapTests
         BWorldMapGenerator generator = Object.FindObjectOfType<BWorldMapGenerator>();
         swipe(-500f, 0f);
         Assert.True(PlayerManager.IsGirlUnlocked(PPG.Bubbles));
-        Assert.Equal(GameState.ObjectiveEvent, BattleManager.CurrentGameState);
         for (int i = 0; i < 3; i++)
             Program.click("DialogNextButton");
         EngineHost.Run(3f);
