@@ -6,10 +6,6 @@ using static SceneKit;
 
 public static class BattleScene
 {
-    public static void AddPlayerParts(GameObject _player)
-    {
-    }
-
     public static void AddEnemyParts(GameObject _enemy, EnemyType _type)
     {
         int big = (int)_type / 3;

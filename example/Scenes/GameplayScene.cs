@@ -60,7 +60,6 @@ public static class GameplayScene
 
         GameObject player = agent("Player");
         player.AddComponent<BPlayerAgent>();
-        BattleScene.AddPlayerParts(player);
         GameObject[] monsters = new GameObject[5];
         foreach (FriendlyMonsterType type in Enum.GetValues(typeof(FriendlyMonsterType)))
         {
@@ -109,7 +108,7 @@ public static class GameplayScene
         EngineHost.MakeAsset(go);
         if (_components.Length == 0)
         {
-            go.AddComponent<SpriteRenderer>().sprite = new Sprite(_name);
+            go.AddComponent<SpriteRenderer>();
         }
         return go;
     }

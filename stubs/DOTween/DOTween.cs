@@ -11,7 +11,7 @@ public delegate void DOSetter<in T>(T _value);
 
 public enum Ease
 {
-    Unset, Linear, InQuad, OutQuad, InOutQuad, OutCirc, InBack, OutBack, InOutBack, OutBounce
+    Linear, InQuad, OutQuad, InOutQuad, OutCirc, InBack, OutBack, InOutBack, OutBounce
 }
 
 public enum LoopType
@@ -24,9 +24,6 @@ public static class DOTween
     private static readonly List<Tween> activeTweens = new();
 
     public static Sequence Sequence() => new();
-
-    public static Tweener To(DOGetter<float> _getter, DOSetter<float> _setter, float _endValue, float _duration)
-        => new ValueTweener<float>(null, _getter, _setter, _endValue, _duration, TweenValues.LerpFloat, TweenValues.AddFloat);
 
     // Over a copy: a tween made by a callback first moves next tick. Safe mode: a destroyed target's tween dies silently.
     internal static void Tick(float _scaledDelta, float _unscaledDelta)

@@ -7,7 +7,7 @@ internal static class EaseManager
 {
     private const float Overshoot = 1.70158f;
 
-    // Unset is DOTween's default, OutQuad; back eases leave [0, 1] on the way.
+    // OutQuad, DOTween's default, is the last arm; back eases leave [0, 1] on the way.
     internal static float Evaluate(Ease _ease, float _t) => _ease switch
     {
         Ease.Linear => _t,

@@ -18,14 +18,14 @@ public static class ShortcutExtensions
 
     public static Tweener DOFade(this AudioSource _target, float _endValue, float _duration) => number(_target, () => _target.volume, _v => _target.volume = _v, _endValue, _duration, false);
 
-    public static Tweener DOLocalMoveX(this Transform _target, float _endValue, float _duration, bool _snapping = false)
-        => number(_target, () => _target.localPosition.x, _v => { Vector3 p = _target.localPosition; p.x = _v; _target.localPosition = p; }, _endValue, _duration, _snapping);
+    public static Tweener DOLocalMoveX(this Transform _target, float _endValue, float _duration)
+        => number(_target, () => _target.localPosition.x, _v => { Vector3 p = _target.localPosition; p.x = _v; _target.localPosition = p; }, _endValue, _duration, false);
 
-    public static Tweener DOLocalMoveY(this Transform _target, float _endValue, float _duration, bool _snapping = false)
-        => number(_target, () => _target.localPosition.y, _v => { Vector3 p = _target.localPosition; p.y = _v; _target.localPosition = p; }, _endValue, _duration, _snapping);
+    public static Tweener DOLocalMoveY(this Transform _target, float _endValue, float _duration)
+        => number(_target, () => _target.localPosition.y, _v => { Vector3 p = _target.localPosition; p.y = _v; _target.localPosition = p; }, _endValue, _duration, false);
 
-    public static Tweener DOMoveX(this Transform _target, float _endValue, float _duration, bool _snapping = false)
-        => number(_target, () => _target.position.x, _v => { Vector3 p = _target.position; p.x = _v; _target.position = p; }, _endValue, _duration, _snapping);
+    public static Tweener DOMoveX(this Transform _target, float _endValue, float _duration)
+        => number(_target, () => _target.position.x, _v => { Vector3 p = _target.position; p.x = _v; _target.position = p; }, _endValue, _duration, false);
 
     public static Tweener DOMoveY(this Transform _target, float _endValue, float _duration, bool _snapping = false)
         => number(_target, () => _target.position.y, _v => { Vector3 p = _target.position; p.y = _v; _target.position = p; }, _endValue, _duration, _snapping);
@@ -38,8 +38,8 @@ public static class ShortcutExtensions
     public static Tweener DOShakeRotation(this Transform _target, float _duration, Vector3 _strength, int _vibrato = 10, float _randomness = 90f, bool _fadeOut = true)
         => new ShakeTweener(_target, _duration, _strength, _vibrato, _randomness, _fadeOut);
 
-    public static Tweener DOAnchorPosX(this RectTransform _target, float _endValue, float _duration, bool _snapping = false)
-        => number(_target, () => _target.anchoredPosition.x, _v => { Vector2 p = _target.anchoredPosition; p.x = _v; _target.anchoredPosition = p; }, _endValue, _duration, _snapping);
+    public static Tweener DOAnchorPosX(this RectTransform _target, float _endValue, float _duration)
+        => number(_target, () => _target.anchoredPosition.x, _v => { Vector2 p = _target.anchoredPosition; p.x = _v; _target.anchoredPosition = p; }, _endValue, _duration, false);
 
     public static int DOKill(this Component _target, bool _complete = false) => DOTween.KillTarget(_target, _complete);
 

@@ -6,7 +6,7 @@ namespace VoxelBusters.NativePlugins;
 
 public enum eLeaderboardTimeScope
 {
-    TODAY, WEEK, ALL_TIME
+    ALL_TIME
 }
 
 public static class NPBinding

@@ -5,7 +5,6 @@ namespace Spine
 {
     public class SkeletonData
     {
-        public string Name { get; set; }
     }
 }
 
@@ -15,7 +14,7 @@ namespace Spine.Unity
     {
         private SkeletonData skeletonData;
 
-        public SkeletonData GetSkeletonData(bool _quiet) => skeletonData ??= new SkeletonData { Name = name };
+        public SkeletonData GetSkeletonData(bool _quiet) => skeletonData ??= new SkeletonData();
     }
 
     public class SkeletonAnimation : MonoBehaviour

@@ -11,8 +11,6 @@ public class ScriptableObject : Object
 public sealed class Sprite : Object
 {
     public Sprite(string _name) => name = _name;
-
-    public Rect rect => new(0f, 0f, 100f, 100f);
 }
 
 public sealed class AudioClip : Object
@@ -26,36 +24,15 @@ public sealed class AudioClip : Object
     public float length { get; }
 }
 
-// Audio runs on unscaled time.
 public class AudioSource : Behaviour
 {
     public AudioClip clip;
     public float volume = 1f;
-    public bool loop;
     public bool mute;
-    private bool playing;
-    private float playStart;
-
-    public bool isPlaying => playing && (loop || clip is null || Time.unscaledTime - playStart < clip.length);
 
     public void Play()
     {
-        if (clip is null) return;
-        playing = true;
-        playStart = Time.unscaledTime;
-        printSound(clip);
-    }
-
-    public void Stop() => playing = false;
-
-    public void PlayOneShot(AudioClip _clip)
-    {
-        if (_clip is not null) printSound(_clip);
-    }
-
-    private void printSound(AudioClip _clip)
-    {
-        if (!mute) EngineHost.Print("sound: " + _clip.name);
+        if (clip is not null && !mute) EngineHost.Print("sound: " + clip.name);
     }
 }
 
@@ -70,7 +47,6 @@ public class Renderer : Component
 public class SpriteRenderer : Renderer
 {
     public Color color = Color.white;
-    public Sprite sprite;
 }
 
 public class MeshRenderer : Renderer

@@ -13,8 +13,6 @@ public class Component : Object
 
     public T GetComponent<T>() => owner.GetComponent<T>();
 
-    public T[] GetComponents<T>() => owner.GetComponents<T>();
-
     public T GetComponentInChildren<T>(bool _includeInactive = false) => owner.GetComponentInChildren<T>(_includeInactive);
 
     public T[] GetComponentsInChildren<T>(bool _includeInactive = false) => owner.GetComponentsInChildren<T>(_includeInactive);
@@ -22,8 +20,6 @@ public class Component : Object
     public T GetComponentInParent<T>() => owner.GetComponentInParent<T>();
 
     public void SendMessage(string _methodName, object _value = null) => owner.SendMessage(_methodName, _value);
-
-    public void BroadcastMessage(string _methodName, object _value = null) => owner.BroadcastMessage(_methodName, _value);
 }
 
 public class Behaviour : Component

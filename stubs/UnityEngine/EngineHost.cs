@@ -320,15 +320,10 @@ public static class EngineHost
         if (touchEvents.Count > 0)
         {
             Touch next = touchEvents.Dequeue();
-            if (next.phase == TouchPhase.Began)
+            if (next.phase == TouchPhase.Began || fingerDown && next.phase == TouchPhase.Moved)
             {
                 fingerDown = true;
                 touch = next;
-            }
-            else if (fingerDown && next.phase == TouchPhase.Moved)
-            {
-                touch = next;
-                touch.deltaPosition = next.position - fingerPosition;
             }
             else if (fingerDown)
             {

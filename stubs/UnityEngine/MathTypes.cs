@@ -12,28 +12,12 @@ public struct Vector2
     public static Vector2 zero => new(0f, 0f);
     public static Vector2 one => new(1f, 1f);
     public static Vector2 up => new(0f, 1f);
-    public static Vector2 down => new(0f, -1f);
-    public static Vector2 left => new(-1f, 0f);
     public static Vector2 right => new(1f, 0f);
-
-    public float magnitude => (float)Math.Sqrt(x * x + y * y);
-
-    public Vector2 normalized => magnitude > 1e-5f ? this / magnitude : zero;
-
-    public static float Distance(Vector2 _a, Vector2 _b) => (_a - _b).magnitude;
-
-    public static Vector2 Lerp(Vector2 _a, Vector2 _b, float _t) => Vector3.Lerp(_a, _b, _t);
 
     public static Vector2 operator +(Vector2 _a, Vector2 _b) => new(_a.x + _b.x, _a.y + _b.y);
     public static Vector2 operator -(Vector2 _a, Vector2 _b) => new(_a.x - _b.x, _a.y - _b.y);
-    public static Vector2 operator -(Vector2 _a) => new(-_a.x, -_a.y);
     public static Vector2 operator *(Vector2 _a, float _d) => new(_a.x * _d, _a.y * _d);
-    public static Vector2 operator *(float _d, Vector2 _a) => _a * _d;
-    public static Vector2 operator /(Vector2 _a, float _d) => new(_a.x / _d, _a.y / _d);
-    public static bool operator ==(Vector2 _a, Vector2 _b) => (_a - _b).magnitude < 1e-5f;
-    public static bool operator !=(Vector2 _a, Vector2 _b) => !(_a == _b);
     public static implicit operator Vector3(Vector2 _v) => new Vector3(_v.x, _v.y, 0f);
-    public static implicit operator Vector2(Vector3 _v) => new Vector2(_v.x, _v.y);
 
     public override string ToString() => string.Format("({0:F2}, {1:F2})", x, y);
 }
@@ -54,20 +38,11 @@ public struct Vector3
 
     public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
 
-    public Vector3 normalized => magnitude > 1e-5f ? this / magnitude : zero;
-
-    public static float Distance(Vector3 _a, Vector3 _b) => (_a - _b).magnitude;
-
-    public static Vector3 Lerp(Vector3 _a, Vector3 _b, float _t) => _a + (_b - _a) * Mathf.Clamp01(_t);
-
     public static Vector3 operator +(Vector3 _a, Vector3 _b) => new(_a.x + _b.x, _a.y + _b.y, _a.z + _b.z);
     public static Vector3 operator -(Vector3 _a, Vector3 _b) => new(_a.x - _b.x, _a.y - _b.y, _a.z - _b.z);
-    public static Vector3 operator -(Vector3 _a) => new(-_a.x, -_a.y, -_a.z);
     public static Vector3 operator *(Vector3 _a, float _d) => new(_a.x * _d, _a.y * _d, _a.z * _d);
     public static Vector3 operator *(float _d, Vector3 _a) => _a * _d;
     public static Vector3 operator /(Vector3 _a, float _d) => new(_a.x / _d, _a.y / _d, _a.z / _d);
-    public static bool operator ==(Vector3 _a, Vector3 _b) => (_a - _b).magnitude < 1e-5f;
-    public static bool operator !=(Vector3 _a, Vector3 _b) => !(_a == _b);
 
     public override string ToString() => string.Format("({0:F2}, {1:F2}, {2:F2})", x, y, z);
 }
@@ -82,8 +57,6 @@ public struct Quaternion
 
     // Unity's order: z, then x, then y.
     public static Quaternion Euler(float _x, float _y, float _z) => axis(0f, 1f, 0f, _y) * axis(1f, 0f, 0f, _x) * axis(0f, 0f, 1f, _z);
-
-    public static Quaternion Euler(Vector3 _euler) => Euler(_euler.x, _euler.y, _euler.z);
 
     public Vector3 eulerAngles
     {
@@ -129,14 +102,7 @@ public struct Color
 
     public static Color clear => new(0f, 0f, 0f, 0f);
     public static Color white => new(1f, 1f, 1f, 1f);
-    public static Color black => new(0f, 0f, 0f, 1f);
     public static Color red => new(1f, 0f, 0f, 1f);
-
-    public static Color Lerp(Color _a, Color _b, float _t)
-    {
-        _t = Mathf.Clamp01(_t);
-        return new Color(_a.r + (_b.r - _a.r) * _t, _a.g + (_b.g - _a.g) * _t, _a.b + (_b.b - _a.b) * _t, _a.a + (_b.a - _a.a) * _t);
-    }
 
     public override string ToString() => string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
 }
@@ -161,8 +127,6 @@ public struct Rect
     public Rect(float _x, float _y, float _width, float _height) => (x, y, width, height) = (_x, _y, _width, _height);
 
     public Vector2 size => new(width, height);
-
-    public Vector2 center => new(x + width / 2f, y + height / 2f);
 }
 
 public struct Bounds
@@ -172,8 +136,6 @@ public struct Bounds
     public Bounds(Vector3 _center, Vector3 _size) => (center, size) = (_center, _size);
 
     public Vector3 extents => size * 0.5f;
-    public Vector3 min => center - extents;
-    public Vector3 max => center + extents;
 }
 
 public static class Mathf
@@ -181,27 +143,16 @@ public static class Mathf
     public const float PI = (float)Math.PI;
 
     public static float Abs(float _f) => Math.Abs(_f);
-    public static int Abs(int _value) => Math.Abs(_value);
     // Zero counts as positive, as in Unity.
     public static float Sign(float _f) => _f >= 0f ? 1f : -1f;
     public static bool Approximately(float _a, float _b) => Math.Abs(_b - _a) < Math.Max(1e-6f * Math.Max(Math.Abs(_a), Math.Abs(_b)), float.Epsilon * 8f);
     public static float Clamp(float _value, float _min, float _max) => _value < _min ? _min : (_value > _max ? _max : _value);
-    public static int Clamp(int _value, int _min, int _max) => _value < _min ? _min : (_value > _max ? _max : _value);
     public static float Clamp01(float _value) => Clamp(_value, 0f, 1f);
-    public static float Lerp(float _a, float _b, float _t) => _a + (_b - _a) * Clamp01(_t);
     public static float Min(float _a, float _b) => _a < _b ? _a : _b;
-    public static int Min(int _a, int _b) => _a < _b ? _a : _b;
     public static float Max(float _a, float _b) => _a > _b ? _a : _b;
-    public static int Max(int _a, int _b) => _a > _b ? _a : _b;
     public static int RoundToInt(float _f) => (int)Math.Round(_f);
-    public static int FloorToInt(float _f) => (int)Math.Floor(_f);
-    public static int CeilToInt(float _f) => (int)Math.Ceiling(_f);
     public static float Sin(float _f) => (float)Math.Sin(_f);
     public static float Cos(float _f) => (float)Math.Cos(_f);
-    public static float Sqrt(float _f) => (float)Math.Sqrt(_f);
-    public static float Pow(float _f, float _p) => (float)Math.Pow(_f, _p);
-    public static float MoveTowards(float _current, float _target, float _maxDelta) => Math.Abs(_target - _current) <= _maxDelta ? _target : _current + Sign(_target - _current) * _maxDelta;
-    public static float Repeat(float _t, float _length) => Clamp(_t - (float)Math.Floor(_t / _length) * _length, 0f, _length);
 }
 
 // Seeded with 0, so runs repeat unless the host calls InitState.

@@ -23,12 +23,6 @@ public class Object
         }
     }
 
-    public static Object Instantiate(Object _original) => clone(_original, null, false);
-
-    public static Object Instantiate(Object _original, Transform _parent) => clone(_original, _parent, false);
-
-    public static Object Instantiate(Object _original, Transform _parent, bool _worldPositionStays) => clone(_original, _parent, _worldPositionStays);
-
     public static T Instantiate<T>(T _original) where T : Object => (T)clone(_original, null, false);
 
     public static T Instantiate<T>(T _original, Transform _parent) where T : Object => (T)clone(_original, _parent, false);
@@ -55,8 +49,6 @@ public class Object
     }
 
     public static bool operator !=(Object _a, Object _b) => !(_a == _b);
-
-    public static implicit operator bool(Object _exists) => _exists != null;
 
     private static Object clone(Object _original, Transform _parent, bool _worldPositionStays)
     {

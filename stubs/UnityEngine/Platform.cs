@@ -18,8 +18,6 @@ public static class Time
 
     public static float time => (float)scaledTime;
 
-    public static float unscaledTime => (float)realTime;
-
     internal static void advance()
     {
         unscaledDeltaTime = EngineHost.FrameSeconds;
@@ -44,14 +42,12 @@ public enum TouchPhase
 public struct Touch
 {
     public Vector2 position { get; set; }
-    public Vector2 deltaPosition { get; set; }
     public TouchPhase phase { get; set; }
-    public int fingerId { get; set; }
 }
 
 public enum KeyCode
 {
-    None = 0, Escape = 27
+    Escape = 27
 }
 
 public static class Input
@@ -60,8 +56,6 @@ public static class Input
     internal static readonly HashSet<KeyCode> keysDown = new();
 
     public static Touch[] touches => (Touch[])currentTouches.Clone();
-
-    public static int touchCount => currentTouches.Length;
 
     public static bool GetKeyDown(KeyCode _key) => keysDown.Contains(_key);
 }
@@ -74,12 +68,12 @@ public static class Screen
 
 public enum RuntimePlatform
 {
-    OSXEditor, WindowsEditor, LinuxEditor, IPhonePlayer, Android
+    IPhonePlayer, Android
 }
 
 public enum NetworkReachability
 {
-    NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork
+    NotReachable, ReachableViaLocalAreaNetwork
 }
 
 public static class Application
@@ -109,10 +103,6 @@ public static class Application
 public static class Debug
 {
     public static void Log(object _message) => EngineHost.Print("log: " + _message);
-
-    public static void LogWarning(object _message) => Log(_message);
-
-    public static void LogError(object _message) => Log(_message);
 }
 
 [AttributeUsage(AttributeTargets.Field)]

@@ -28,12 +28,6 @@ public class Transform : Component
         set => localRotation = parentTransform is null ? value : Quaternion.inverse(parentTransform.rotation) * value;
     }
 
-    public Vector3 eulerAngles
-    {
-        get => rotation.eulerAngles;
-        set => rotation = Quaternion.Euler(value);
-    }
-
     public Transform parent
     {
         get => parentTransform;

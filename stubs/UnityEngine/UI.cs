@@ -13,10 +13,6 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction _call) => listeners.Add(_call);
 
-        public void RemoveListener(UnityAction _call) => listeners.Remove(_call);
-
-        public void RemoveAllListeners() => listeners.Clear();
-
         public void Invoke()
         {
             foreach (UnityAction listener in listeners.ToArray())
