@@ -94,4 +94,17 @@ public class BattleTests
         Assert.Equal(GameState.Navigation, BattleManager.CurrentGameState);
         Assert.True(foe == null);
     }
+
+    [Fact]
+    public void AHugeCriticalChangeReadsMinus9999AndItsPopupGoesBackToThePoolAtItsBaseSize()
+    {
+        startBattle();
+        enemy.UpdateHealthAndUpdateUI(-1000f, true);
+        TMPro.TextMeshProUGUI text = Object.FindObjectOfType<BHealthChangePopup>().GetComponent<TMPro.TextMeshProUGUI>();
+        Assert.Equal("-9999", text.text);
+        float baseSize = text.fontSize / 1.5f;
+        EngineHost.Run(1.2f);
+        Assert.False(text.gameObject.activeSelf);
+        Assert.Equal(baseSize, text.fontSize);
+    }
 }

@@ -119,4 +119,16 @@ public class UpgradesTests
         Assert.True(player.UnlockedPatrons[2] && player.CurrentFriendlyMonsterSkinIndex == 2);
         Assert.Equal(0u, player.Shards);
     }
+
+    [Fact]
+    public void ADamagedOrMissingSavedValueLoadsAsItsDefault()
+    {
+        start(0);
+        System.IO.File.WriteAllText(System.IO.Path.Combine(Application.persistentDataPath, "save.txt"), "Shards=lots\nBlossom.Auras=1\nInTutorial=False\n");
+        SaveLoadManager.Load();
+        Assert.Equal(0u, player.Shards);
+        Assert.True(player.BlossomAcquiredStats.UnlockedAuras[0] && !player.BlossomAcquiredStats.UnlockedAuras[1]);
+        Assert.False(BTutorialManager.InTutorial);
+        Assert.True(GameNotifications.AllowNotifications);
+    }
 }
