@@ -29,7 +29,14 @@ public static class Program
             }
             if (line.Length > 0 && !line.StartsWith("#"))
             {
-                runCommand(line.Split(' ', StringSplitOptions.RemoveEmptyEntries));
+                try
+                {
+                    runCommand(line.Split(' ', StringSplitOptions.RemoveEmptyEntries));
+                }
+                catch (FormatException)
+                {
+                    EngineHost.Print("error: not a number in: " + line);
+                }
             }
         }
         return 0;
@@ -56,6 +63,9 @@ public static class Program
                 break;
             case "key" when _words.Length == 2 && _words[1] == "escape":
                 EngineHost.PressKey(KeyCode.Escape);
+                break;
+            case "scene" when _words.Length == 2 && !EngineHost.HasScene(_words[1]):
+                EngineHost.Print("error: no scene named " + _words[1]);
                 break;
             case "scene" when _words.Length == 2:
                 SceneManager.LoadScene(_words[1]);

@@ -15,7 +15,10 @@ public class BGirlSelectOverlay : BBaseOverlay
 
     public static void Open()
     {
-        Instantiate(Resources.Load<GameObject>("Prefabs/UI/GirlSelectOverlay"));
+        if (FindObjectOfType<BGirlSelectOverlay>() == null)
+        {
+            Instantiate(Resources.Load<GameObject>("Prefabs/UI/GirlSelectOverlay"));
+        }
     }
 
     protected override void Awake()

@@ -19,9 +19,9 @@ public class BUpgradeOverlay : BBaseOverlay
         for (int i = 0; i < tabButtons.Length; i++)
         {
             UpgradeTab tab = Utilities.GetEnum<UpgradeTab>(i + 1);
-            tabButtons[i].onClick.AddListener(() => SelectTab(tab));
+            tabButtons[i].onClick.AddListener(() => selectTab(tab));
         }
-        SelectTab(UpgradeTab.DRAREBEXStats);
+        selectTab(UpgradeTab.DRAREBEXStats);
     }
 
     /// <summary>
@@ -50,7 +50,7 @@ public class BUpgradeOverlay : BBaseOverlay
         }
     }
 
-    public void SelectTab(UpgradeTab _tab)
+    private void selectTab(UpgradeTab _tab)
     {
         for (int i = 0; i < tabPages.Length; i++)
         {

@@ -45,41 +45,41 @@ public static class PlayerEquipsManager
         {
             FriendlyMonsterType.Fighter, new FMShopItem[]
             {
-                new FMShopItem("Brawler", FriendlyMonsterType.Fighter, "Hits the enemy during battle."),
-                new FMShopItem("Scrapper", FriendlyMonsterType.Fighter, "Hits the enemy during battle."),
-                new FMShopItem("Bruiser", FriendlyMonsterType.Fighter, "Hits the enemy during battle."),
-                new FMShopItem("Slugger", FriendlyMonsterType.Fighter, "Hits the enemy during battle."),
-                new FMShopItem("Smasher", FriendlyMonsterType.Fighter, "Hits the enemy during battle."),
-                new FMShopItem("Champ", FriendlyMonsterType.Fighter, "Hits the enemy during battle."),
+                new FMShopItem("Brawler", FriendlyMonsterType.Fighter, "A scrappy friend for the road."),
+                new FMShopItem("Scrapper", FriendlyMonsterType.Fighter, "A scrappy friend for the road."),
+                new FMShopItem("Bruiser", FriendlyMonsterType.Fighter, "A scrappy friend for the road."),
+                new FMShopItem("Slugger", FriendlyMonsterType.Fighter, "A scrappy friend for the road."),
+                new FMShopItem("Smasher", FriendlyMonsterType.Fighter, "A scrappy friend for the road."),
+                new FMShopItem("Champ", FriendlyMonsterType.Fighter, "A scrappy friend for the road."),
             }
         },
         {
             FriendlyMonsterType.Medic, new FMShopItem[]
             {
-                new FMShopItem("Patch", FriendlyMonsterType.Medic, "Heals you during battle."),
-                new FMShopItem("Bandage", FriendlyMonsterType.Medic, "Heals you during battle."),
-                new FMShopItem("Tonic", FriendlyMonsterType.Medic, "Heals you during battle."),
-                new FMShopItem("Remedy", FriendlyMonsterType.Medic, "Heals you during battle."),
-                new FMShopItem("Nurse Nibbles", FriendlyMonsterType.Medic, "Heals you during battle."),
+                new FMShopItem("Patch", FriendlyMonsterType.Medic, "A caring friend for the road."),
+                new FMShopItem("Bandage", FriendlyMonsterType.Medic, "A caring friend for the road."),
+                new FMShopItem("Tonic", FriendlyMonsterType.Medic, "A caring friend for the road."),
+                new FMShopItem("Remedy", FriendlyMonsterType.Medic, "A caring friend for the road."),
+                new FMShopItem("Nurse Nibbles", FriendlyMonsterType.Medic, "A caring friend for the road."),
             }
         },
         {
             FriendlyMonsterType.Coach, new FMShopItem[]
             {
-                new FMShopItem("Whistle", FriendlyMonsterType.Coach, "Refills your stamina during battle."),
-                new FMShopItem("Trainer", FriendlyMonsterType.Coach, "Refills your stamina during battle."),
-                new FMShopItem("Sarge", FriendlyMonsterType.Coach, "Refills your stamina during battle."),
-                new FMShopItem("Cheer", FriendlyMonsterType.Coach, "Refills your stamina during battle."),
+                new FMShopItem("Whistle", FriendlyMonsterType.Coach, "A cheerful friend for the road."),
+                new FMShopItem("Trainer", FriendlyMonsterType.Coach, "A cheerful friend for the road."),
+                new FMShopItem("Sarge", FriendlyMonsterType.Coach, "A cheerful friend for the road."),
+                new FMShopItem("Cheer", FriendlyMonsterType.Coach, "A cheerful friend for the road."),
             }
         },
         {
             FriendlyMonsterType.Guard, new FMShopItem[]
             {
-                new FMShopItem("Shield", FriendlyMonsterType.Guard, "Blocks some of the enemy's attacks."),
-                new FMShopItem("Sentry", FriendlyMonsterType.Guard, "Blocks some of the enemy's attacks."),
-                new FMShopItem("Bulwark", FriendlyMonsterType.Guard, "Blocks some of the enemy's attacks."),
-                new FMShopItem("Warden", FriendlyMonsterType.Guard, "Blocks some of the enemy's attacks."),
-                new FMShopItem("Bastion", FriendlyMonsterType.Guard, "Blocks some of the enemy's attacks."),
+                new FMShopItem("Shield", FriendlyMonsterType.Guard, "A sturdy friend for the road."),
+                new FMShopItem("Sentry", FriendlyMonsterType.Guard, "A sturdy friend for the road."),
+                new FMShopItem("Bulwark", FriendlyMonsterType.Guard, "A sturdy friend for the road."),
+                new FMShopItem("Warden", FriendlyMonsterType.Guard, "A sturdy friend for the road."),
+                new FMShopItem("Bastion", FriendlyMonsterType.Guard, "A sturdy friend for the road."),
             }
         },
         {

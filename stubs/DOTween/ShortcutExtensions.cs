@@ -12,8 +12,6 @@ public static class ShortcutExtensions
 
     public static Tweener DOFade(this SpriteRenderer _target, float _endValue, float _duration) => alpha(_target, () => _target.color, _c => _target.color = _c, _endValue, _duration);
 
-    public static Tweener DOColor(this SpriteRenderer _target, Color _endValue, float _duration) => color(_target, () => _target.color, _c => _target.color = _c, _endValue, _duration);
-
     public static Tweener DOFade(this tk2dBaseSprite _target, float _endValue, float _duration) => alpha(_target, () => _target.color, _c => _target.color = _c, _endValue, _duration);
 
     public static Tweener DOFade(this AudioSource _target, float _endValue, float _duration) => number(_target, () => _target.volume, _v => _target.volume = _v, _endValue, _duration, false);

@@ -38,6 +38,7 @@ public static class EngineHost
     public static void Print(string _line) => Output.WriteLine(_line);
 
     public static void RegisterScene(string _name, Action _builder) => builders[_name] = _builder;
+    public static bool HasScene(string _name) => builders.ContainsKey(_name);
 
     public static void RegisterResource(string _path, Object _asset) => resources[_path] = _asset;
 

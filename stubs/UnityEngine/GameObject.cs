@@ -53,7 +53,6 @@ public sealed class GameObject : Object
 
     public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-    public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
     public T GetComponentInChildren<T>(bool _includeInactive = false) => GetComponentsInChildren<T>(_includeInactive).FirstOrDefault();
 
