@@ -86,7 +86,8 @@ public static class Program
     }
 
     /// <summary>
-    /// Clicks as a finger on the object would: its Button's onClick, else its OnMouseDown message.
+    /// Clicks as a finger on the object would: its Button's onClick, else its OnMouseDown message;
+    /// nothing once it is destroyed, as a finger presses it once a frame.
     /// </summary>
     public static void click(string _name)
     {
@@ -94,6 +95,10 @@ public static class Program
         if (target == null)
         {
             EngineHost.Print("error: no active object named " + _name);
+            return;
+        }
+        if (EngineHost.IsDestroying(target))
+        {
             return;
         }
         Button button = target.GetComponent<Button>();
@@ -127,6 +132,10 @@ public static class Program
             return;
         }
         string line = new string(' ', 2 * _depth) + _t.name + string.Format(CultureInfo.InvariantCulture, " ({0:0.#}, {1:0.#})", _t.position.x, _t.position.y);
+        if (_t.localScale.x != 1f || _t.localScale.y != 1f)
+        {
+            line += string.Format(CultureInfo.InvariantCulture, " scale ({0:0.##}, {1:0.##})", _t.localScale.x, _t.localScale.y);
+        }
         TextMeshProUGUI text = _t.GetComponent<TextMeshProUGUI>();
         if (text != null)
         {

@@ -24,6 +24,16 @@ public class BTitleOverlay : BBaseOverlay
         }
     }
 
+    /// <summary>
+    /// Going on from the title, the player has seen the agreement shown with it.
+    /// </summary>
+    public void OnPlay()
+    {
+        HasSeenAgreement = true;
+        SaveLoadManager.Save();
+        GoToUpgrade();
+    }
+
     public void OpenTermsOfUse()
     {
         Application.OpenURL(termsOfUseUrl);

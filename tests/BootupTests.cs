@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -41,9 +42,17 @@ public class BootupTests
     }
 
     [Fact]
-    public void APlayerWhoSawTheAgreementGoesToTheStoryAfterTheAdNoticeOrItsSkip()
+    public void APlayerWhoWentThroughTheTitleGoesToTheStoryAfterTheAdNoticeOrItsSkip()
     {
-        StringWriter output = start(true);
+        World.Start("Title");
+        Program.click("Play");
+        EngineHost.Run(1f);
+        Assert.Equal("Upgrades", EngineHost.ActiveSceneName);
+        BTitleOverlay.HasSeenAgreement = false;
+        SaveLoadManager.Load();
+        StringWriter output = new StringWriter();
+        EngineHost.Output = output;
+        SceneManager.LoadScene("Bootup");
         EngineHost.Run(10f);
         Assert.True(on("AdDisclaimer"));
         EngineHost.Run(1.5f);

@@ -9,8 +9,11 @@ public static class TitleScene
     {
         GameObject canvas = SceneKit.MakeUI("Canvas", null, 0f, 0f, 1920f, 1080f);
         BTitleOverlay title = SceneKit.Add<BTitleOverlay>(canvas);
-        Button(canvas.transform, "Play", title.GoToUpgrade);
+        Button(canvas.transform, "Play", title.OnPlay);
         Button(canvas.transform, "Options", () => BOptionsAndSettingsOverlay.LaunchOptionsOverlay());
+        SceneKit.MakeText("Agreement", canvas.transform, "By playing you agree to our Terms of Use and Privacy Policy.", 0f, -400f);
+        SceneKit.MakeButton("TermsLink", canvas.transform, title.OpenTermsOfUse, -300f, -480f);
+        SceneKit.MakeButton("PrivacyLink", canvas.transform, title.OpenPrivacyPolicy, 300f, -480f);
 
         GameObject go = MakeOverlay("OptionsOverlay", canvas.transform, out Image bg);
         BOptionsAndSettingsOverlay o = null;

@@ -50,7 +50,7 @@ public static class UpgradesScene
         Add<BFriendlyMonsterPurchase>(grid, "fmSprites", sprites(PlayerEquipsManager.FriendlyMonsters.Values), "equippedPfx", inactive(MakeUI("FMEquipped", fmPage.transform)),
             "costText", MakeText("FMCost", fmPage.transform, "", 0, 400), "buttonForwardSound", forward);
         Add<CellNames>(grid);
-        Add<BUpgradeOverlay>(overlay.gameObject, "tabButtons", tabs, "tabPages", new[] { view, fmPage });
+        MakeButton("Play", canvas, Add<BUpgradeOverlay>(overlay.gameObject, "tabButtons", tabs, "tabPages", new[] { view, fmPage }).GoToGameplay, 800, -450);
 
         GameObject confirmRoot = MakeUI("UpgradeConfirm", canvas);
         Transform box = MakeUI("ConfirmCanvas", confirmRoot.transform).transform;

@@ -120,6 +120,9 @@ public static class EngineHost
 
     internal static void register(GameObject _obj) => sceneObjects.Add(_obj);
 
+    // Destroyed this frame: gone once the frame ends.
+    public static bool IsDestroying(Object _obj) => destroyQueue.Contains(_obj);
+
     internal static void queueDestroy(Object _obj)
     {
         if (_obj is not null && !_obj.destroyed) destroyQueue.Add(_obj);

@@ -11,7 +11,14 @@ namespace UnityEngine.Events
     {
         private readonly List<UnityAction> listeners = new();
 
-        public void AddListener(UnityAction _call) => listeners.Add(_call);
+        // Those a scene builder adds, as Unity's persistent listeners: only these are cloned.
+        private readonly List<UnityAction> persistent = new();
+
+        public void AddListener(UnityAction _call)
+        {
+            listeners.Add(_call);
+            if (EngineHost.loading) persistent.Add(_call);
+        }
 
         public void Invoke()
         {
@@ -23,10 +30,12 @@ namespace UnityEngine.Events
         internal UnityEvent copyWith(Dictionary<Object, Object> _map)
         {
             UnityEvent copy = (UnityEvent)Activator.CreateInstance(GetType(), true);
-            foreach (UnityAction listener in listeners)
+            foreach (UnityAction listener in persistent)
             {
-                copy.listeners.Add(listener.Target is Object target && _map.TryGetValue(target, out Object mapped)
-                    ? (UnityAction)Delegate.CreateDelegate(typeof(UnityAction), mapped, listener.Method) : listener);
+                UnityAction mapped = listener.Target is Object target && _map.TryGetValue(target, out Object clone)
+                    ? (UnityAction)Delegate.CreateDelegate(typeof(UnityAction), clone, listener.Method) : listener;
+                copy.listeners.Add(mapped);
+                copy.persistent.Add(mapped);
             }
             return copy;
         }
