@@ -39,7 +39,7 @@ public class BPlayerAgent : MonoBehaviour
     private ComboData[] comboData;
     private int comboStep;
     private float stamina, lastStaminaUse, attackTime, chargeTime, lastAttackEnd, blockStart, counterUntil;
-    private bool attackHeld, attackLanded, blockDown;
+    private bool attackHeld, attackLanded, attackQueued, blockDown;
 
     private ComboData combo
     {
@@ -48,7 +48,7 @@ public class BPlayerAgent : MonoBehaviour
 
     private bool isBlocking
     {
-        get { return blockDown && !IsStunned && !IsAttacking; }
+        get { return blockDown && !IsStunned && (!IsAttacking || attackTime >= combo.ReallowBlockingPercent * combo.HoldAttackDuration); }
     }
 
     private void Awake()
@@ -111,6 +111,8 @@ public class BPlayerAgent : MonoBehaviour
         {
             IsAttacking = false;
             lastAttackEnd = Time.time;
+            if (attackQueued)
+                startAttack();
         }
     }
 
@@ -120,14 +122,27 @@ public class BPlayerAgent : MonoBehaviour
             return;
         float charge = Mathf.Clamp01((chargeTime - chargeDelay) / fullChargeTime);
         bool counter = Time.time < counterUntil;
+        counterUntil = 0f;
         BattleManager.EnemyPartyLead.UpdateHealthAndUpdateUI(-stats.AttackDamage * combo.DamageModifier * (1f + 2f * charge) * (counter ? 2f : 1f), counter || charge >= 1f);
         HandleSuccessfulAttack?.Invoke();
     }
 
+    /// <summary>
+    /// A tap during an attack before EarlyTimingPercent of it is lost; a later one starts the next
+    /// step as this one ends.
+    /// </summary>
     public void OnAttackDown()
     {
         attackHeld = true;
-        if (IsAttacking || IsStunned)
+        attackQueued = IsAttacking && attackTime >= combo.EarlyTimingPercent * combo.HoldAttackDuration;
+        if (!IsAttacking)
+            startAttack();
+    }
+
+    private void startAttack()
+    {
+        attackQueued = false;
+        if (IsStunned)
             return;
         comboStep = Time.time - lastAttackEnd <= combo.LateTimingDuration ? (comboStep + 1) % (comboData.Length - (owns(AbiltyType.BiggerCombo) ? 0 : 2)) : 0;
         IsAttacking = true;

@@ -139,14 +139,14 @@ public class BTutorialManager : MonoBehaviour {
             AllowedToPause = true;
 
             // Outside the tutorial the swipe and press hands and attack glow are never used; the
-            // point hand and text stay while swap or stun lessons remain.
+            // point hand and text stay while swap, stun, charge or counter lessons remain.
             Destroy(swipeHand.gameObject);
             Destroy(pressHand.gameObject);
             Destroy(attackGlow.gameObject);
 
             if (!BTutorialManager.ShownCharacterSwap && EnvironmentManager.CurrentEnvironment == EnvironmentManager.EnvironmentType.Volcano)
                 StartCoroutine(doCharacterSwapTutorial());
-            else if (BTutorialManager.ShownCharacterSwap && BTutorialManager.ShownStun)
+            else if (BTutorialManager.ShownCharacterSwap && BTutorialManager.ShownStun && BTutorialManager.ShownChargeAttackTutorial && BTutorialManager.ShownCounterAttackTutorial)
             {
                 Destroy(pointHand.gameObject);
                 Destroy(tutorialText.gameObject);
@@ -178,7 +178,7 @@ public class BTutorialManager : MonoBehaviour {
                 BTutorialManager.ShownStun = true;
                 StartCoroutine(doStunTutorial());
             }
-            if(!BTutorialManager.ShownChargeAttackTutorial && PlayerManager.Instance.GetAcquiredStatForGirl(PlayerManager.GetActiveGirl()).AuraUnlocked)
+            if(!BTutorialManager.ShownChargeAttackTutorial && PlayerManager.Instance.GetAcquiredStatForGirl(PlayerManager.GetActiveGirl())[AbiltyType.ChargeAttack])
             {
                 BTutorialManager.ShownChargeAttackTutorial = true;
                 StartCoroutine(doChargeAttackTutorial());

@@ -27,11 +27,11 @@ public class BattleTests
         enemy.SetAIPause(true);
     }
 
-    private static void tap(float _x)
+    private static void tap(float _x, float _seconds = 0.7f)
     {
         EngineHost.TouchDown(new Vector2(_x, 540f));
         EngineHost.TouchUp();
-        EngineHost.Run(0.7f);
+        EngineHost.Run(_seconds);
     }
 
     private static float staminaShown => EngineHost.SceneObjects.Single(_go => _go.name == "StaminaBar").transform.localScale.x;
@@ -80,6 +80,45 @@ public class BattleTests
         float change = player.Health - player.MaxHealth;
         Assert.True(change < 0f);
         Assert.Equal(new[] { ((int)(10f * change)).ToString() }, popups);
+    }
+
+    [Fact]
+    public void ATapPastTheEarlyTimingChainsTheNextStepAndABlockCountsAgainLateInAnAttack()
+    {
+        startBattle();
+        tap(1500f, 0.2f);
+        tap(1500f, 1f);
+        Assert.Equal(new[] { "-100" }, popups);
+        tap(1500f, 0.35f);
+        tap(1500f, 0.8f);
+        Assert.Equal(new[] { "-100", "-110" }, popups);
+        foreach (float lands in new[] { 0.2f, 0.45f })
+        {
+            float health = player.Health;
+            enemy.OnAttackPressed();
+            EngineHost.Run(0.95f - lands);
+            tap(1500f, 0f);
+            EngineHost.TouchDown(new Vector2(300f, 540f));
+            EngineHost.Run(1f);
+            EngineHost.TouchUp();
+            Assert.Equal(lands < 0.4f, player.Health < health);
+        }
+    }
+
+    [Fact]
+    public void APerfectBlockWithCounterDoublesTheNextHitOnly()
+    {
+        startBattle();
+        PlayerManager.Instance.GetAcquiredStatForGirl(PPG.Blossom).UnlockAbility(AbiltyType.Counter);
+        BTutorialManager.ShownCounterAttackTutorial = true;
+        enemy.OnAttackPressed();
+        EngineHost.Run(0.8f);
+        EngineHost.TouchDown(new Vector2(300f, 540f));
+        EngineHost.Run(0.2f);
+        EngineHost.TouchUp();
+        tap(1500f, 0.35f);
+        tap(1500f, 0.8f);
+        Assert.Equal(new[] { "-200", "-110" }, popups);
     }
 
     [Fact]

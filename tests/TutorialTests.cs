@@ -31,7 +31,7 @@ public class TutorialTests
         EngineHost.Run(1f);
     }
 
-    private static void startBattle(bool _aura)
+    private static void startBattle(bool _aura, AbiltyType _ability = AbiltyType.ChargeAttack)
     {
         World.Start("Gameplay", () =>
         {
@@ -42,8 +42,9 @@ public class TutorialTests
             if (_aura)
             {
                 AcquiredStats stats = PlayerManager.Instance.GetAcquiredStatForGirl(PPG.Blossom);
-                stats.UnlockAbility(AbiltyType.ChargeAttack);
+                stats.UnlockAbility(_ability);
                 stats.UnlockAura(0);
+                BTutorialManager.ShownStun = BTutorialManager.ShownCharacterSwap = true;
             }
         });
         swipeToBattle();
@@ -106,8 +107,10 @@ public class TutorialTests
     }
 
     [Fact]
-    public void ChargeLessonWithAnAuraAsksAgainAfterAPlainTap()
+    public void ChargeLessonOnlyWithChargeAttackAsksAgainAfterAPlainTap()
     {
+        startBattle(true, AbiltyType.BiggerCombo);
+        Assert.False(shown("You unlocked"));
         startBattle(true);
         Assert.True(shown("You unlocked"));
         touch(1500f, 1.5f);
