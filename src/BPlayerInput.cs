@@ -56,9 +56,9 @@ public class BPlayerInput : MonoBehaviour
             }
             else if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
             {
-                blockTouch = false;
-                if (battle && right)
+                if (battle && (right || !blockTouch))
                     player.OnAttackUp();
+                blockTouch = false;
             }
         }
         if (!blockTouch && !tutorial.ForceKeepBlockButtonHeldDown)

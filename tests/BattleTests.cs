@@ -122,6 +122,19 @@ public class BattleTests
     }
 
     [Fact]
+    public void AnAttackPressLiftedOnTheBlockHalfHitsAtOnceUncharged()
+    {
+        startBattle();
+        PlayerManager.Instance.GetAcquiredStatForGirl(PPG.Blossom).UnlockAbility(AbiltyType.ChargeAttack);
+        BTutorialManager.ShownChargeAttackTutorial = true;
+        EngineHost.TouchDown(new Vector2(1500f, 540f));
+        EngineHost.TouchMove(new Vector2(600f, 540f));
+        EngineHost.TouchUp();
+        EngineHost.Run(0.7f);
+        Assert.Equal(new[] { "-100" }, popups);
+    }
+
+    [Fact]
     public void TheEnemysDefeatEndsTheBattle()
     {
         startBattle();
