@@ -52,14 +52,14 @@ public static class Program
             case "click" when _words.Length == 2:
                 click(_words[1]);
                 break;
-            case "touch" when _words.Length == 3:
-                EngineHost.TouchDown(new Vector2(number(_words[1]), number(_words[2])));
+            case "touch" when _words.Length is 3 or 4:
+                EngineHost.TouchDown(new Vector2(number(_words[1]), number(_words[2])), finger(_words, 3));
                 break;
-            case "move" when _words.Length == 3:
-                EngineHost.TouchMove(new Vector2(number(_words[1]), number(_words[2])));
+            case "move" when _words.Length is 3 or 4:
+                EngineHost.TouchMove(new Vector2(number(_words[1]), number(_words[2])), finger(_words, 3));
                 break;
-            case "release":
-                EngineHost.TouchUp();
+            case "release" when _words.Length <= 2:
+                EngineHost.TouchUp(finger(_words, 1));
                 break;
             case "key" when _words.Length == 2 && _words[1] == "escape":
                 EngineHost.PressKey(KeyCode.Escape);
@@ -83,6 +83,11 @@ public static class Program
     private static float number(string _word)
     {
         return float.Parse(_word, CultureInfo.InvariantCulture);
+    }
+
+    private static int finger(string[] _words, int _at)
+    {
+        return _words.Length > _at ? int.Parse(_words[_at], CultureInfo.InvariantCulture) : 0;
     }
 
     /// <summary>

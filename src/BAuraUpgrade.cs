@@ -145,14 +145,15 @@ public class BAuraUpgrade : BBaseUI
     }
 
     /// <summary>
-    /// Scrolls to the top first, then refreshes the list for the new girl and re-enables scrolling.
+    /// Scrolls to the top first, then refreshes the list for the new girl and re-enables scrolling
+    /// if she owns an aura.
     /// </summary>
     private void OnNewGirlActive(DRAREBEX _currentGirl)
     {
         scroller.SetToTop(() =>
         {
             refreshList();
-            scroller.enabled = true;
+            enableScrollIfAuraUnlocked();
         });
     }
 }

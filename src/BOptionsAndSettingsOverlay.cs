@@ -163,9 +163,9 @@ public class BOptionsAndSettingsOverlay : BBaseOverlay
 			if(NPBinding.GameServices.LocalUser.IsAuthenticated){
 				NPBinding.GameServices.ShowAchievementsUI((string _error) =>
 				{
-					if(!BDebugOverlay.HideSDKLogs){
+					if(!BDebugOverlay.HideSDKLogs && string.IsNullOrEmpty(_error)){
 						Debug.Log(@"Closed achievement UI.");
-					} else if(!string.IsNullOrEmpty(_error)){
+					} else if(!BDebugOverlay.HideSDKLogs){
 						Debug.Log(string.Format(@"Error= {0}.", _error));
 					}
 				});
@@ -177,9 +177,9 @@ public class BOptionsAndSettingsOverlay : BBaseOverlay
 			if(NPBinding.GameServices.LocalUser.IsAuthenticated){
 				NPBinding.GameServices.ShowLeaderboardUIWithGlobalID(GameCenterConstants.LB_HIGH_SCORES, eLeaderboardTimeScope.ALL_TIME, (string _error) =>
 				{
-					if(!BDebugOverlay.HideSDKLogs){
+					if(!BDebugOverlay.HideSDKLogs && string.IsNullOrEmpty(_error)){
 						Debug.Log(@"Closed leaderboard UI.");
-					} else if(!string.IsNullOrEmpty(_error)){
+					} else if(!BDebugOverlay.HideSDKLogs){
 						Debug.Log(string.Format(@"Error= {0}.", _error));
 					}
 				});
@@ -219,7 +219,7 @@ public class BOptionsAndSettingsOverlay : BBaseOverlay
 			this.parallax.StopMotion(this.tweenTime);
 			// The overlay deactivates only after the background fade, so clicks are re-enabled
 			// before OnEnable blocks them again on the next launch.
-			this.bg.DOFade(0f, this.tweenTime).SetEase(Ease.Linear).SetDelay(0.15f).OnComplete(() => {
+			this.bg.DOFade(0f, this.tweenTime).SetEase(Ease.Linear).SetDelay(0.15f).SetUpdate(true).OnComplete(() => {
 				setAllowedToClickTrue();
 				
                 Instance.gameObject.SetActive(false);
@@ -298,10 +298,10 @@ public class BOptionsAndSettingsOverlay : BBaseOverlay
 	}
 
 	/// <summary>
-	/// Every page slide takes 0.5s with the InOutBack ease; _onComplete is optional.
+	/// Every page slide takes 0.5s of unscaled time with the InOutBack ease; _onComplete is optional.
 	/// </summary>
 	static void tweenEntireOverlay(Transform _overlay, float _to, float _delay = 0f, System.Action _onComplete = null){
-		_overlay.DOLocalMoveX(_to, .5f).SetDelay(_delay).SetEase(panelMotionTween).OnComplete(() => {
+		_overlay.DOLocalMoveX(_to, .5f).SetDelay(_delay).SetEase(panelMotionTween).SetUpdate(true).OnComplete(() => {
 			if(_onComplete != null)
 				_onComplete();
 		});

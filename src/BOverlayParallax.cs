@@ -61,7 +61,7 @@ public class BOverlayParallax : MonoBehaviour
 			Graphic g = kv.Key.GetComponent<Graphic>();
 			if(g != null){
 				Tweener tween = g.DOFade(0f, _time).SetEase(Ease.Linear).SetUpdate(true).OnComplete(() => {
-					kv.Value.Pause();
+					tweenMapping[kv.Key].Pause();
 					kv.Key.gameObject.SetActive(false);
 				});
 

@@ -138,8 +138,7 @@ public class BPauseOverlay : BBaseOverlay
 	}
 
 	public void Quit(){
-		// Confirm button text matches Restart although the action goes to upgrades.
-		BGenericConfirmOverlay.SpawnConfirm("Exit to Upgrades?", "Are you sure you want to quit to Upgrades? Your current score will be lost.", "Restart", GoToUpgrade, null);
+		BGenericConfirmOverlay.SpawnConfirm("Exit to Upgrades?", "Are you sure you want to quit to Upgrades? Your current score will be lost.", "Exit", GoToUpgrade, null);
 	}
 
 	public void ToggleMusicMute(){

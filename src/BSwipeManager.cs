@@ -80,6 +80,9 @@ public class BSwipeManager : MonoBehaviour {
             onTouchStart();
         else if(newTouchCount == 0)
             onTouchEnd();
+        // A finger lifted while another stays: the swipe goes on from the remaining finger.
+        if (newTouchCount > 0 && newTouchCount < Input.touches.Length)
+            positionLastActiveFrame = inputPos;
     }
 
     static void onTouchStart()
@@ -103,10 +106,18 @@ public class BSwipeManager : MonoBehaviour {
         }
     }
 
+    /// <summary>
+    /// The first finger still down, else the first that lifted.
+    /// </summary>
     static Vector2 inputPos
     {
         get
         {
+            foreach (var t in Input.touches)
+            {
+                if (t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled)
+                    return t.position;
+            }
             return new Vector2(Input.touches[0].position.x, Input.touches[0].position.y);
         }
     }

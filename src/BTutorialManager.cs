@@ -215,7 +215,7 @@ public class BTutorialManager : MonoBehaviour {
         if (!useTouchCallbacks)
             return;
 
-        if (this.ShouldShowSwipeHand)
+        if (this.roomsForHand > 0)
             this.decrementRooms();
 
         if (this.bringSwipeInRoutine != null)

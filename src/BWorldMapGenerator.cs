@@ -244,9 +244,9 @@ public class BWorldMapGenerator : MonoBehaviour {
             float check = UnityEngine.Random.value;
             uint absoluteProgressTargetToUnlock = PlayerManager.GlobalProgress + BDebugOverlay.ScoreModifier;
             uint giftProgressTargetToUnlock = (uint) PlayerManager.GlobalProgressUnclamped + BDebugOverlay.ScoreModifier;
-            // The next room is checked against twice the debug offset, so a swap can be seen one
-            // room early and an end chunk placed.
-            uint nextRoomProgressTargetToUnlock = PlayerManager.GlobalProgress + (2 * BDebugOverlay.ScoreModifier);
+            // The next room is checked one room further on, so a swap can be seen one room early and
+            // an end chunk placed.
+            uint nextRoomProgressTargetToUnlock = absoluteProgressTargetToUnlock + 1;
 
             Boolean willSwapEnvironment = EnvironmentManager.GetEnvironmentBasedOnProgress(absoluteProgressTargetToUnlock) != EnvironmentManager.CurrentEnvironment;
             Boolean nextRoomWillSwapEnvironment = EnvironmentManager.GetEnvironmentBasedOnProgress(nextRoomProgressTargetToUnlock) != EnvironmentManager.CurrentEnvironment;
@@ -486,7 +486,7 @@ public class BWorldMapGenerator : MonoBehaviour {
 
     private BGiftPickup spawnGiftPickup(RoomNode _current) {
         GameObject trail = Instantiate(giftPickupPrefabs.GiftPrefab);
-        trail.transform.position = _current.Handle.position + (Vector3.right * (Screen.width / 4f));
+        trail.transform.position = _current.Handle.position + (Vector3.right * (tkCam.nativeResolutionWidth / 4f));
 
         return trail.GetComponent<BGiftPickup>();
     }

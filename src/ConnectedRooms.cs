@@ -51,7 +51,7 @@ public class ConnectedRooms {
             GameObject.Destroy(Head.Down.Handle.gameObject);
         }
         
-        // If the chain is emptied, AddLast would then throw because Tail is null.
+        // An emptied chain starts again at the next AddLast.
         if (Head == Tail) {
             Head = Tail = null;
         } else {
@@ -61,6 +61,11 @@ public class ConnectedRooms {
 
     public void AddLast(Transform _transform) {
         RoomNode newTail = new RoomNode(_transform);
+
+        if (Tail == null) {
+            Head = Tail = newTail;
+            return;
+        }
 
         Tail.Right = newTail;
         Tail = newTail;

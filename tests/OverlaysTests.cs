@@ -52,6 +52,14 @@ public class OverlaysTests
         panelsAt(1920f, 1920f);
         Assert.False(find("OptionsOverlay").activeSelf);
         Assert.Contains("MusicMuted=False", save());
+
+        Time.timeScale = 0f;
+        Program.click("Options");
+        EngineHost.Run(1f);
+        panelsAt(0f, 1920f);
+        Program.click("Close");
+        EngineHost.Run(1f);
+        Assert.False(find("OptionsOverlay").activeSelf);
     }
 
     [Fact]

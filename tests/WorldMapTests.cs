@@ -49,6 +49,13 @@ public class WorldMapTests
         start();
         ConnectedRooms rooms = Object.FindObjectOfType<BWorldMapGenerator>().Rooms;
         RoomNode head = rooms.Head;
+        EngineHost.TouchDown(new Vector2(1000f, 540f));
+        EngineHost.TouchDown(new Vector2(400f, 540f), 1);
+        EngineHost.TouchUp();
+        EngineHost.TouchMove(new Vector2(420f, 540f), 1);
+        EngineHost.TouchUp(1);
+        EngineHost.Run(1f);
+        Assert.Same(head, room);
         for (uint i = 1; i <= 3; i++)
         {
             RoomNode tail = rooms.Tail;
@@ -74,6 +81,22 @@ public class WorldMapTests
         swipe(0f, -toHidden);
         Assert.Same(regular, room);
         Assert.Equal(progress, PlayerManager.GlobalProgress);
+    }
+
+    [Fact]
+    public void TheFirstHeartShardLiesAQuarterRoomRightOfItsRoomOnAnyScreenWidth()
+    {
+        start(() => BTutorialManager.RoomsTillFirstHeartShard = 0);
+        Screen.width = 1280;
+        try
+        {
+            swipe(-500f, 0f);
+        }
+        finally
+        {
+            Screen.width = 1920;
+        }
+        Assert.Equal(room.Handle.position.x + 480f, Object.FindObjectOfType<BGiftPickup>().transform.position.x);
     }
 
     [Fact]

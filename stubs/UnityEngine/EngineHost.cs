@@ -23,11 +23,10 @@ public static class EngineHost
     private static readonly List<GameObject> sceneObjects = new();
     private static readonly List<Coroutine> coroutines = new();
     private static readonly List<Object> destroyQueue = new();
-    private static readonly Queue<Touch> touchEvents = new();
+    private static readonly Queue<(int, Touch)> touchEvents = new();
     private static readonly HashSet<KeyCode> pendingKeys = new();
     private static readonly Dictionary<(Type, string), MethodInfo> lifecycleMethods = new();
-    private static bool fingerDown;
-    private static Vector2 fingerPosition;
+    private static readonly SortedDictionary<int, Touch> fingers = new();
 
     public static TextWriter Output { get; set; } = Console.Out;
 
@@ -81,12 +80,12 @@ public static class EngineHost
             Frame();
     }
 
-    // Each touch event takes a frame of its own; a held finger is Stationary.
-    public static void TouchDown(Vector2 _pos) => touchEvents.Enqueue(new() { phase = TouchPhase.Began, position = _pos });
+    // Each touch event takes a frame of its own; a held finger is Stationary. Fingers are numbered from 0.
+    public static void TouchDown(Vector2 _pos, int _finger = 0) => touchEvents.Enqueue((_finger, new() { phase = TouchPhase.Began, position = _pos }));
 
-    public static void TouchMove(Vector2 _pos) => touchEvents.Enqueue(new() { phase = TouchPhase.Moved, position = _pos });
+    public static void TouchMove(Vector2 _pos, int _finger = 0) => touchEvents.Enqueue((_finger, new() { phase = TouchPhase.Moved, position = _pos }));
 
-    public static void TouchUp() => touchEvents.Enqueue(new() { phase = TouchPhase.Ended });
+    public static void TouchUp(int _finger = 0) => touchEvents.Enqueue((_finger, new() { phase = TouchPhase.Ended }));
 
     public static void PressKey(KeyCode _key) => pendingKeys.Add(_key);
 
@@ -110,7 +109,8 @@ public static class EngineHost
             pendingKeys.Clear();
             Input.keysDown.Clear();
             Input.currentTouches = new Touch[0];
-            fingerDown = loading = false;
+            fingers.Clear();
+            loading = false;
             pendingScene = ActiveSceneName = null;
             frameCount = 0;
             Time.reset();
@@ -320,25 +320,20 @@ public static class EngineHost
         Input.keysDown.Clear();
         Input.keysDown.UnionWith(pendingKeys);
         pendingKeys.Clear();
-        Touch touch = new() { phase = TouchPhase.Stationary, position = fingerPosition };
-        if (touchEvents.Count > 0)
+        foreach ((int finger, Touch held) in fingers.ToArray())
         {
-            Touch next = touchEvents.Dequeue();
-            if (next.phase == TouchPhase.Began || fingerDown && next.phase == TouchPhase.Moved)
-            {
-                fingerDown = true;
-                touch = next;
-            }
-            else if (fingerDown)
-            {
-                fingerDown = false;
-                touch.phase = TouchPhase.Ended;
-                Input.currentTouches = new[] { touch };
-                return;
-            }
+            if (held.phase == TouchPhase.Ended) fingers.Remove(finger);
+            else fingers[finger] = held with { phase = TouchPhase.Stationary };
         }
-        fingerPosition = touch.position;
-        Input.currentTouches = fingerDown ? new[] { touch } : new Touch[0];
+        if (touchEvents.TryDequeue(out (int finger, Touch touch) next))
+        {
+            bool down = fingers.TryGetValue(next.finger, out Touch held);
+            if (next.touch.phase == TouchPhase.Began || down && next.touch.phase == TouchPhase.Moved)
+                fingers[next.finger] = next.touch;
+            else if (down)
+                fingers[next.finger] = held with { phase = TouchPhase.Ended };
+        }
+        Input.currentTouches = fingers.Values.ToArray();
     }
 
     private static void forEachLive(Action<MonoBehaviour> _step)
