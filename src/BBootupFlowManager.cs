@@ -75,7 +75,7 @@ public class BBootupFlowManager : MonoBehaviour
 		case BBootupFlowManager.BootupFlowState.CNVideo:
 			base.StopAllCoroutines();
 			BScreenFade.StopAllFades();
-			BScreenFade.StartFadeToBlack(0.5f, false, delegate()
+			BScreenFade.StartFadeToBlack(fadeBetweenSplashesTime, false, delegate()
 			{
 				base.StartCoroutine(this.switchToCFSplash());
 			}, 1f);
@@ -83,7 +83,7 @@ public class BBootupFlowManager : MonoBehaviour
 		case BBootupFlowManager.BootupFlowState.CFSplash:
 			base.StopAllCoroutines();
 			BScreenFade.StopAllFades();
-			BScreenFade.StartFadeToBlack(0.5f, false, delegate()
+			BScreenFade.StartFadeToBlack(fadeBetweenSplashesTime, false, delegate()
 			{
 				base.StartCoroutine(this.switchToTMSSplash());
 			}, 1f);
@@ -91,7 +91,7 @@ public class BBootupFlowManager : MonoBehaviour
 		case BBootupFlowManager.BootupFlowState.TMSSplash:
 			base.StopAllCoroutines();
 			BScreenFade.StopAllFades();
-			BScreenFade.StartFadeToBlack(0.5f, false, delegate()
+			BScreenFade.StartFadeToBlack(fadeBetweenSplashesTime, false, delegate()
 			{
 				base.StartCoroutine(this.switchToAdSplash());
 			}, 1f);
@@ -121,7 +121,7 @@ public class BBootupFlowManager : MonoBehaviour
 			}
 			else
 			{
-				BScreenFade.StartFadeToBlack(0.5f, false, delegate()
+				BScreenFade.StartFadeToBlack(fadeBetweenSplashesTime, false, delegate()
 				{
 					base.StartCoroutine(this.switchToSponsorSplash());
 				}, 1f);
@@ -141,7 +141,7 @@ public class BBootupFlowManager : MonoBehaviour
 		this.bfState = BBootupFlowManager.BootupFlowState.CFSplash;
 		// The skip button only comes back once the fade to clear finishes, so a skip can't
 		// interrupt the fade in.
-		BScreenFade.StartFadeToClear(0.5f, false, delegate()
+		BScreenFade.StartFadeToClear(fadeBetweenSplashesTime, false, delegate()
 		{
 			base.StartCoroutine(this.waitForCFSplash());
 		}, 1f);
@@ -152,11 +152,11 @@ public class BBootupFlowManager : MonoBehaviour
 	private IEnumerator waitForCFSplash()
 	{
 		this.SkipButton.SetActive(true);
-		yield return new WaitForSeconds(2f);
+		yield return new WaitForSeconds(splashHangTime);
 		// The button is hidden before the automatic fade so a late press cannot start a second
 		// transition.
 		this.SkipButton.SetActive(false);
-		BScreenFade.StartFadeToBlack(0.5f, false, delegate()
+		BScreenFade.StartFadeToBlack(fadeBetweenSplashesTime, false, delegate()
 		{
 			base.StartCoroutine(this.switchToTMSSplash());
 		}, 1f);
@@ -168,7 +168,7 @@ public class BBootupFlowManager : MonoBehaviour
 		this.CFSplash.SetActive(false);
 		this.TMSSplash.SetActive(true);
 		this.bfState = BBootupFlowManager.BootupFlowState.TMSSplash;
-		BScreenFade.StartFadeToClear(0.5f, false, delegate()
+		BScreenFade.StartFadeToClear(fadeBetweenSplashesTime, false, delegate()
 		{
 			base.StartCoroutine(this.waitForTMSSplash());
 		}, 1f);
@@ -179,9 +179,9 @@ public class BBootupFlowManager : MonoBehaviour
 	private IEnumerator waitForTMSSplash()
 	{
 		this.SkipButton.SetActive(true);
-		yield return new WaitForSeconds(2f);
+		yield return new WaitForSeconds(splashHangTime);
 		this.SkipButton.SetActive(false);
-		BScreenFade.StartFadeToBlack(0.5f, false, delegate()
+		BScreenFade.StartFadeToBlack(fadeBetweenSplashesTime, false, delegate()
 		{
 			base.StartCoroutine(this.switchToAdSplash());
 		}, 1f);
@@ -193,7 +193,7 @@ public class BBootupFlowManager : MonoBehaviour
 		this.TMSSplash.SetActive(false);
 		this.AdDisclaimer.SetActive(true);
 		this.bfState = BBootupFlowManager.BootupFlowState.AdDisclaimer;
-		BScreenFade.StartFadeToClear(0.5f, false, delegate()
+		BScreenFade.StartFadeToClear(fadeBetweenSplashesTime, false, delegate()
 		{
 			base.StartCoroutine(this.waitForAdSplash());
 		}, 1f);
@@ -204,7 +204,7 @@ public class BBootupFlowManager : MonoBehaviour
 	private IEnumerator waitForAdSplash()
 	{
 		this.SkipButton.SetActive(true);
-		yield return new WaitForSeconds(2f);
+		yield return new WaitForSeconds(splashHangTime);
 		this.SkipButton.SetActive(false);
 		if (BTitleOverlay.HasSeenAgreement)
 		{
@@ -212,7 +212,7 @@ public class BBootupFlowManager : MonoBehaviour
 		}
 		else
 		{
-			BScreenFade.StartFadeToBlack(0.5f, false, delegate()
+			BScreenFade.StartFadeToBlack(fadeBetweenSplashesTime, false, delegate()
 			{
 				base.StartCoroutine(this.switchToSponsorSplash());
 			}, 1f);
