@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using UnityEngine;
 
@@ -21,7 +20,7 @@ public class BBootupFlowManager : MonoBehaviour
 	/// Tells SkipToNext which step is on screen; each switch coroutine sets it before its fade
 	/// starts.
 	/// </summary>
-	private BBootupFlowManager.BootupFlowState bfState;
+	private BootupFlowState bfState;
 
 	private const float fadeBetweenSplashesTime = 0.5f;
 
@@ -72,7 +71,7 @@ public class BBootupFlowManager : MonoBehaviour
 		// skipped step's own timer cannot fire a second transition.
 		switch (this.bfState)
 		{
-		case BBootupFlowManager.BootupFlowState.CNVideo:
+		case BootupFlowState.CNVideo:
 			base.StopAllCoroutines();
 			BScreenFade.StopAllFades();
 			BScreenFade.StartFadeToBlack(fadeBetweenSplashesTime, false, delegate()
@@ -80,7 +79,7 @@ public class BBootupFlowManager : MonoBehaviour
 				base.StartCoroutine(this.switchToCFSplash());
 			}, 1f);
 			break;
-		case BBootupFlowManager.BootupFlowState.CFSplash:
+		case BootupFlowState.CFSplash:
 			base.StopAllCoroutines();
 			BScreenFade.StopAllFades();
 			BScreenFade.StartFadeToBlack(fadeBetweenSplashesTime, false, delegate()
@@ -88,7 +87,7 @@ public class BBootupFlowManager : MonoBehaviour
 				base.StartCoroutine(this.switchToTMSSplash());
 			}, 1f);
 			break;
-		case BBootupFlowManager.BootupFlowState.TMSSplash:
+		case BootupFlowState.TMSSplash:
 			base.StopAllCoroutines();
 			BScreenFade.StopAllFades();
 			BScreenFade.StartFadeToBlack(fadeBetweenSplashesTime, false, delegate()
@@ -96,7 +95,7 @@ public class BBootupFlowManager : MonoBehaviour
 				base.StartCoroutine(this.switchToAdSplash());
 			}, 1f);
 			break;
-		case BBootupFlowManager.BootupFlowState.AdDisclaimer:
+		case BootupFlowState.AdDisclaimer:
 			base.StopAllCoroutines();
 			BScreenFade.StopAllFades();
 			// Players who have seen the agreement skip the sponsor ad; without network they go
@@ -127,7 +126,7 @@ public class BBootupFlowManager : MonoBehaviour
 				}, 1f);
 			}
 			break;
-		case BBootupFlowManager.BootupFlowState.UpfrontSponsorship:
+		case BootupFlowState.UpfrontSponsorship:
 			base.StopAllCoroutines();
 			BScreenFade.StopAllFades();
 			BScreenFade.FadeToScene("banner", false);
@@ -138,7 +137,7 @@ public class BBootupFlowManager : MonoBehaviour
 	private IEnumerator switchToCFSplash()
 	{
 		this.CFSplash.SetActive(true);
-		this.bfState = BBootupFlowManager.BootupFlowState.CFSplash;
+		this.bfState = BootupFlowState.CFSplash;
 		// The skip button only comes back once the fade to clear finishes, so a skip can't
 		// interrupt the fade in.
 		BScreenFade.StartFadeToClear(fadeBetweenSplashesTime, false, delegate()
@@ -146,7 +145,6 @@ public class BBootupFlowManager : MonoBehaviour
 			base.StartCoroutine(this.waitForCFSplash());
 		}, 1f);
 		yield return null;
-		yield break;
 	}
 
 	private IEnumerator waitForCFSplash()
@@ -160,20 +158,18 @@ public class BBootupFlowManager : MonoBehaviour
 		{
 			base.StartCoroutine(this.switchToTMSSplash());
 		}, 1f);
-		yield break;
 	}
 
 	private IEnumerator switchToTMSSplash()
 	{
 		this.CFSplash.SetActive(false);
 		this.TMSSplash.SetActive(true);
-		this.bfState = BBootupFlowManager.BootupFlowState.TMSSplash;
+		this.bfState = BootupFlowState.TMSSplash;
 		BScreenFade.StartFadeToClear(fadeBetweenSplashesTime, false, delegate()
 		{
 			base.StartCoroutine(this.waitForTMSSplash());
 		}, 1f);
 		yield return null;
-		yield break;
 	}
 
 	private IEnumerator waitForTMSSplash()
@@ -185,20 +181,18 @@ public class BBootupFlowManager : MonoBehaviour
 		{
 			base.StartCoroutine(this.switchToAdSplash());
 		}, 1f);
-		yield break;
 	}
 
 	private IEnumerator switchToAdSplash()
 	{
 		this.TMSSplash.SetActive(false);
 		this.AdDisclaimer.SetActive(true);
-		this.bfState = BBootupFlowManager.BootupFlowState.AdDisclaimer;
+		this.bfState = BootupFlowState.AdDisclaimer;
 		BScreenFade.StartFadeToClear(fadeBetweenSplashesTime, false, delegate()
 		{
 			base.StartCoroutine(this.waitForAdSplash());
 		}, 1f);
 		yield return null;
-		yield break;
 	}
 
 	private IEnumerator waitForAdSplash()
@@ -217,19 +211,17 @@ public class BBootupFlowManager : MonoBehaviour
 				base.StartCoroutine(this.switchToSponsorSplash());
 			}, 1f);
 		}
-		yield break;
 	}
 
 	private IEnumerator switchToSponsorSplash()
 	{
 		this.AdDisclaimer.SetActive(false);
-		this.bfState = BBootupFlowManager.BootupFlowState.UpfrontSponsorship;
+		this.bfState = BootupFlowState.UpfrontSponsorship;
 		// Fallback: if the loading ad has not started within five seconds, the flow moves on to
 		// the story scene.
 		base.StartCoroutine(this.waitForBackupProgressToTitle());
-		FreewheelManager.RequestAd(AdType.Loading, new Action(this.OnLoadingAdWatched), new Action(this.OnLoadingAdStarted));
+		FreewheelManager.RequestAd(AdType.Loading, this.OnLoadingAdWatched, this.OnLoadingAdStarted);
 		yield return null;
-		yield break;
 	}
 
 	private IEnumerator waitForBackupProgressToTitle()
@@ -241,6 +233,5 @@ public class BBootupFlowManager : MonoBehaviour
 		{
 			this.OnLoadingAdWatched();
 		}
-		yield break;
 	}
 }
