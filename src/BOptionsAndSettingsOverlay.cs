@@ -255,11 +255,10 @@ public class BOptionsAndSettingsOverlay : BBaseOverlay
 
     public void OnNotifications()
     {
-        bool newValue = true;
         if(allowedToClick)
         {
             // XOR with true flips the stored flag on every call.
-            GameNotifications.AllowNotifications ^= newValue;
+            GameNotifications.AllowNotifications ^= true;
             updateNotificationText();
         }
     }

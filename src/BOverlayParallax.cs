@@ -113,7 +113,7 @@ public class BOverlayParallax : MonoBehaviour
 				if(li == 0 && i == 0){
 					tform = baseImage.rectTransform;
 				} else {
-					GameObject goObj = GameObject.Instantiate(baseImage.gameObject, baseImage.transform.parent) as GameObject;
+					GameObject goObj = GameObject.Instantiate(baseImage.gameObject, baseImage.transform.parent);
 					tform = goObj.GetComponent<RectTransform>();
 				}
 

@@ -12,7 +12,7 @@ public class BSwipeManager : MonoBehaviour {
         get
         {
             if (instance == null)
-                instance = (BSwipeManager)SingletonScriptGenerator.Create<BSwipeManager>();
+                instance = SingletonScriptGenerator.Create<BSwipeManager>();
 
             return instance;
         }
@@ -118,7 +118,7 @@ public class BSwipeManager : MonoBehaviour {
                 if (t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled)
                     return t.position;
             }
-            return new Vector2(Input.touches[0].position.x, Input.touches[0].position.y);
+            return Input.touches[0].position;
         }
     }
 }

@@ -448,7 +448,7 @@ public class BWorldMapGenerator : MonoBehaviour {
         GameObject sparkle = Instantiate(secretSparkle, weirdRoom.transform, true);
         // The sparkle sits 1.2 half-heights toward the main room, just past the hidden room's
         // edge.
-        sparkle.transform.localPosition = -1f * dir * 1.2f * (float)(tkCam.nativeResolutionHeight / 2);
+        sparkle.transform.localPosition = -1f * dir * 1.2f * (tkCam.nativeResolutionHeight / 2);
     }
 
     private void spawnGoldInRoom(RoomNode _current, int _count) {
