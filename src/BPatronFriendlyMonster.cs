@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 using DG.Tweening;
-using DG.Tweening;
-using DG.Tweening;
 
 /// <summary>
 /// Throws gold a limited number of times per battle; each timed action raises the child sprite,

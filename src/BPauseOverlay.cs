@@ -62,8 +62,6 @@ public class BPauseOverlay : BBaseOverlay
 
 		rightPanelOffScreenAnchor = rightPanel.rect.width * 1.9f;
 		leftPanelOffScreenAnchor = -leftPanel.rect.width * 2f;
-
-        Instance = this;
 	}
 
 	protected override void Start(){
