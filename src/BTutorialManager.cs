@@ -633,9 +633,8 @@ public class BTutorialManager : MonoBehaviour {
 
     void startSwipeGesture()
     {
-        // fadeTextTime (0.2) doubles as a screen fraction here: the hand starts 20% of screen
-        // width right of the room handle.
-        Vector3 vStartPos = BWorldMapDragger.Instance.CurrentRoom.Handle.position + new Vector3(fadeTextTime * Screen.width, -swipeHand.GetBounds().size.y / 2.0f, 0.0f);
+        // The hand starts 20% of screen width right of the room handle.
+        Vector3 vStartPos = BWorldMapDragger.Instance.CurrentRoom.Handle.position + new Vector3(0.2f * Screen.width, -swipeHand.GetBounds().size.y / 2.0f, 0.0f);
         vStartPos.z = 0.0f;
         swipeHand.transform.position = vStartPos;
 

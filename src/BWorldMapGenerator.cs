@@ -135,7 +135,7 @@ public class BWorldMapGenerator : MonoBehaviour {
 
         if (BTutorialManager.InTutorial) {
             floor = Instantiate(tutorialStartRoom, transform, true);
-        } else if ((PlayerManager.GlobalProgress + 120) % 120 == 0) {
+        } else if ((PlayerManager.GlobalProgress + EnvironmentManager.RoomsPerLoop) % EnvironmentManager.RoomsPerLoop == 0) {
             floor = Instantiate(curEnvData.startChunk, transform, true);
         } else {
             floor = Instantiate(curEnvData.RandomStraight, transform, true);
