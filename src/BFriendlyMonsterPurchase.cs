@@ -103,11 +103,11 @@ public class BFriendlyMonsterPurchase : BBaseUI
                 // Slots beyond the class's skin count are hidden, but they still get a listener.
                 if (r < getArrayFromColumn(c).Length)
                 {
-                    Image[] images2 = btn.GetComponentsInChildren<Image>(true); //get images in children too
-                    FMShopItem[] currGirlArray = PlayerEquipsManager.FriendlyMonsters[Utilities.GetEnum<FriendlyMonsterType>(c)];
-                    currFMInfo = currGirlArray[r];
+                    Image[] childImages = btn.GetComponentsInChildren<Image>(true); //get images in children too
+                    FMShopItem[] currFMArray = PlayerEquipsManager.FriendlyMonsters[Utilities.GetEnum<FriendlyMonsterType>(c)];
+                    currFMInfo = currFMArray[r];
                     fmSprite = fmSprites.Single(arg => arg.name == currFMInfo.Name);
-                    foreach (Image img in images2)
+                    foreach (Image img in childImages)
                     {
                         if (img != selfImage)
                         {

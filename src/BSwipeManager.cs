@@ -50,9 +50,9 @@ public class BSwipeManager : MonoBehaviour {
         if (touchActive && HandleSwipeMoved != null)
         {
             // Get our input
-            Vector2 touchDelta = inputPos;
-            float deltaX = touchDelta.x - positionLastActiveFrame.x;
-            float deltaY = touchDelta.y - positionLastActiveFrame.y;
+            Vector2 touchPos = inputPos;
+            float deltaX = touchPos.x - positionLastActiveFrame.x;
+            float deltaY = touchPos.y - positionLastActiveFrame.y;
 
             if (Mathf.Abs(deltaX) > Mathf.Abs(deltaY))
                 HandleSwipeMoved(Vector2.right * deltaX);
@@ -63,7 +63,7 @@ public class BSwipeManager : MonoBehaviour {
 
             // Only updated while someone listens to moved events, so the end delta covers all
             // motion since the last reported frame.
-            positionLastActiveFrame = touchDelta;
+            positionLastActiveFrame = touchPos;
         }
 	}
 

@@ -75,16 +75,16 @@ public class ConnectedRooms {
     /// Tail is unchanged, so the next regular room still attaches to the main chain.
     /// </summary>
     public void AddAboveLast(Transform _transform) {
-        RoomNode newTail = new RoomNode(_transform, true);
+        RoomNode hiddenRoom = new RoomNode(_transform, true);
 
-        newTail.Down = Tail;
-        Tail.Up = newTail;
+        hiddenRoom.Down = Tail;
+        Tail.Up = hiddenRoom;
     }
 
     public void AddBelowLast(Transform _transform) {
-        RoomNode newTail = new RoomNode(_transform, true);
+        RoomNode hiddenRoom = new RoomNode(_transform, true);
 
-        newTail.Up = Tail;
-        Tail.Down = newTail;
+        hiddenRoom.Up = Tail;
+        Tail.Down = hiddenRoom;
     }
 }
